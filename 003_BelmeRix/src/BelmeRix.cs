@@ -98,7 +98,7 @@ namespace BelmeRix
             }
             catch (Exception ex)
             {
-                LastErrorMessage = @"Could not connect to host " + serverName + @".  The error message is " + ex.Message;
+                LastErrorMessage = @"Could not connect to host " + IPAddress.Trim() + @".  The error message is " + ex.Message;
                 return TcpOperationError.UnknownError;
             }
 
@@ -161,7 +161,7 @@ namespace BelmeRix
                     return nCom.interr;
                 }
                 //convert the return number
-                ResponseInt = BitConverter.ToInt16(byMess, 0);
+                ResponseInt = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(byMess, 0));
                 byMess = nCom.receive(nStream);
                 if (nCom.interr != TcpOperationError.Success)
                 {
@@ -216,7 +216,7 @@ namespace BelmeRix
                     return nCom.interr;
                 }
                 //convert the return number
-                ResponseInt = BitConverter.ToInt16(byMess, 0);
+                ResponseInt = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(byMess, 0));
                 byMess = nCom.receive(nStream);
                 if (nCom.interr != TcpOperationError.Success)
                 {
@@ -518,6 +518,7 @@ namespace BelmeRix
                 fileSize = IPAddress.HostToNetworkOrder(BitConverter.ToInt32(byMess, 0));
                 if (!nCom.GetFile(nStream, destFileName, fileSize))
                 {
+                    TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     if (nCom.interr != TcpOperationError.Success)
@@ -537,7 +538,7 @@ namespace BelmeRix
                         LastErrorMessage = nCom.inerrmessage;
                         return nCom.interr;
                     }
-                    return nCom.interr;
+                    return getFileError;
                 }
             }
             catch (System.TimeoutException timeout)
@@ -618,6 +619,7 @@ namespace BelmeRix
                 fileSize = IPAddress.HostToNetworkOrder(BitConverter.ToInt32(byMess, 0));
                 if (!nCom.GetFile(nStream, destFileName, fileSize))
                 {
+                    TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     if (nCom.interr != TcpOperationError.Success)
@@ -637,7 +639,7 @@ namespace BelmeRix
                         LastErrorMessage = nCom.inerrmessage;
                         return nCom.interr;
                     }
-                    return nCom.interr;
+                    return getFileError;
                 }
             }
             catch (System.TimeoutException timeout)
@@ -721,6 +723,7 @@ namespace BelmeRix
                 fileSize = IPAddress.HostToNetworkOrder(BitConverter.ToInt32(byMess, 0));
                 if (!nCom.GetFile(nStream, destFileName, fileSize))
                 {
+                    TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     if (nCom.interr != TcpOperationError.Success)
@@ -740,7 +743,7 @@ namespace BelmeRix
                         LastErrorMessage = nCom.inerrmessage;
                         return nCom.interr;
                     }
-                    return nCom.interr;
+                    return getFileError;
                 }
             }
             catch (System.TimeoutException timeout)
@@ -1036,11 +1039,13 @@ namespace BelmeRix
                 fileSize = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(byMess, 0));
                 if (!nCom.GetFile(nStream, FileName, fileSize))
                 {
+                    TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
+                    nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     nCom.receive(nStream);
                     //send an unsuccessful message
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
-                    return nCom.interr;
+                    return getFileError;
                 }
 
             }
@@ -1125,11 +1130,13 @@ namespace BelmeRix
                 fileSize = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(byMess, 0));
                 if (!nCom.GetFile(nStream, FileName, fileSize))
                 {
+                    TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
+                    nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     nCom.receive(nStream);
                     //send an unsuccessful message
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
-                    return nCom.interr;
+                    return getFileError;
                 }
                 nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork255);
             }
@@ -1156,6 +1163,7 @@ namespace BelmeRix
             pUploadFile = UploadFile;
             pDownloadFile = DownloadFile;
             pPDFMonths = PDFMonths;
+            operationComplete = false;
             BackgroundWorker bgwImportData = new BackgroundWorker();
             bgwImportData.WorkerReportsProgress = true;
             bgwImportData.WorkerSupportsCancellation = true;
@@ -1276,7 +1284,7 @@ namespace BelmeRix
                 {
                     nCom.send(impNWStream, ProtocolConstants.HostToNetworkValues.HostToNetwork179);
                     nCom.receive(impNWStream);
-                    statusMessage = nCom.inerrmessage;
+                    statusMessage = LastErrorMessage;
                     worker.ReportProgress(100, statusMessage);
                     return TcpOperationError.FileNotFound;
                 }
@@ -1428,6 +1436,7 @@ namespace BelmeRix
             pLicensingXML = LicensingXML;
             pFullPath = FullPath;
             pFileName = FileName;
+            operationComplete = false;
 
             BackgroundWorker bgwArchiveInspection = new BackgroundWorker();
             bgwArchiveInspection.WorkerReportsProgress = true;
@@ -1452,6 +1461,7 @@ namespace BelmeRix
             pLicensingXML = LicensingXML;
             pFullPath = FullPath;
             pFileName = FileName;
+            operationComplete = false;
 
             BackgroundWorker bgwArchivePDFInspection = new BackgroundWorker();
             bgwArchivePDFInspection.WorkerReportsProgress = true;
@@ -1638,7 +1648,7 @@ namespace BelmeRix
                         nCom.send(arcNWStream, ProtocolConstants.HostToNetworkValues.HostToNetwork224Alt);
                         byMess = nCom.receive(arcNWStream);
                         nCom.send(arcNWStream, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
-                        statusMessage = nCom.inerrmessage;
+                        statusMessage = LastErrorMessage;
                         worker.ReportProgress(100, statusMessage);
                         return TcpOperationError.FileNotFound;
                     }
@@ -1811,7 +1821,6 @@ namespace BelmeRix
             }
             else
             {
-                LastErrorMessage = "The target file " + filePath + " cannot be found.";
                 return true;
             }
             return true;
@@ -1841,7 +1850,7 @@ namespace BelmeRix
         {
             string workS = stPath.Trim();
             if (!workS.EndsWith(Path.DirectorySeparatorChar.ToString().Trim()))
-                stPath = stPath + Path.DirectorySeparatorChar.ToString().Trim();
+                stPath = workS + Path.DirectorySeparatorChar.ToString().Trim();
             return stPath.Trim();
         }
 
