@@ -1,0 +1,341 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using App.Embedded;
+using MiddlewareServer;
+using Xunit;
+
+namespace Payroll.Tests
+{
+    public class MiddlewareFixture : IDisposable
+    {
+        public readonly Middleware Server = new Middleware();
+        public readonly string Data, Work;
+
+        public MiddlewareFixture()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Payroll.sln")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            Work = Path.Combine(Path.GetTempPath(), "belmerix-" + Guid.NewGuid().ToString("N"));
+            Data = Path.Combine(Work, "data");
+            copy(Path.Combine(root, "stubs", "MiddlewareServer", "data"), Data);
+            Server.Start(0, Data);
+        }
+
+        static void copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from))
+                copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            Directory.Delete(Work, true);
+        }
+    }
+
+    public class BelmeRixTests : IClassFixture<MiddlewareFixture>
+    {
+        readonly MiddlewareFixture mo;
+
+        public BelmeRixTests(MiddlewareFixture poFixture)
+        {
+            mo = poFixture;
+        }
+
+        BelmeRix.BelmeRix connect()
+        {
+            BelmeRix.BelmeRix client = new BelmeRix.BelmeRix();
+            Assert.Equal(TcpOperationError.Success, client.Connect("127.0.0.1", mo.Server.Port, mo.Work));
+            return client;
+        }
+
+        string temp(string name, string text = null)
+        {
+            string path = Path.Combine(mo.Work, name);
+            if (text != null)
+                File.WriteAllText(path, text);
+            return path;
+        }
+
+        //a job reports its end by its flags only: wait for its last progress report
+        static void waitJob(BelmeRix.BelmeRix client, Func<TcpOperationError> start)
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            Assert.Equal(TcpOperationError.Success, start());
+            for (int i = 0; i < 400 && !(client.operationComplete && client.PercentProgress == 100); i++)
+                Thread.Sleep(50);
+            Thread.Sleep(100);
+            Assert.True(client.operationComplete);
+        }
+
+        [Fact]
+        public void Disconnect_EndsTheSession()
+        {
+            BelmeRix.BelmeRix client = connect();
+            client.Disconnect();
+            Assert.NotEqual(TcpOperationError.Success, client.IsLicensed());
+            Assert.NotEmpty(client.LastErrorMessage);
+        }
+
+        [Fact]
+        public void IsLicensed_AnswersNotLicensed()
+        {
+            BelmeRix.BelmeRix client = connect();
+            Assert.Equal(TcpOperationError.Success, client.IsLicensed());
+            Assert.Equal(162, client.ResponseInt);
+            Assert.Contains("not authorised", client.ResponseString);
+        }
+
+        [Theory]
+        [InlineData("2.3.9", 1)]
+        [InlineData("2.4.0", 0)]
+        public void IsSoftwareUpdateRequired_ComparesWithTheInstanceVersion(string version, int expected)
+        {
+            BelmeRix.BelmeRix client = connect();
+            Assert.Equal(TcpOperationError.Success, client.IsSoftwareUpdateRequired("PAYROLL1", version));
+            Assert.Equal(expected, client.ResponseInt);
+        }
+
+        [Fact]
+        public void InstanceQueries_ListFromTheData_UnknownInstanceFailsAndIsTheLastError()
+        {
+            BelmeRix.BelmeRix client = connect();
+            Assert.Equal(TcpOperationError.Success, client.GetMiddlewareInstances());
+            Assert.Contains("PAYROLL2", client.ResponseString);
+            Assert.Equal(TcpOperationError.Success, client.GetInstanceUsers("PAYROLL1", "Payroll One"));
+            Assert.Contains("<User>bob</User>", client.ResponseString);
+            Assert.Equal(TcpOperationError.Success, client.GetInstanceFeatures("PAYROLL2", ""));
+            Assert.Contains("<Feature>Import</Feature>", client.ResponseString);
+            Assert.DoesNotContain("Archive", client.ResponseString);
+            Assert.Equal(TcpOperationError.Success, client.GetInstanceFilters("PAYROLL1", ""));
+            Assert.Contains("PayPeriod", client.ResponseString);
+            Assert.Equal(TcpOperationError.GetInstanceFiltersFailed, client.GetInstanceFilters("PAYROLL9", ""));
+            Assert.Equal(TcpOperationError.Success, client.GetLastError());
+            Assert.Equal(163, client.ResponseInt);
+            Assert.Contains("PAYROLL9", client.ResponseString);
+        }
+
+        [Fact]
+        public void ArchivedReports_QueryAndOpen_MissingReportIsFileNotFound()
+        {
+            BelmeRix.BelmeRix client = connect();
+            Assert.Equal(TcpOperationError.Success, client.QueryArchivedReports("PAYROLL1", "Payroll One", "<Query FileName=\"payslips*\"/>"));
+            Assert.Contains("ArchiveID=\"payslips-2024-06\"", client.ResponseString);
+            Assert.Equal(TcpOperationError.ArchiveSearchFailure, client.QueryArchivedReports("PAYROLL1", "", "not xml"));
+            string dest = temp("open.pdf");
+            Assert.Equal(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", dest, "2024-06-30"));
+            Assert.Equal(File.ReadAllText(Path.Combine(mo.Data, "archive", "PAYROLL1", "payslips-2024-06.pdf")), File.ReadAllText(dest));
+            Assert.Equal(TcpOperationError.FileNotFound, client.OpenArchivedReport("PAYROLL1", "", "x", "x.pdf", dest, ""));
+            Assert.Equal(TcpOperationError.Success, client.IsLicensed());
+        }
+
+        [Fact]
+        public void GetWebPortalPDF_BothOverloads()
+        {
+            BelmeRix.BelmeRix client = connect();
+            Assert.Equal(TcpOperationError.Success, client.GetWebPortalPDF("1001", temp("w1.pdf"), "Payslip"));
+            Assert.Equal(TcpOperationError.Success, client.GetWebPortalPDF("1001", temp("w2.pdf"), "Payslip", "PAYROLL1"));
+            Assert.DoesNotContain("PAYROLL1", File.ReadAllText(temp("w1.pdf")));
+            Assert.Contains("PAYROLL1", File.ReadAllText(temp("w2.pdf")));
+            Assert.Equal(TcpOperationError.FileNotFound, client.GetWebPortalPDF("9", temp("w3.pdf"), "Payslip", "PAYROLL1"));
+        }
+
+        [Fact]
+        public void UpdateDownloads_WriteTheInstanceFiles()
+        {
+            string dir = Path.Combine(mo.Work, "updates");
+            Directory.CreateDirectory(dir);
+            Assert.Equal(TcpOperationError.Success, connect().GetTemplateUpdates("PAYROLL1", "<Manifest/>", dir));
+            Assert.Equal(TcpOperationError.Success, connect().GetCustomUpdates("PAYROLL1", "<Manifest/>", dir));
+            Assert.Equal(TcpOperationError.Success, connect().GetClientEventUpdates("PAYROLL1", "<Manifest/>", dir));
+            Assert.Equal(TcpOperationError.Success, connect().GetSoftwareUpdate("PAYROLL1", dir));
+            Assert.Equal(TcpOperationError.Success, connect().GetFileFromMiddleware(ProtocolConstants.HostToNetworkValues.HostToNetwork28, "PAYROLL1", "", Path.Combine(dir, "other.dll")));
+            foreach (string name in new[] { "returnupdates.zip", "returncustom.dll", "events.zip", "setup.exe" })
+                Assert.Equal(File.ReadAllText(Path.Combine(mo.Data, "updates", "PAYROLL1", name)), File.ReadAllText(Path.Combine(dir, name)));
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "returncustom.dll")), File.ReadAllText(Path.Combine(dir, "other.dll")));
+            Assert.Equal(TcpOperationError.FileNotFound, connect().GetSoftwareUpdate("PAYROLL2", dir));
+        }
+
+        [Fact]
+        public void ImportData_KeepsTheUploadAndDownloadsTheResult()
+        {
+            BelmeRix.BelmeRix client = connect();
+            string upload = temp("upload.csv", "emp1,100\n\nemp2,200\n"), download = temp("download.csv");
+            waitJob(client, () => client.ImportData("PAYROLL1", "Payroll One", "12", upload, download));
+            Assert.Equal(1, client.GoodImport);
+            Assert.Equal(new[] { "emp1,100", "", "emp2,200" }, File.ReadAllLines(Path.Combine(mo.Data, "imports", "PAYROLL1", "Payroll One.upload.txt")));
+            Assert.Equal("2,emp2,200", File.ReadAllLines(download)[2]);
+            Assert.Equal(TcpOperationError.Success, client.GetLastWarnings());
+            Assert.Equal(48, client.ResponseInt);
+            Assert.Contains("Skipped 1 blank lines", client.ResponseString);
+        }
+
+        [Fact]
+        public void ImportData_BadRequestOrMissingFile_Fails()
+        {
+            BelmeRix.BelmeRix client = connect();
+            waitJob(client, () => client.ImportData("PAYROLL1", "", "many", temp("u.csv", "a\n"), temp("d.csv")));
+            Assert.Equal(2, client.GoodImport);
+            Assert.Equal(TcpOperationError.Success, client.GetLastError());
+            Assert.Contains("'many' is not a number", client.ResponseString);
+            waitJob(client, () => client.ImportData("PAYROLL1", "", "1", temp("missing.csv"), temp("d.csv")));
+            Assert.Equal(2, client.GoodImport);
+            Assert.Equal("File not found", client.ProgressStatus);
+        }
+
+        [Fact]
+        public void ArchiveInspection_KeepsTheReport_ThenItCanBeQueried()
+        {
+            BelmeRix.BelmeRix client = connect();
+            temp("june.rpt", "report");
+            waitJob(client, () => client.ArchiveInspection("PAYROLL1", "Payroll One", "<Licence/>", mo.Work, "june.rpt"));
+            Assert.Equal(1, client.GoodArchive);
+            Assert.Equal("report", File.ReadAllText(Path.Combine(mo.Data, "archive", "PAYROLL1", "june.rpt")));
+            Assert.Equal(TcpOperationError.Success, client.QueryArchivedReports("PAYROLL1", "", "<Query FileName=\"*.rpt\"/>"));
+            Assert.Contains("june.rpt", client.ResponseString);
+            waitJob(client, () => client.ArchiveInspection("PAYROLL1", "", "", mo.Work, "absent.rpt"));
+            Assert.Equal(2, client.GoodArchive);
+            Assert.Equal("File not found", client.ProgressStatus);
+        }
+
+        [Fact]
+        public void ArchiveInspectionPDF_AcceptsOnlyPDF()
+        {
+            BelmeRix.BelmeRix client = connect();
+            temp("ok.pdf", "%PDF-1.4 x");
+            temp("no.pdf", "plain text");
+            waitJob(client, () => client.ArchiveInspectionPDF("PAYROLL1", "", "", mo.Work, "ok.pdf"));
+            Assert.Equal(1, client.GoodArchive);
+            Assert.True(File.Exists(Path.Combine(mo.Data, "archive", "PAYROLL1", "ok.pdf")));
+            waitJob(client, () => client.ArchiveInspectionPDF("PAYROLL1", "", "", mo.Work, "no.pdf"));
+            Assert.Equal(2, client.GoodArchive);
+            Assert.False(File.Exists(Path.Combine(mo.Data, "archive", "PAYROLL1", "no.pdf")));
+            Assert.Equal(TcpOperationError.Success, client.GetLastError());
+            Assert.Equal(52, client.ResponseInt);
+        }
+
+        [Fact]
+        public void GetFileSize_ExistingAndMissing()
+        {
+            BelmeRix.BelmeRix client = new BelmeRix.BelmeRix();
+            Assert.Equal(5, client.GetFileSize(temp("five.txt", "12345")));
+            Assert.Equal(0, client.GetFileSize(temp("none.txt")));
+            Assert.Equal("File not found", client.LastErrorMessage);
+        }
+
+        [Fact]
+        public void Connect_NothingListening_IsAnError()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            BelmeRix.BelmeRix client = new BelmeRix.BelmeRix();
+            Assert.Equal(TcpOperationError.ServerTimedOut, client.Connect("127.0.0.1", port, mo.Work));
+            Assert.Contains("127.0.0.1", client.LastErrorMessage);
+        }
+
+        [Fact]
+        public void Connect_SilentServer_TimesOutAfterTheIniTimeout()
+        {
+            string dir = Path.Combine(mo.Work, "ini");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "NordaBex.ini"), "[Sockets]\nSocketTimeout=300\nSocketBufferSize=8192\n");
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            try
+            {
+                BelmeRix.BelmeRix client = new BelmeRix.BelmeRix();
+                DateTime started = DateTime.Now;
+                Assert.Equal(TcpOperationError.QueueFull, client.Connect("127.0.0.1", ((IPEndPoint)silent.LocalEndpoint).Port, dir));
+                Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(5));
+            }
+            finally
+            {
+                silent.Stop();
+            }
+        }
+    }
+
+    public class ProtocolChannelTests
+    {
+        //a connected pair of streams on loopback
+        static void pair(Action<NetworkStream, NetworkStream> test)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (TcpClient a = new TcpClient())
+            {
+                a.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+                using (TcpClient b = listener.AcceptTcpClient())
+                    test(a.GetStream(), b.GetStream());
+            }
+            listener.Stop();
+        }
+
+        [Fact]
+        public void Messages_KeepTheirBoundaries_IncludingEmptyOnes()
+        {
+            pair((a, b) =>
+            {
+                ProtocolChannel sender = new ProtocolChannel(), receiver = new ProtocolChannel();
+                sender.send(a, new byte[0]);
+                sender.send(a, ProtocolConstants.HostToNetworkValues.HostToNetwork32);
+                sender.send(a, new byte[] { 1, 2, 3 });
+                Assert.Empty(receiver.receive(b));
+                Assert.Equal(TcpOperationError.Success, receiver.interr);
+                byte[] number = receiver.receive(b);
+                Assert.Equal(new byte[] { 0, 32 }, number);
+                Assert.Equal(ProtocolConstants.NetworkToHostValues.NetworkToHost32, BitConverter.ToInt16(number, 0));
+                Assert.Equal(new byte[] { 1, 2, 3 }, receiver.receive(b));
+            });
+        }
+
+        [Fact]
+        public void FileThatCannotBeWritten_FailsButTheStreamStaysUsable()
+        {
+            pair((a, b) =>
+            {
+                ProtocolChannel sender = new ProtocolChannel(), receiver = new ProtocolChannel();
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "abc");
+                Assert.True(sender.SendFile(a, file, 3));
+                sender.send(a, new byte[] { 9 });
+                Assert.False(receiver.GetFile(b, Path.Combine(file, "no", "such"), 3));
+                Assert.NotEqual(TcpOperationError.Success, receiver.interr);
+                Assert.Equal(new byte[] { 9 }, receiver.receive(b));
+                Assert.Equal(TcpOperationError.Success, receiver.interr);
+                Assert.Equal("", receiver.inerrmessage);
+                File.Delete(file);
+            });
+        }
+
+        [Fact]
+        public void ClosedConnectionTimeoutAndNoStream_SetTheErrorWithoutThrowing()
+        {
+            ProtocolChannel channel = new ProtocolChannel();
+            pair((a, b) =>
+            {
+                b.ReadTimeout = 200;
+                channel.receive(b);
+                Assert.Equal(TcpOperationError.ServerTimedOut, channel.interr);
+                a.Write(new byte[] { 0, 0, 0, 5, 1 }, 0, 5);
+                a.Close();
+                channel.receive(b);
+                Assert.Equal(TcpOperationError.GeneralError, channel.interr);
+                Assert.Contains("closed", channel.inerrmessage);
+            });
+            channel.send(null, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
+            Assert.NotEqual(TcpOperationError.Success, channel.interr);
+            Assert.NotNull(channel.inerrmessage);
+        }
+    }
+}
