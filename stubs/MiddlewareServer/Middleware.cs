@@ -100,9 +100,13 @@ namespace MiddlewareServer
                         answer(session, command);
                 }
             }
-            catch (IOException)
+            catch (ExchangeBrokenException)
             {
                 //the client went away or the exchange broke off
+            }
+            catch (Exception ex)
+            {
+                recordError(0, "The middleware could not answer: " + ex.Message);
             }
             finally
             {
@@ -444,7 +448,7 @@ namespace MiddlewareServer
         #endregion
 
         /// <summary>
-        /// one client connection: the channel calls, raising IOException when the exchange breaks off
+        /// one client connection: the channel calls, raising ExchangeBrokenException when the exchange breaks off
         /// </summary>
         class Session
         {
@@ -510,7 +514,7 @@ namespace MiddlewareServer
             {
                 byte[] size = Receive();
                 if (size.Length != 4)
-                    throw new IOException("Expected a file size.");
+                    throw new ExchangeBrokenException();
                 moChannel.GetFile(moStream, psPath, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(size, 0)));
                 check(null);
             }
@@ -518,9 +522,13 @@ namespace MiddlewareServer
             byte[] check(byte[] pbMessage)
             {
                 if (moChannel.interr != TcpOperationError.Success)
-                    throw new IOException(moChannel.inerrmessage);
+                    throw new ExchangeBrokenException();
                 return pbMessage;
             }
+        }
+
+        class ExchangeBrokenException : Exception
+        {
         }
     }
 }
