@@ -77,7 +77,7 @@ namespace Payroll.Tests
         }
 
         [Fact]
-        public void Disconnect_EndsTheSession()
+        public void Disconnect_EndsTheConnection()
         {
             BelmeRix.BelmeRix client = connect();
             client.Disconnect();

@@ -77,17 +77,17 @@ namespace MiddlewareServer
             }
         }
 
-        #region session
+        #region connection
 
         void serve(TcpClient poClient)
         {
-            Session session = new Session(poClient);
+            Connection connection = new Connection(poClient);
             try
             {
-                session.SendText("Middleware stand-in ready");
+                connection.SendText("Middleware stand-in ready");
                 while (true)
                 {
-                    byte[] message = session.Receive();
+                    byte[] message = connection.Receive();
                     if (message.Length != 2)
                     {
                         recordError(0, "Expected a command but received a message of " + message.Length + " bytes.");
@@ -116,76 +116,76 @@ namespace MiddlewareServer
             }
         }
 
-        void answer(Session poSession, int piCommand)
+        void answer(Connection poConnection, int piCommand)
         {
             //every command is acknowledged first
-            poSession.SendShort(2);
+            poConnection.SendShort(2);
             switch (piCommand)
             {
                 case 30:
                     lock (moLock)
                     {
-                        poSession.SendShort(miLastErrorCode);
-                        poSession.SendText(msLastError);
+                        poConnection.SendShort(miLastErrorCode);
+                        poConnection.SendText(msLastError);
                     }
-                    poSession.Receive();
+                    poConnection.Receive();
                     break;
                 case 161:
                     lock (moLock)
                     {
-                        poSession.SendShort(miLastWarningCode);
-                        poSession.SendText(msLastWarning);
+                        poConnection.SendShort(miLastWarningCode);
+                        poConnection.SendText(msLastWarning);
                     }
-                    poSession.Receive();
+                    poConnection.Receive();
                     break;
                 case 31:
                     //not licensed
-                    poSession.SendShort(162);
-                    poSession.Receive();
+                    poConnection.SendShort(162);
+                    poConnection.Receive();
                     break;
                 case 25:
-                    isSoftwareUpdateRequired(poSession);
+                    isSoftwareUpdateRequired(poConnection);
                     break;
                 case 23:
-                    poSession.SendText(new XElement("Instances", instances().Select(i =>
+                    poConnection.SendText(new XElement("Instances", instances().Select(i =>
                         new XElement("Instance", i.Attribute("Name"), i.Attribute("FriendlyName")))).ToString());
-                    poSession.Receive();
-                    poSession.SendShort(2);
+                    poConnection.Receive();
+                    poConnection.SendShort(2);
                     break;
                 case 162:
-                    instanceList(poSession, piCommand, "User");
+                    instanceList(poConnection, piCommand, "User");
                     break;
                 case 24:
-                    instanceList(poSession, piCommand, "Feature");
+                    instanceList(poConnection, piCommand, "Feature");
                     break;
                 case 163:
-                    instanceList(poSession, piCommand, "Filter");
+                    instanceList(poConnection, piCommand, "Filter");
                     break;
                 case 18:
-                    queryArchivedReports(poSession);
+                    queryArchivedReports(poConnection);
                     break;
                 case 22:
-                    openArchivedReport(poSession);
+                    openArchivedReport(poConnection);
                     break;
                 case 50:
-                    getWebPortalPDF(poSession);
+                    getWebPortalPDF(poConnection);
                     break;
                 case 26:
                 case 27:
                 case 28:
                 case 160:
-                    getUpdate(poSession, piCommand);
+                    getUpdate(poConnection, piCommand);
                     break;
                 case 48:
-                    importData(poSession);
+                    importData(poConnection);
                     break;
                 case 49:
                 case 52:
-                    archiveInspection(poSession, piCommand);
+                    archiveInspection(poConnection, piCommand);
                     break;
                 case 254:
                     recordError(piCommand, "The client could not store the file it was sent.");
-                    poSession.Receive();
+                    poConnection.Receive();
                     break;
                 default:
                     recordError(piCommand, "Unknown command " + piCommand + ".");
@@ -193,10 +193,10 @@ namespace MiddlewareServer
             }
         }
 
-        void isSoftwareUpdateRequired(Session poSession)
+        void isSoftwareUpdateRequired(Connection poConnection)
         {
-            string instanceName = poSession.ReceiveText();
-            string clientVersion = poSession.ReceiveText();
+            string instanceName = poConnection.ReceiveText();
+            string clientVersion = poConnection.ReceiveText();
             XElement instance = findInstance(instanceName, string.Empty);
             Version sent, current;
             int required = 0;
@@ -206,35 +206,35 @@ namespace MiddlewareServer
                 recordError(25, "Instance " + instanceName + " has no client version.");
             else if (!Version.TryParse(clientVersion, out sent) || sent < current)
                 required = 1;
-            poSession.SendInt(required);
-            poSession.Receive();
+            poConnection.SendInt(required);
+            poConnection.Receive();
         }
 
-        void instanceList(Session poSession, int piCommand, string psItem)
+        void instanceList(Connection poConnection, int piCommand, string psItem)
         {
-            string instanceName = poSession.ReceiveText();
-            string friendlyName = poSession.ReceiveText();
+            string instanceName = poConnection.ReceiveText();
+            string friendlyName = poConnection.ReceiveText();
             XElement instance = findInstance(instanceName, friendlyName);
             if (instance == null)
             {
                 recordError(piCommand, "Instance " + instanceName + " (" + friendlyName + ") is not served by this middleware.");
-                poSession.SendShort(2);
+                poConnection.SendShort(2);
                 return;
             }
-            poSession.SendText(new XElement(psItem + "s", new XAttribute("Instance", instanceName),
+            poConnection.SendText(new XElement(psItem + "s", new XAttribute("Instance", instanceName),
                 instance.Elements(psItem).Select(e => new XElement(psItem, e.Value))).ToString());
-            poSession.Receive();
-            poSession.SendShort(2);
+            poConnection.Receive();
+            poConnection.SendShort(2);
         }
 
-        void queryArchivedReports(Session poSession)
+        void queryArchivedReports(Connection poConnection)
         {
-            string instanceName = poSession.ReceiveText();
-            poSession.SendShort(2);
-            string friendlyName = poSession.ReceiveText();
-            poSession.SendShort(2);
-            string query = poSession.ReceiveText();
-            poSession.SendShort(2);
+            string instanceName = poConnection.ReceiveText();
+            poConnection.SendShort(2);
+            string friendlyName = poConnection.ReceiveText();
+            poConnection.SendShort(2);
+            string query = poConnection.ReceiveText();
+            poConnection.SendShort(2);
             string result = null;
             try
             {
@@ -256,82 +256,82 @@ namespace MiddlewareServer
             }
             if (result == null)
             {
-                poSession.SendShort(2);
-                poSession.Receive();
+                poConnection.SendShort(2);
+                poConnection.Receive();
                 return;
             }
-            poSession.SendText(result);
-            poSession.Receive();
-            poSession.SendShort(2);
+            poConnection.SendText(result);
+            poConnection.Receive();
+            poConnection.SendShort(2);
         }
 
-        void openArchivedReport(Session poSession)
+        void openArchivedReport(Connection poConnection)
         {
-            string instanceName = poSession.ReceiveText();
-            poSession.ReceiveText();
-            string archiveID = poSession.ReceiveText();
-            poSession.ReceiveText();
-            string fileName = poSession.ReceiveText();
+            string instanceName = poConnection.ReceiveText();
+            poConnection.ReceiveText();
+            string archiveID = poConnection.ReceiveText();
+            poConnection.ReceiveText();
+            string fileName = poConnection.ReceiveText();
             string path = Path.Combine(msDataFolder, "archive", safeName(instanceName), safeName(fileName));
             if (archiveID.Length > 0 && archiveID != Path.GetFileNameWithoutExtension(fileName))
                 path = string.Empty;
-            sendFileOrRefuse(poSession, 22, path);
+            sendFileOrRefuse(poConnection, 22, path);
         }
 
-        void getWebPortalPDF(Session poSession)
+        void getWebPortalPDF(Connection poConnection)
         {
-            string reportID = poSession.ReceiveText();
-            string portalType = poSession.ReceiveText();
+            string reportID = poConnection.ReceiveText();
+            string portalType = poConnection.ReceiveText();
             //both forms of the request use command 50; the instance, when sent, follows at once
-            string instanceName = poSession.MoreWaiting() ? poSession.ReceiveText() : string.Empty;
+            string instanceName = poConnection.MoreWaiting() ? poConnection.ReceiveText() : string.Empty;
             string folder = Path.Combine(msDataFolder, "webportal");
             if (instanceName.Length > 0)
                 folder = Path.Combine(folder, safeName(instanceName));
-            sendFileOrRefuse(poSession, 50, Path.Combine(folder, safeName(portalType), safeName(reportID) + ".pdf"));
+            sendFileOrRefuse(poConnection, 50, Path.Combine(folder, safeName(portalType), safeName(reportID) + ".pdf"));
         }
 
-        void getUpdate(Session poSession, int piCommand)
+        void getUpdate(Connection poConnection, int piCommand)
         {
-            string instanceName = poSession.ReceiveText();
+            string instanceName = poConnection.ReceiveText();
             if (piCommand != 26)
-                poSession.ReceiveText(); //the manifest
+                poConnection.ReceiveText(); //the manifest
             string fileName = piCommand == 26 ? "setup.exe" : piCommand == 27 ? "returnupdates.zip" : piCommand == 28 ? "returncustom.dll" : "events.zip";
-            sendFileOrRefuse(poSession, piCommand, Path.Combine(msDataFolder, "updates", safeName(instanceName), fileName));
+            sendFileOrRefuse(poConnection, piCommand, Path.Combine(msDataFolder, "updates", safeName(instanceName), fileName));
         }
 
-        void sendFileOrRefuse(Session poSession, int piCommand, string psPath)
+        void sendFileOrRefuse(Connection poConnection, int piCommand, string psPath)
         {
             if (!File.Exists(psPath))
             {
                 recordError(piCommand, "The file " + Path.GetFileName(psPath) + " is not held by this middleware.");
-                poSession.SendShort(2);
-                poSession.Receive();
+                poConnection.SendShort(2);
+                poConnection.Receive();
                 return;
             }
-            poSession.SendShort(32);
-            poSession.SendFile(psPath);
+            poConnection.SendShort(32);
+            poConnection.SendFile(psPath);
         }
 
-        void importData(Session poSession)
+        void importData(Connection poConnection)
         {
-            string instanceName = poSession.ReceiveText();
-            string friendlyName = poSession.ReceiveText();
-            string pdfMonths = poSession.ReceiveText();
-            if (poSession.ReceiveShort() != 32)
+            string instanceName = poConnection.ReceiveText();
+            string friendlyName = poConnection.ReceiveText();
+            string pdfMonths = poConnection.ReceiveText();
+            if (poConnection.ReceiveShort() != 32)
             {
                 recordError(48, "No upload file was sent for " + instanceName + ".");
-                poSession.SendShort(2);
+                poConnection.SendShort(2);
                 return;
             }
             string folder = Path.Combine(msDataFolder, "imports", safeName(instanceName));
             Directory.CreateDirectory(folder);
             string uploadPath = Path.Combine(folder, safeName(friendlyName) + ".upload.txt");
-            poSession.GetFile(uploadPath);
-            poSession.SendShort(33);
-            poSession.Receive();
+            poConnection.GetFile(uploadPath);
+            poConnection.SendShort(33);
+            poConnection.Receive();
             string[] lines = File.ReadAllLines(uploadPath);
             string[] records = lines.Where(l => l.Trim().Length > 0).ToArray();
-            poSession.SendText("Received " + new FileInfo(uploadPath).Length + " bytes for " + instanceName);
+            poConnection.SendText("Received " + new FileInfo(uploadPath).Length + " bytes for " + instanceName);
             int months;
             string problem = findInstance(instanceName, friendlyName) == null ? "Instance " + instanceName + " (" + friendlyName + ") is not served by this middleware."
                 : !int.TryParse(pdfMonths, out months) || months < 0 ? "The PDF archive period '" + pdfMonths + "' is not a number of months."
@@ -339,37 +339,37 @@ namespace MiddlewareServer
             if (problem != null)
             {
                 recordError(48, problem);
-                poSession.SendText("BAD");
+                poConnection.SendText("BAD");
                 return;
             }
             if (records.Length < lines.Length)
                 recordWarning(48, "Skipped " + (lines.Length - records.Length) + " blank lines in the upload for " + instanceName + ".");
-            poSession.SendText("Loaded " + records.Length + " records");
+            poConnection.SendText("Loaded " + records.Length + " records");
             string downloadPath = Path.Combine(folder, safeName(friendlyName) + ".download.txt");
             File.WriteAllLines(downloadPath, new[] { "Imported into " + instanceName + " (" + friendlyName + "), PDF archive period " + pdfMonths + " months" }
                 .Concat(records.Select((r, i) => (i + 1) + "," + r)));
-            poSession.SendText("DONE");
-            poSession.SendShort(32);
-            poSession.SendFile(downloadPath);
+            poConnection.SendText("DONE");
+            poConnection.SendShort(32);
+            poConnection.SendFile(downloadPath);
         }
 
-        void archiveInspection(Session poSession, int piCommand)
+        void archiveInspection(Connection poConnection, int piCommand)
         {
-            poSession.ReceiveText(); //licensing XML: this middleware licenses nothing, so it is not read
-            poSession.ReceiveShort();
-            poSession.ReceiveShort();
-            string instanceName = poSession.ReceiveText();
-            string friendlyName = poSession.ReceiveText();
-            poSession.ReceiveShort();
-            poSession.ReceiveShort();
-            poSession.ReceiveShort();
-            poSession.SendShort(2);
-            string fileName = safeName(poSession.ReceiveText());
-            if (poSession.ReceiveShort() != 32)
+            poConnection.ReceiveText(); //licensing XML: this middleware licenses nothing, so it is not read
+            poConnection.ReceiveShort();
+            poConnection.ReceiveShort();
+            string instanceName = poConnection.ReceiveText();
+            string friendlyName = poConnection.ReceiveText();
+            poConnection.ReceiveShort();
+            poConnection.ReceiveShort();
+            poConnection.ReceiveShort();
+            poConnection.SendShort(2);
+            string fileName = safeName(poConnection.ReceiveText());
+            if (poConnection.ReceiveShort() != 32)
             {
                 recordError(piCommand, "No report file was sent for " + instanceName + ".");
-                poSession.SendShort(2);
-                poSession.Receive();
+                poConnection.SendShort(2);
+                poConnection.Receive();
                 return;
             }
             string folder = Path.Combine(msDataFolder, "archive", safeName(instanceName));
@@ -377,16 +377,16 @@ namespace MiddlewareServer
             string path = Path.Combine(folder, fileName);
             bool replacing = File.Exists(path);
             string uploadPath = path + ".upload";
-            poSession.GetFile(uploadPath);
-            poSession.SendShort(33);
-            poSession.SendText("Received " + fileName + " (" + new FileInfo(uploadPath).Length + " bytes)");
+            poConnection.GetFile(uploadPath);
+            poConnection.SendShort(33);
+            poConnection.SendText("Received " + fileName + " (" + new FileInfo(uploadPath).Length + " bytes)");
             string problem = findInstance(instanceName, friendlyName) == null ? "Instance " + instanceName + " (" + friendlyName + ") is not served by this middleware."
                 : piCommand == 52 && !startsWith(uploadPath, "%PDF") ? fileName + " is not a PDF file." : null;
             if (problem != null)
             {
                 File.Delete(uploadPath);
                 recordError(piCommand, problem);
-                poSession.SendText("BAD");
+                poConnection.SendText("BAD");
                 return;
             }
             if (replacing)
@@ -395,9 +395,9 @@ namespace MiddlewareServer
                 recordWarning(piCommand, "Replaced the archived report " + fileName + " of " + instanceName + ".");
             }
             File.Move(uploadPath, path);
-            poSession.SendText("Archived " + fileName + " for " + instanceName);
-            poSession.SendText("DONE");
-            poSession.SendShort(176);
+            poConnection.SendText("Archived " + fileName + " for " + instanceName);
+            poConnection.SendText("DONE");
+            poConnection.SendShort(176);
         }
 
         #endregion
@@ -450,13 +450,13 @@ namespace MiddlewareServer
         /// <summary>
         /// one client connection: the channel calls, raising ExchangeBrokenException when the exchange breaks off
         /// </summary>
-        class Session
+        class Connection
         {
             readonly TcpClient moClient;
             readonly NetworkStream moStream;
             readonly ProtocolChannel moChannel = new ProtocolChannel();
 
-            public Session(TcpClient poClient)
+            public Connection(TcpClient poClient)
             {
                 moClient = poClient;
                 moStream = poClient.GetStream();
