@@ -97,7 +97,7 @@ namespace MiddlewareServer
                     if (command == 255)
                         break;
                     if (command != 2)
-                        answer(session, command);
+                        answer(connection, command);
                 }
             }
             catch (ExchangeBrokenException)
