@@ -220,7 +220,11 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             for (int i = 0; i < aoRow.Length; i++) aoRow[i] = i < asValue.Length ? asValue[i] : "";
             mlUnbound.Add(aoRow);
             if (miRow < 0) miRow = 0;
-            if (mView == null) mGrid.Rows.Add(DisplayRow(mlUnbound.Count - 1));
+            if (mView != null || mGrid.Columns.Count != Columns.Count) return;
+            miSync++;
+            try { mGrid.Rows.Add(DisplayRow(mlUnbound.Count - 1)); }
+            finally { miSync--; }
+            SyncCurrentCell();
         }
 
         #endregion
@@ -748,16 +752,25 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         internal class GridView : DataGridView
         {
             private readonly Frame mOwner;
+            private bool mbInKey;
             internal GridView(Frame pOwner) { mOwner = pOwner; }
 
+            // One key can pass through both methods (the dialog key handling calls the grid key
+            // handling), so the stand-in sees it once.
             protected override bool ProcessDialogKey(Keys keyData)
             {
-                return mOwner.HandleKey(keyData) || base.ProcessDialogKey(keyData);
+                if (mbInKey) return base.ProcessDialogKey(keyData);
+                mbInKey = true;
+                try { return mOwner.HandleKey(keyData) || base.ProcessDialogKey(keyData); }
+                finally { mbInKey = false; }
             }
 
             protected override bool ProcessDataGridViewKey(KeyEventArgs e)
             {
-                return mOwner.HandleKey(e.KeyData) || base.ProcessDataGridViewKey(e);
+                if (mbInKey) return base.ProcessDataGridViewKey(e);
+                mbInKey = true;
+                try { return mOwner.HandleKey(e.KeyData) || base.ProcessDataGridViewKey(e); }
+                finally { mbInKey = false; }
             }
         }
     }
