@@ -1,5 +1,8 @@
 // Stands in for ComponentOne's True DBGrid for WinForms (C1.Win.C1TrueDBGrid): the grid control.
 // Its behaviour (binding, layout from PropBag, cells, events) lives in the shared base Frame.cs.
+// PropBag (column layout) format, one column per line in display order:
+//     Caption|DataField|Visible|Width|Locked      e.g.  Job No|JobNo|True|80
+// (details at the top of Frame.cs).
 using System.Drawing;
 
 namespace C1.Win.C1TrueDBGrid

@@ -10,8 +10,11 @@
 //
 // The stand-in keeps its own data model (a DataView of the bound table, or a list of unbound rows)
 // and its own current row and column; the DataGridView only shows them, so every member below
-// works whether or not the control is on screen. Cells show text (after ValueItems translation);
-// boolean table columns show check boxes.
+// works whether or not the control is on screen; the rows shown are refreshed from the message
+// loop. Cells show text (after ValueItems translation); boolean table columns show check boxes
+// (Space or a click toggles them). A column with a value list or a DropDown opens a pick list
+// when its cell is edited (also F4). The inner DataGridView is Controls[1] (the pick
+// list, Controls[0], lies above it).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -39,7 +42,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         private string msEditOldText;
         private C1DataColumn mPendingColumn;
         private object mPendingValue;
-        private bool mbRefillPosted;
+        private bool mbRefillPosted, mbDisplayStale;
         private int miSortCol = -1;
         private bool mbSortDesc;
         private readonly ListPopup mPopup;
@@ -80,6 +83,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             mGrid.RowHeightChanged += (s, e) => { if (miSync == 0) RowResize?.Invoke(this, new CancelEventArgs()); };
             mGrid.ColumnHeaderMouseClick += Grid_ColumnHeaderMouseClick;
             mGrid.Leave += (s, e) => mPopup.Hide();
+            mGrid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && e.RowIndex == miRow && e.ColumnIndex == miCol && !mbEditing) mGrid.BeginEdit(true); };
         }
 
         #region Events
@@ -192,7 +196,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             mlUnbound.Clear();
             miRow = -1;
             SelectedRows.Clear();
-            FillRows();
+            RequestRefill();
         }
 
         private void AttachView(DataView pView)
@@ -220,7 +224,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             for (int i = 0; i < aoRow.Length; i++) aoRow[i] = i < asValue.Length ? asValue[i] : "";
             mlUnbound.Add(aoRow);
             if (miRow < 0) miRow = 0;
-            if (mView != null || mGrid.Columns.Count != Columns.Count) return;
+            if (mView != null) return;
+            if (mbDisplayStale || mbRefillPosted || mGrid.Columns.Count != Columns.Count || mGrid.Rows.Count != mlUnbound.Count - 1) { RequestRefill(); return; }
             miSync++;
             try { mGrid.Rows.Add(DisplayRow(mlUnbound.Count - 1)); }
             finally { miSync--; }
@@ -370,6 +375,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            if (mbDisplayStale) FillRows();
             ScheduleFirstSelection();
         }
 
@@ -594,7 +600,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 ApplyColumnProperties();
             }
             finally { miSync--; }
-            FillRows();
+            mbDisplayStale = true;
+            RequestRefill();
         }
 
         private void ApplyColumnProperties()
@@ -642,6 +649,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         private void FillRows()
         {
             mbRefillPosted = false;
+            mbDisplayStale = false;
             if (mGrid.Columns.Count != Columns.Count) { BuildGridColumns(); return; }
             miSync++;
             try
@@ -660,15 +668,18 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             SyncCurrentCell();
         }
 
+        /// <summary>Refreshes the shown rows: later from the message loop, or when the control is created.</summary>
         private void RequestRefill()
         {
+            if (!IsHandleCreated) { mbDisplayStale = true; return; }
             if (mbRefillPosted) return;
-            if (IsHandleCreated) { mbRefillPosted = true; BeginInvoke((Action)FillRows); }
-            else FillRows();
+            mbRefillPosted = true;
+            BeginInvoke((Action)FillRows);
         }
 
         private void RefreshRow(int piRow)
         {
+            if (mbDisplayStale || mbRefillPosted) return;
             if (piRow < 0 || piRow >= mGrid.Rows.Count || mGrid.Rows.Count != RowCount || mGrid.Columns.Count != Columns.Count)
             {
                 RequestRefill();

@@ -73,7 +73,6 @@ namespace C1.Win.C1TrueDBGrid
             int iTop = oCell.Bottom + Height <= mOwner.Height ? oCell.Bottom : Math.Max(0, oCell.Top - Height);
             Location = new Point(Math.Max(0, Math.Min(oCell.Left, mOwner.Width - Width)), iTop);
             Visible = true;
-            BringToFront();
             ClearSelection();
         }
 
