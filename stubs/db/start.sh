@@ -1,0 +1,34 @@
+#!/bin/bash
+# Stands in for the host program's database server: starts a private MariaDB on
+# 127.0.0.1:3307 (data under /tmp/payroll-db) unless it is already up, then (re)creates the
+# database "payroll" from 002_SytaNo/db/*.sql and stubs/db/*.sql, each sorted by file name.
+# Connection string: Server=127.0.0.1;Port=3307;Database=payroll;User ID=root;Password=;
+set -e
+ROOT="$(cd "$(dirname "$0")/../.." && pwd)"
+BASE=/tmp/payroll-db
+PORT=3307
+SOCK="$BASE/mysqld.sock"
+CLIENT="$(command -v mariadb || command -v mysql)"
+run() { "$CLIENT" --protocol=TCP -h 127.0.0.1 -P "$PORT" -u root "$@"; }
+
+if ! run -e "SELECT 1" >/dev/null 2>&1; then
+    mkdir -p "$BASE"
+    if [ ! -d "$BASE/data/mysql" ]; then
+        mariadb-install-db --no-defaults --datadir="$BASE/data" --user="$(id -un)" \
+            --auth-root-authentication-method=normal >"$BASE/install.log" 2>&1
+    fi
+    (setsid mariadbd --no-defaults --datadir="$BASE/data" --socket="$SOCK" --port="$PORT" \
+        --bind-address=127.0.0.1 --user="$(id -un)" --pid-file="$BASE/mariadbd.pid" \
+        --skip-name-resolve --log-error="$BASE/error.log" </dev/null >/dev/null 2>&1 &)
+    for i in $(seq 1 60); do
+        run -e "SELECT 1" >/dev/null 2>&1 && break
+        sleep 0.5
+    done
+    run -e "SELECT 1" >/dev/null || { echo "mariadbd did not start; see $BASE/error.log" >&2; exit 1; }
+fi
+
+run -e "DROP DATABASE IF EXISTS payroll; CREATE DATABASE payroll CHARACTER SET utf8mb4;"
+for f in $(ls "$ROOT"/002_SytaNo/db/*.sql | sort) $(ls "$ROOT"/stubs/db/*.sql | sort); do
+    run payroll < "$f"
+done
+echo "payroll database ready on 127.0.0.1:$PORT"
