@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using C1.Win.C1TrueDBGrid;
 using Lanvitro.Common;
 using Lanvitro.Models.JobData;
 using Xunit;
@@ -147,6 +148,24 @@ public class ServicesTests
             double[] adOtherUser = new double[50];
             csFormMethods.InitialiseForm(oForm, adOtherUser, "NOBODY", 1);
             Assert.Equal(0, adOtherUser[0]);
+        }
+    }
+    [Fact]
+    public void GridSortIsSavedAndReplacesTheOrderByOfTheRecordSource()
+    {
+        using (var oForm = new Form { Name = "frmSortTest" })
+        using (var oGrid = new C1TrueDBGrid { Name = "TPayRun" })
+        {
+            oForm.Controls.Add(oGrid);
+            csFormMethods.InitialiseForm(oForm, new double[50], "ADMIN", 1);
+            string sSource = "SELECT * FROM PayRuns WHERE Schedule = 1 ORDER BY StartDate DESC ";
+            C1GridMethods.SetGridSortOrder(oGrid, ref sSource, "PaidDate ASC", oForm.Name);
+            C1GridMethods.SetGridSortOrder(oGrid, ref sSource, "PaidDate; DROP TABLE PayRuns", oForm.Name);
+
+            string sReloaded = "SELECT * FROM PayRuns WHERE Schedule = 1 ORDER BY StartDate DESC ";
+            C1GridMethods.GetGridSortOrder(oGrid, ref sReloaded, oForm.Name);
+            Assert.Equal("SELECT * FROM PayRuns WHERE Schedule = 1 ORDER BY PaidDate ASC ", sReloaded);
+            Assert.Equal(sReloaded, sSource);
         }
     }
 }
