@@ -6,7 +6,7 @@ namespace KeyPayServer
 {
     internal static class Program
     {
-        /// <summary>KeyPayServer.exe &lt;port&gt; &lt;data.json&gt; [apiKey]; runs until Ctrl+C.</summary>
+        /// <summary>KeyPayServer.exe &lt;port&gt; &lt;data.json&gt; [apiKey]; serves until the process is ended.</summary>
         private static int Main(string[] args)
         {
             int iPort;
@@ -20,10 +20,8 @@ namespace KeyPayServer
             server.Start(iPort, args[1], args.Length > 2 ? args[2] : ApiServer.DefaultApiKey);
             Console.WriteLine("Payroll service stand-in listening on " + server.BaseUrl);
 
-            ManualResetEvent stopped = new ManualResetEvent(false);
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
-            stopped.WaitOne();
-            server.Stop();
+            // Serves until the process is ended (Ctrl+C or kill).
+            Thread.Sleep(Timeout.Infinite);
             return 0;
         }
     }
