@@ -23,11 +23,6 @@ namespace Lanvitro.Transfer.Controllers
         protected const int ciTTypeTax = 4;
         protected const int ciTTypeDeductions = 5;
         protected const int ciTTypeLeave = 6;
-        /// <summary>
-        /// Non-zero ClosingTran: the dialog replaces it with the first earnings transaction number,
-        /// so the line is linked to the earnings journal.
-        /// </summary>
-        protected const int ciLinkToEarnings = -1;
 
         protected int miPayRunId;
         protected DateTime mdtLineDate;
@@ -87,7 +82,7 @@ namespace Lanvitro.Transfer.Controllers
             {
                 return Enumerable.Empty<JToken>();
             }
-            return dict.Properties().SelectMany(p => p.Value is JArray ? p.Value.Children() : new[] { p.Value });
+            return dict.Properties().SelectMany(p => p.Value is JArray ? p.Value.Children() : (IEnumerable<JToken>)new[] { p.Value });
         }
 
         protected static string EmployeeText(JToken pItem)
@@ -207,7 +202,7 @@ namespace Lanvitro.Transfer.Controllers
             Transactions contra = SettingsLine(pPayeeLine.TType, pItem, "Wages", -pPayeeLine.Amount, psDescription);
             if (contra != null)
             {
-                contra.ClosingTran = ciLinkToEarnings;
+                contra.ClosingTran = null;   // linked by the dialog to the earnings journal
                 pLines.Add(pPayeeLine);
                 pLines.Add(contra);
             }

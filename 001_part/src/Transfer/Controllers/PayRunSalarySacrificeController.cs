@@ -56,7 +56,7 @@ namespace Lanvitro.Transfer.Controllers
                                                    "Super " + type + " " + item.Value<string>("employeeName"));
                 if (contra != null)
                 {
-                    contra.ClosingTran = ciLinkToEarnings;
+                    contra.ClosingTran = null;   // linked by the dialog to the earnings journal
                     lines.Add(contra);
                 }
             }

@@ -44,8 +44,8 @@ namespace Lanvitro.Transfer.Controllers
             string period = payRun == null ? "" : "timesheet?fromDate=" + payRun.Value<DateTime>("payPeriodStarting").ToString("yyyy-MM-dd") +
                                                   "&toDate=" + payRun.Value<DateTime>("payPeriodEnding").ToString("yyyy-MM-dd");
             JToken timesheets = payRun == null ? null : GetFromBusiness(period);
-            Dictionary<int, string> jobs = timesheets == null ? null : Names("location");
-            Dictionary<int, string> costCentres = jobs == null ? null : Names("worktype");
+            Dictionary<int, string> jobs = timesheets == null ? null : Codes("location");
+            Dictionary<int, string> costCentres = jobs == null ? null : Codes("worktype");
             if (costCentres == null)
             {
                 Error = "Timesheets: the timesheets of pay run " + piPayRunId + " could not be read from KeyPay. " + Error;
@@ -133,11 +133,14 @@ namespace Lanvitro.Transfer.Controllers
                          .ToList();
         }
 
-        /// <summary>Id → name of the business's locations or work types; null on failure.</summary>
-        private Dictionary<int, string> Names(string psRoute)
+        /// <summary>
+        /// Id → code (external id, else name) of the business's locations or work types; null on
+        /// failure.
+        /// </summary>
+        private Dictionary<int, string> Codes(string psRoute)
         {
             JToken list = GetFromBusiness(psRoute);
-            return list?.ToDictionary(t => t.Value<int>("id"), t => t.Value<string>("name").Trim());
+            return list?.ToDictionary(t => t.Value<int>("id"), t => ((string)t["externalId"] ?? (string)t["name"] ?? "").Trim());
         }
 
         private HashSet<string> Codes(DatabaseTypeEnum peDatabase, string psSql, string psField)
