@@ -19,25 +19,29 @@ namespace Lanvitro.Transfer.Controllers
 
         public IList<Transactions> SyncEmployerLiability(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken part = GetPayRunPart(piPayRunId, "employerliabilities", "Employer liabilities", ref plblStatus);
-            if (part == null)
+            Label status = plblStatus;
+            return Safely("Employer liabilities", () =>
             {
-                return lines;
-            }
-            foreach (JToken item in PerEmployee(part, "employerLiabilities"))
-            {
-                string name = item.Value<string>("employerLiabilityCategoryName");
-                Transactions line = CategoryLine(ciTTypeEmployerLiability,
-                    SetupRow(PaySetupTypeIDEnum.PaySetupEmployerLiabilities, 0, item.Value<int>("employerLiabilityCategoryId")),
-                    "employer liability category " + name, item.Value<decimal>("amount"),
-                    "Employer liability " + name + " " + item.Value<string>("employeeName"));
-                if (line != null)
+                var lines = new List<Transactions>();
+                JToken part = GetPayRunPart(piPayRunId, "employerliabilities", "Employer liabilities", status);
+                if (part == null)
                 {
-                    lines.Add(line);
+                    return lines;
                 }
-            }
-            return Result(lines);
+                foreach (JToken item in PerEmployee(part, "employerLiabilities"))
+                {
+                    string name = item.Value<string>("employerLiabilityCategoryName");
+                    Transactions line = CategoryLine(ciTTypeEmployerLiability,
+                        SetupRow(PaySetupTypeIDEnum.PaySetupEmployerLiabilities, 0, item.Value<int>("employerLiabilityCategoryId")),
+                        "employer liability category " + name, item.Value<decimal>("amount"),
+                        "Employer liability " + name + " " + item.Value<string>("employeeName"));
+                    if (line != null)
+                    {
+                        lines.Add(line);
+                    }
+                }
+                return lines;
+            });
         }
     }
 }

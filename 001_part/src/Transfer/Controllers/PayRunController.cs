@@ -31,46 +31,54 @@ namespace Lanvitro.Transfer.Controllers
         /// </summary>
         public void SyncPayRuns(BackgroundWorker pWorker)
         {
-            JToken payRuns = GetFromBusiness("payrun");
-            JToken schedules = payRuns == null ? null : GetFromBusiness("payschedule");
-            if (schedules == null)
+            try
             {
+                JToken payRuns = GetFromBusiness("payrun");
+                JToken schedules = payRuns == null ? null : GetFromBusiness("payschedule");
+                if (schedules == null)
+                {
+                    ReportFailure();
+                    return;
+                }
+                Dictionary<int, int> frequencies = schedules.ToDictionary(s => s.Value<int>("id"), s => Frequency(s.Value<string>("frequency")));
+
+                var dh = new DataHandler(DatabaseTypeEnum.Live, msUserId, miCompanyNumber, "SELECT * FROM PayRuns", true);
+                var known = new HashSet<int>(dh.DataRows.Cast<DataRow>().Select(r => DataMethods.GetInteger(r, "PayRunID")));
+                List<JToken> newRuns = payRuns.Where(p => p.Value<bool>("isFinalised") && !known.Contains(p.Value<int>("id")))
+                                              .OrderBy(p => p.Value<DateTime>("payPeriodStarting")).ToList();
+                if (newRuns.Count == 0)
+                {
+                    pWorker.ReportProgress(100);
+                }
+                ProgressReporter reporter = ProgressReporter.Instance;
+                for (int i = 0; i < newRuns.Count; i++)
+                {
+                    JToken run = newRuns[i];
+                    DataRow row = dh.GetNewDataRow();
+                    row["PayRunID"] = run.Value<int>("id");
+                    int schedule;
+                    frequencies.TryGetValue(run.Value<int>("payScheduleId"), out schedule);
+                    row["Schedule"] = schedule;
+                    row["StartDate"] = run.Value<DateTime>("payPeriodStarting");
+                    row["EndDate"] = run.Value<DateTime>("payPeriodEnding");
+                    row["PaidDate"] = run.Value<DateTime>("datePaid");
+                    row["Tag"] = false;
+                    row["Completed"] = false;
+                    dh.AddDataRow(row);
+
+                    reporter.TotalItems = newRuns.Count;
+                    reporter.currentItemIndex = i + 1;
+                    reporter.CurrentItem = run.Value<int>("id");
+                    pWorker.ReportProgress((i + 1) * 99 / newRuns.Count);
+                }
+                dh.CloseDataHandler();
+                new LastSyncDateHelper(msUserId, miCompanyNumber).SetLastSyncDate(DateTime.UtcNow);
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
                 ReportFailure();
-                return;
             }
-            Dictionary<int, int> frequencies = schedules.ToDictionary(s => s.Value<int>("id"), s => Frequency(s.Value<string>("frequency")));
-
-            var dh = new DataHandler(DatabaseTypeEnum.Live, msUserId, miCompanyNumber, "SELECT * FROM PayRuns", true);
-            var known = new HashSet<int>(dh.DataRows.Cast<DataRow>().Select(r => DataMethods.GetInteger(r, "PayRunID")));
-            List<JToken> newRuns = payRuns.Where(p => p.Value<bool>("isFinalised") && !known.Contains(p.Value<int>("id")))
-                                          .OrderBy(p => p.Value<DateTime>("payPeriodStarting")).ToList();
-            if (newRuns.Count == 0)
-            {
-                pWorker.ReportProgress(100);
-            }
-            ProgressReporter reporter = ProgressReporter.Instance;
-            for (int i = 0; i < newRuns.Count; i++)
-            {
-                JToken run = newRuns[i];
-                DataRow row = dh.GetNewDataRow();
-                row["PayRunID"] = run.Value<int>("id");
-                int schedule;
-                frequencies.TryGetValue(run.Value<int>("payScheduleId"), out schedule);
-                row["Schedule"] = schedule;
-                row["StartDate"] = run.Value<DateTime>("payPeriodStarting");
-                row["EndDate"] = run.Value<DateTime>("payPeriodEnding");
-                row["PaidDate"] = run.Value<DateTime>("datePaid");
-                row["Tag"] = false;
-                row["Completed"] = false;
-                dh.AddDataRow(row);
-
-                reporter.TotalItems = newRuns.Count;
-                reporter.currentItemIndex = i + 1;
-                reporter.CurrentItem = run.Value<int>("id");
-                pWorker.ReportProgress((i + 1) * 99 / newRuns.Count);
-            }
-            dh.CloseDataHandler();
-            new LastSyncDateHelper(msUserId, miCompanyNumber).SetLastSyncDate(DateTime.UtcNow);
         }
 
         /// <summary>KeyPay's frequency name as a PayCycleFrequencyEnum value; 0 for one the window does not list.</summary>

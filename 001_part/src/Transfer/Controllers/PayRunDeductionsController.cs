@@ -19,25 +19,29 @@ namespace Lanvitro.Transfer.Controllers
 
         public IList<Transactions> SyncPayRunDeductionsByPayRunID(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken part = GetPayRunPart(piPayRunId, "deductions", "Deductions", ref plblStatus);
-            if (part == null)
+            Label status = plblStatus;
+            return Safely("Deductions", () =>
             {
-                return lines;
-            }
-            foreach (JToken item in PerEmployee(part, "deductions"))
-            {
-                string name = item.Value<string>("deductionCategoryName");
-                string description = "Deduction " + name + " " + item.Value<string>("employeeName");
-                Transactions payee = CategoryLine(ciTTypeDeductions,
-                    SetupRow(PaySetupTypeIDEnum.PaySetupNonRecoveryDeductions, 0, item.Value<int>("deductionCategoryId")),
-                    "deduction category " + name, item.Value<decimal>("amount"), description);
-                if (payee != null)
+                var lines = new List<Transactions>();
+                JToken part = GetPayRunPart(piPayRunId, "deductions", "Deductions", status);
+                if (part == null)
                 {
-                    AddWithheldPair(lines, payee, item, description);
+                    return lines;
                 }
-            }
-            return Result(lines);
+                foreach (JToken item in PerEmployee(part, "deductions"))
+                {
+                    string name = item.Value<string>("deductionCategoryName");
+                    string description = "Deduction " + name + " " + item.Value<string>("employeeName");
+                    Transactions payee = CategoryLine(ciTTypeDeductions,
+                        SetupRow(PaySetupTypeIDEnum.PaySetupNonRecoveryDeductions, 0, item.Value<int>("deductionCategoryId")),
+                        "deduction category " + name, item.Value<decimal>("amount"), description);
+                    if (payee != null)
+                    {
+                        AddWithheldPair(lines, payee, item, description);
+                    }
+                }
+                return lines;
+            });
         }
     }
 }

@@ -19,23 +19,27 @@ namespace Lanvitro.Transfer.Controllers
 
         public IList<Transactions> SyncPayRunEarningsByPayRunID(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken part = GetPayRunPart(piPayRunId, "earningslines", "Earnings", ref plblStatus);
-            if (part == null)
+            Label status = plblStatus;
+            return Safely("Earnings", () =>
             {
-                return lines;
-            }
-            foreach (JToken item in PerEmployee(part, "earningsLines"))
-            {
-                plblStatus.Text = "Earnings - " + item.Value<string>("employeeName");
-                Transactions line = SettingsLine(ciTTypeEarnings, item, "Wages", item.Value<decimal>("earnings"),
-                                                 "Earnings " + item.Value<string>("employeeName") + " - " + item.Value<string>("payCategoryName"));
-                if (line != null)
+                var lines = new List<Transactions>();
+                JToken part = GetPayRunPart(piPayRunId, "earningslines", "Earnings", status);
+                if (part == null)
                 {
-                    lines.Add(line);
+                    return lines;
                 }
-            }
-            return Result(lines);
+                foreach (JToken item in PerEmployee(part, "earningsLines"))
+                {
+                    status.Text = "Earnings - " + item.Value<string>("employeeName");
+                    Transactions line = SettingsLine(ciTTypeEarnings, item, "Wages", item.Value<decimal>("earnings"),
+                                                     "Earnings " + item.Value<string>("employeeName") + " - " + item.Value<string>("payCategoryName"));
+                    if (line != null)
+                    {
+                        lines.Add(line);
+                    }
+                }
+                return lines;
+            });
         }
     }
 }

@@ -25,27 +25,31 @@ namespace Lanvitro.Transfer.Controllers
 
         public IList<Transactions> SyncEmployerContributions(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken part = GetPayRunPart(piPayRunId, "totals", "Superannuation", ref plblStatus);
-            if (part == null)
+            Label status = plblStatus;
+            return Safely("Superannuation", () =>
             {
-                return lines;
-            }
-            foreach (JToken item in PerEmployee(part, "payRunTotals"))
-            {
-                string name = item.Value<string>("employeeName");
-                AddContribution(lines, SuperRow(ciCompulsory, 0), item.Value<decimal>("superContribution"), "Employer super " + name);
-                decimal extra = item.Value<decimal>("employerContribution");
-                var extraRow = SuperRow(ciExtraEmployer, 0);
-                if (extra != 0 && extraRow == null)
+                var lines = new List<Transactions>();
+                JToken part = GetPayRunPart(piPayRunId, "totals", "Superannuation", status);
+                if (part == null)
                 {
-                    Warning += "No extra employer contribution super setting: " + name + "'s " + extra.ToString("0.00") +
-                               " is posted on the compulsory super setting." + System.Environment.NewLine;
+                    return lines;
                 }
-                AddContribution(lines, extraRow ?? SuperRow(ciCompulsory, 0), extra, "Extra employer super " + name);
-            }
-            Warning = Warning.TrimEnd();
-            return Result(lines);
+                foreach (JToken item in PerEmployee(part, "payRunTotals"))
+                {
+                    string name = item.Value<string>("employeeName");
+                    AddContribution(lines, SuperRow(ciCompulsory, 0), item.Value<decimal>("superContribution"), "Employer super " + name);
+                    decimal extra = item.Value<decimal>("employerContribution");
+                    var extraRow = SuperRow(ciExtraEmployer, 0);
+                    if (extra != 0 && extraRow == null)
+                    {
+                        Warning += "No extra employer contribution super setting: " + name + "'s " + extra.ToString("0.00") +
+                                   " is posted on the compulsory super setting." + System.Environment.NewLine;
+                    }
+                    AddContribution(lines, extraRow ?? SuperRow(ciCompulsory, 0), extra, "Extra employer super " + name);
+                }
+                Warning = Warning.TrimEnd();
+                return lines;
+            });
         }
 
         private void AddContribution(List<Transactions> pLines, System.Data.DataRow pRow, decimal pdAmount, string psDescription)

@@ -19,22 +19,26 @@ namespace Lanvitro.Transfer.Controllers
 
         public IList<Transactions> SyncPayRunPAYGByPayRunID(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken totals = GetPayRunPart(piPayRunId, "totals", "Tax", ref plblStatus);
-            JToken adjustments = totals == null ? null : GetPart("paygadjustments", "Tax");
-            if (adjustments == null)
+            Label status = plblStatus;
+            return Safely("Tax", () =>
             {
+                var lines = new List<Transactions>();
+                JToken totals = GetPayRunPart(piPayRunId, "totals", "Tax", status);
+                JToken adjustments = totals == null ? null : GetPart("paygadjustments", "Tax");
+                if (adjustments == null)
+                {
+                    return lines;
+                }
+                foreach (JToken item in PerEmployee(totals, "payRunTotals"))
+                {
+                    AddTax(lines, item, item.Value<decimal>("paygWithholdingAmount"), "PAYG ");
+                }
+                foreach (JToken item in PerEmployee(adjustments, "paygAdjustments"))
+                {
+                    AddTax(lines, item, item.Value<decimal>("amount"), "PAYG adjustment " + item.Value<string>("notes") + " ");
+                }
                 return lines;
-            }
-            foreach (JToken item in PerEmployee(totals, "payRunTotals"))
-            {
-                AddTax(lines, item, item.Value<decimal>("paygWithholdingAmount"), "PAYG ");
-            }
-            foreach (JToken item in PerEmployee(adjustments, "paygAdjustments"))
-            {
-                AddTax(lines, item, item.Value<decimal>("amount"), "PAYG adjustment " + item.Value<string>("notes") + " ");
-            }
-            return Result(lines);
+            });
         }
 
         private void AddTax(List<Transactions> pLines, JToken pItem, decimal pdAmount, string psDescription)

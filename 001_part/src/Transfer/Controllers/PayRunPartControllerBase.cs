@@ -38,7 +38,7 @@ namespace Lanvitro.Transfer.Controllers
         /// Fetches the pay run header and then payrun/{id}/{part}; null (with Error set) when either
         /// fails.
         /// </summary>
-        protected JToken GetPayRunPart(int piPayRunId, string psPart, string psCaption, ref Label plblStatus)
+        protected JToken GetPayRunPart(int piPayRunId, string psPart, string psCaption, Label plblStatus)
         {
             plblStatus.Text = "Retrieving " + psCaption;
             return GetPayRun(piPayRunId, psCaption) == null ? null : GetPart(psPart, psCaption);
@@ -208,10 +208,22 @@ namespace Lanvitro.Transfer.Controllers
             }
         }
 
-        /// <summary>The lines when nothing failed, else an empty list (Error says why).</summary>
-        protected IList<Transactions> Result(List<Transactions> pLines)
+        /// <summary>
+        /// Builds the lines, catching anything thrown (a malformed reply) into Error: the lines
+        /// when nothing failed, else an empty list.
+        /// </summary>
+        protected IList<Transactions> Safely(string psCaption, Func<List<Transactions>> pBuild)
         {
-            return mErrors.Count == 0 && string.IsNullOrEmpty(Error) ? pLines : new List<Transactions>();
+            try
+            {
+                List<Transactions> lines = pBuild();
+                return mErrors.Count == 0 && string.IsNullOrEmpty(Error) ? lines : new List<Transactions>();
+            }
+            catch (Exception ex)
+            {
+                Error = psCaption + ": pay run " + miPayRunId + " could not be read. " + ex.Message;
+                return new List<Transactions>();
+            }
         }
     }
 }

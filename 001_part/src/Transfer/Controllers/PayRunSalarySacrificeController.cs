@@ -23,44 +23,52 @@ namespace Lanvitro.Transfer.Controllers
 
         public IList<Transactions> SyncSalSacMemVolContributions(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken part = GetPayRunPart(piPayRunId, "totals", "Superannuation", ref plblStatus);
-            if (part == null)
+            Label status = plblStatus;
+            return Safely("Superannuation", () =>
             {
+                var lines = new List<Transactions>();
+                JToken part = GetPayRunPart(piPayRunId, "totals", "Superannuation", status);
+                if (part == null)
+                {
+                    return lines;
+                }
+                foreach (JToken item in PerEmployee(part, "payRunTotals"))
+                {
+                    AddContribution(lines, item, ciSalarySacrifice, item.Value<decimal>("salarySacrificeSuperAmount"), "Salary sacrifice super ");
+                    AddContribution(lines, item, ciVoluntary, item.Value<decimal>("memberVoluntarySuperAmount"), "Member voluntary super ");
+                }
                 return lines;
-            }
-            foreach (JToken item in PerEmployee(part, "payRunTotals"))
-            {
-                AddContribution(lines, item, ciSalarySacrifice, item.Value<decimal>("salarySacrificeSuperAmount"), "Salary sacrifice super ");
-                AddContribution(lines, item, ciVoluntary, item.Value<decimal>("memberVoluntarySuperAmount"), "Member voluntary super ");
-            }
-            return Result(lines);
+            });
         }
 
         public IList<Transactions> SyncSalSacMemVolAdjustments(int piPayRunId, ref Label plblStatus)
         {
-            var lines = new List<Transactions>();
-            JToken part = GetPayRunPart(piPayRunId, "superadjustments", "Superannuation", ref plblStatus);
-            if (part == null)
+            Label status = plblStatus;
+            return Safely("Superannuation", () =>
             {
+                var lines = new List<Transactions>();
+                JToken part = GetPayRunPart(piPayRunId, "superadjustments", "Superannuation", status);
+                if (part == null)
+                {
+                    return lines;
+                }
+                foreach (JToken item in PerEmployee(part, "superAdjustments"))
+                {
+                    string type = item.Value<string>("contributionType");
+                    if (type != "SalarySacrifice" && type != "MemberVoluntary")
+                    {
+                        continue;
+                    }
+                    Transactions contra = SettingsLine(ciTTypeSuper, item, "Wages", -item.Value<decimal>("amount"),
+                                                       "Super " + type + " " + item.Value<string>("employeeName"));
+                    if (contra != null)
+                    {
+                        contra.ClosingTran = null;   // linked by the dialog to the earnings journal
+                        lines.Add(contra);
+                    }
+                }
                 return lines;
-            }
-            foreach (JToken item in PerEmployee(part, "superAdjustments"))
-            {
-                string type = item.Value<string>("contributionType");
-                if (type != "SalarySacrifice" && type != "MemberVoluntary")
-                {
-                    continue;
-                }
-                Transactions contra = SettingsLine(ciTTypeSuper, item, "Wages", -item.Value<decimal>("amount"),
-                                                   "Super " + type + " " + item.Value<string>("employeeName"));
-                if (contra != null)
-                {
-                    contra.ClosingTran = null;   // linked by the dialog to the earnings journal
-                    lines.Add(contra);
-                }
-            }
-            return Result(lines);
+            });
         }
 
         private void AddContribution(List<Transactions> pLines, JToken pItem, int piSuperType, decimal pdAmount, string psDescription)

@@ -39,77 +39,81 @@ namespace Lanvitro.Transfer.Controllers
         /// </summary>
         public IList<Transactions> SyncTimesheetByPayRunID(int piCounter, int piPayRunId, DateTime pdtPaymentDate, ref Label plblStatus, bool pbValidateOnly)
         {
-            var lines = new List<Transactions>();
-            JToken payRun = GetPayRun(piPayRunId, "Timesheets");
-            string period = payRun == null ? "" : "timesheet?fromDate=" + payRun.Value<DateTime>("payPeriodStarting").ToString("yyyy-MM-dd") +
-                                                  "&toDate=" + payRun.Value<DateTime>("payPeriodEnding").ToString("yyyy-MM-dd");
-            JToken timesheets = payRun == null ? null : GetFromBusiness(period);
-            Dictionary<int, string> jobs = timesheets == null ? null : Codes("location");
-            Dictionary<int, string> costCentres = jobs == null ? null : Codes("worktype");
-            if (costCentres == null)
+            Label status = plblStatus;
+            return Safely("Timesheets", () =>
             {
-                Error = "Timesheets: the timesheets of pay run " + piPayRunId + " could not be read from KeyPay. " + Error;
-                return lines;
-            }
-            mdtLineDate = pdtPaymentDate.Date;
+                var lines = new List<Transactions>();
+                JToken payRun = GetPayRun(piPayRunId, "Timesheets");
+                string period = payRun == null ? "" : "timesheet?fromDate=" + payRun.Value<DateTime>("payPeriodStarting").ToString("yyyy-MM-dd") +
+                                                      "&toDate=" + payRun.Value<DateTime>("payPeriodEnding").ToString("yyyy-MM-dd");
+                JToken timesheets = payRun == null ? null : GetFromBusiness(period);
+                Dictionary<int, string> jobs = timesheets == null ? null : Codes("location");
+                Dictionary<int, string> costCentres = jobs == null ? null : Codes("worktype");
+                if (costCentres == null)
+                {
+                    Error = "Timesheets: the timesheets of pay run " + piPayRunId + " could not be read from KeyPay. " + Error;
+                    return lines;
+                }
+                mdtLineDate = pdtPaymentDate.Date;
 
-            var level1 = new List<string>();
-            var level2 = new List<string>();
-            var encryption = new PayRateEncryption();
-            HashSet<string> knownJobs = Codes(DatabaseTypeEnum.Taskmaster, "SELECT Job_No FROM Jobs WHERE PreventPosting = 0", "Job_No");
-            var jobCostCentres = new Dictionary<string, HashSet<string>>();
-            int count = 0;
-            foreach (JToken sheet in timesheets.Where(t => t.Value<string>("status") != "Rejected"))
-            {
-                plblStatus.Text = "Timesheet " + (++count) + "/" + timesheets.Count();
-                int empId = sheet.Value<int>("employeeId");
-                DateTime start = sheet.Value<DateTime>("startTime");
-                decimal hours = sheet.Value<decimal?>("units") ?? (decimal)(sheet.Value<DateTime>("endTime") - start).TotalHours;
-                string what = "Timesheet " + start.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " of " + EmployeeText(sheet) + ": ";
+                var level1 = new List<string>();
+                var level2 = new List<string>();
+                var encryption = new PayRateEncryption();
+                HashSet<string> knownJobs = Codes(DatabaseTypeEnum.Taskmaster, "SELECT Job_No FROM Jobs WHERE PreventPosting = 0", "Job_No");
+                var jobCostCentres = new Dictionary<string, HashSet<string>>();
+                int count = 0;
+                foreach (JToken sheet in timesheets.Where(t => t.Value<string>("status") != "Rejected"))
+                {
+                    status.Text = "Timesheet " + (++count) + "/" + timesheets.Count();
+                    int empId = sheet.Value<int>("employeeId");
+                    DateTime start = sheet.Value<DateTime>("startTime");
+                    decimal hours = sheet.Value<decimal?>("units") ?? (decimal)(sheet.Value<DateTime>("endTime") - start).TotalHours;
+                    string what = "Timesheet " + start.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " of " + EmployeeText(sheet) + ": ";
 
-                decimal chargeOut;
-                DataRow rate = SetupRow(PaySetupTypeIDEnum.PayRateCategory, empId, sheet.Value<int>("payCategoryId"));
-                decimal.TryParse(encryption.Base64Decode(DataMethods.GetString(rate, "ChargeOut")), NumberStyles.Any, CultureInfo.InvariantCulture, out chargeOut);
-                string job, costCentre;
-                jobs.TryGetValue(sheet.Value<int?>("locationId") ?? 0, out job);
-                costCentres.TryGetValue(sheet.Value<int?>("workTypeId") ?? 0, out costCentre);
-                if (job != null && !jobCostCentres.ContainsKey(job))
-                {
-                    jobCostCentres[job] = Codes(DatabaseTypeEnum.TransEnt, SqlHelper.GetFilteredCostCentreSelectCommand(job, msUserId, miCompanyNumber), "Code");
+                    decimal chargeOut;
+                    DataRow rate = SetupRow(PaySetupTypeIDEnum.PayRateCategory, empId, sheet.Value<int>("payCategoryId"));
+                    decimal.TryParse(encryption.Base64Decode(DataMethods.GetString(rate, "ChargeOut")), NumberStyles.Any, CultureInfo.InvariantCulture, out chargeOut);
+                    string job, costCentre;
+                    jobs.TryGetValue(sheet.Value<int?>("locationId") ?? 0, out job);
+                    costCentres.TryGetValue(sheet.Value<int?>("workTypeId") ?? 0, out costCentre);
+                    if (job != null && !jobCostCentres.ContainsKey(job))
+                    {
+                        jobCostCentres[job] = Codes(DatabaseTypeEnum.TransEnt, SqlHelper.GetFilteredCostCentreSelectCommand(job, msUserId, miCompanyNumber), "Code");
+                    }
+
+                    if (chargeOut == 0)
+                    {
+                        level2.Add(what + "no charge-out rate is set for pay category " + sheet.Value<int>("payCategoryId") + ".");
+                    }
+                    else if (job == null || !knownJobs.Contains(job))
+                    {
+                        level1.Add(what + "its location is not a job open for posting.");
+                    }
+                    else if (costCentre == null || !jobCostCentres[job].Contains(costCentre))
+                    {
+                        level1.Add(what + "its work type is not a cost centre of job " + job + ".");
+                    }
+                    else
+                    {
+                        lines.Add(NewLine(0, "", job, costCentre, 0, Math.Round(hours * chargeOut, 2),
+                                          what.TrimEnd(' ', ':') + " " + hours.ToString("0.##", CultureInfo.InvariantCulture) + "h"));
+                    }
                 }
 
-                if (chargeOut == 0)
+                string header = "Pay run " + piPayRunId + " ending " + payRun.Value<DateTime>("payPeriodEnding").ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + ":" + Environment.NewLine;
+                if (pbValidateOnly)
                 {
-                    level2.Add(what + "no charge-out rate is set for pay category " + sheet.Value<int>("payCategoryId") + ".");
+                    Level1Error = Block(header, level1);
+                    Level2Error = Block(header, level2);
+                    return new List<Transactions>();
                 }
-                else if (job == null || !knownJobs.Contains(job))
+                if (level2.Count > 0)
                 {
-                    level1.Add(what + "its location is not a job open for posting.");
+                    Error = Block(header, level2).TrimEnd();
+                    return new List<Transactions>();
                 }
-                else if (costCentre == null || !jobCostCentres[job].Contains(costCentre))
-                {
-                    level1.Add(what + "its work type is not a cost centre of job " + job + ".");
-                }
-                else
-                {
-                    lines.Add(NewLine(0, "", job, costCentre, 0, Math.Round(hours * chargeOut, 2),
-                                      what.TrimEnd(' ', ':') + " " + hours.ToString("0.##", CultureInfo.InvariantCulture) + "h"));
-                }
-            }
-
-            string header = "Pay run " + piPayRunId + " ending " + payRun.Value<DateTime>("payPeriodEnding").ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + ":" + Environment.NewLine;
-            if (pbValidateOnly)
-            {
-                Level1Error = Block(header, level1);
-                Level2Error = Block(header, level2);
-                return new List<Transactions>();
-            }
-            if (level2.Count > 0)
-            {
-                Error = Block(header, level2).TrimEnd();
-                return new List<Transactions>();
-            }
-            return Consolidated(lines);
+                return Consolidated(lines);
+            });
         }
 
         private static string Block(string psHeader, List<string> pTexts)
@@ -118,7 +122,7 @@ namespace Lanvitro.Transfer.Controllers
         }
 
         /// <summary>With PayOptions.ConsolidateTimesheets, one line per job and cost centre.</summary>
-        private IList<Transactions> Consolidated(List<Transactions> pLines)
+        private List<Transactions> Consolidated(List<Transactions> pLines)
         {
             var dh = new DataHandler(DatabaseTypeEnum.Live, msUserId, miCompanyNumber, "SELECT ConsolidateTimesheets FROM PayOptions", false);
             bool consolidate = dh.IsValidDataSet() && DataMethods.GetBoolean(dh.FirstDataRow, "ConsolidateTimesheets");
