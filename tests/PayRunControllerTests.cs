@@ -13,16 +13,13 @@ using Xunit;
 // The pay run refresh and the pay run part controllers against the KeyPay stand-in's pay runs
 // 7001 (weekly, complete), 7002 (fortnightly) and 7003 (not finalised), and the local database.
 [Collection("db")]
-public class PayRunControllerTests : IClassFixture<KeyPayFixture>
+public class PayRunControllerTests : IDisposable
 {
-    private readonly KeyPayFixture mKeyPay;
+    private readonly KeyPayFixture mKeyPay = new KeyPayFixture();
     private Label mLabel = new Label();
 
-    public PayRunControllerTests(KeyPayFixture pKeyPay)
+    public PayRunControllerTests()
     {
-        mKeyPay = pKeyPay;
-        TestEnv.Init();
-        TestEnv.SetKeyPay(pKeyPay.BaseUrl, "sample-api-key");
         // The sample company setup row (EmpID 0) stays: WAGES/J100/ADM/4.1 and ATO/J100/ADM/2.2.
         TestEnv.Sql("DELETE FROM PaySetup WHERE TypeID <> 1; UPDATE PayOptions SET ConsolidateTimesheets = 0; " +
             "INSERT INTO PaySetup (EmpID, TypeID, ItemID, SuperType, UseDefaultSettings, JobNo, CostCentre, GL, Supplier, " +
@@ -38,6 +35,11 @@ public class PayRunControllerTests : IClassFixture<KeyPayFixture>
             "(5001, 10, 301, 0, 0, 'J100', 'ADM', NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, 201, 4.2, 2.1, NULL, NULL), " +
             "(5001, 8, 201, 0, 0, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, 'MzUuNQ==', 'NjA='), " +
             "(5002, 8, 201, 0, 0, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, 'MjguNzU=', 'NTA=')");
+    }
+
+    public void Dispose()
+    {
+        mKeyPay.Dispose();
     }
 
     // One text per line: GL supplier job cost-centre amount, "link" when the dialog links it to
