@@ -37,7 +37,7 @@ namespace Lanvitro.Transfer.Controllers
                 foreach (JToken item in PerEmployee(part, "payRunTotals"))
                 {
                     string name = item.Value<string>("employeeName");
-                    AddContribution(lines, SuperRow(ciCompulsory, 0), item.Value<decimal>("superContribution"), "Employer super " + name);
+                    AddContribution(lines, SuperRow(ciCompulsory, 0), item.Value<decimal>("superContribution"), "Employer super " + name, "compulsory super");
                     decimal extra = item.Value<decimal>("employerContribution");
                     var extraRow = SuperRow(ciExtraEmployer, 0);
                     if (extra != 0 && extraRow == null)
@@ -45,20 +45,21 @@ namespace Lanvitro.Transfer.Controllers
                         Warning += "No extra employer contribution super setting: " + name + "'s " + extra.ToString("0.00") +
                                    " is posted on the compulsory super setting." + System.Environment.NewLine;
                     }
-                    AddContribution(lines, extraRow ?? SuperRow(ciCompulsory, 0), extra, "Extra employer super " + name);
+                    AddContribution(lines, extraRow ?? SuperRow(ciCompulsory, 0), extra, "Extra employer super " + name,
+                                    extraRow == null ? "compulsory super" : "extra employer contribution super");
                 }
                 Warning = Warning.TrimEnd();
                 return lines;
             });
         }
 
-        private void AddContribution(List<Transactions> pLines, System.Data.DataRow pRow, decimal pdAmount, string psDescription)
+        private void AddContribution(List<Transactions> pLines, System.Data.DataRow pRow, decimal pdAmount, string psDescription, string psWhat)
         {
             if (pdAmount == 0)
             {
                 return;
             }
-            Transactions line = CategoryLine(ciTTypeSuper, pRow, "compulsory super (super fund setting)", pdAmount, psDescription);
+            Transactions line = CategoryLine(ciTTypeSuper, pRow, psWhat + " (super fund setting)", pdAmount, psDescription);
             if (line != null)
             {
                 pLines.Add(line);

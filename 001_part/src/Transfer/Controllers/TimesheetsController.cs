@@ -47,11 +47,16 @@ namespace Lanvitro.Transfer.Controllers
                 string period = payRun == null ? "" : "timesheet?fromDate=" + payRun.Value<DateTime>("payPeriodStarting").ToString("yyyy-MM-dd") +
                                                       "&toDate=" + payRun.Value<DateTime>("payPeriodEnding").ToString("yyyy-MM-dd");
                 JToken timesheets = payRun == null ? null : GetFromBusiness(period);
-                Dictionary<int, string> jobs = timesheets == null ? null : Codes("location");
-                Dictionary<int, string> costCentres = jobs == null ? null : Codes("worktype");
+                Dictionary<int, string> jobs = timesheets == null ? null : KeyPayCodes("location");
+                Dictionary<int, string> costCentres = jobs == null ? null : KeyPayCodes("worktype");
                 if (costCentres == null)
                 {
-                    Error = "Timesheets: the timesheets of pay run " + piPayRunId + " could not be read from KeyPay. " + Error;
+                    if (payRun != null)
+                    {
+                        Error = "Timesheets: the timesheets of pay run " + piPayRunId + " could not be read from KeyPay. " + Error;
+                    }
+                    // Unread timesheets stop the import like any level 2 problem.
+                    Level2Error = pbValidateOnly ? Error + Environment.NewLine : "";
                     return lines;
                 }
                 mdtLineDate = pdtPaymentDate.Date;
@@ -61,10 +66,11 @@ namespace Lanvitro.Transfer.Controllers
                 var encryption = new PayRateEncryption();
                 HashSet<string> knownJobs = Codes(DatabaseTypeEnum.Taskmaster, "SELECT Job_No FROM Jobs WHERE PreventPosting = 0", "Job_No");
                 var jobCostCentres = new Dictionary<string, HashSet<string>>();
-                int count = 0;
-                foreach (JToken sheet in timesheets.Where(t => t.Value<string>("status") != "Rejected"))
+                List<JToken> sheets = timesheets.Where(t => t.Value<string>("status") != "Rejected").ToList();
+                for (int i = 0; i < sheets.Count; i++)
                 {
-                    status.Text = "Timesheet " + (++count) + "/" + timesheets.Count();
+                    JToken sheet = sheets[i];
+                    status.Text = "Timesheet " + (i + 1) + "/" + sheets.Count;
                     int empId = sheet.Value<int>("employeeId");
                     DateTime start = sheet.Value<DateTime>("startTime");
                     decimal hours = sheet.Value<decimal?>("units") ?? (decimal)(sheet.Value<DateTime>("endTime") - start).TotalHours;
@@ -141,7 +147,7 @@ namespace Lanvitro.Transfer.Controllers
         /// Id → code (external id, else name) of the business's locations or work types; null on
         /// failure.
         /// </summary>
-        private Dictionary<int, string> Codes(string psRoute)
+        private Dictionary<int, string> KeyPayCodes(string psRoute)
         {
             JToken list = GetFromBusiness(psRoute);
             return list?.ToDictionary(t => t.Value<int>("id"), t => ((string)t["externalId"] ?? (string)t["name"] ?? "").Trim());
