@@ -3,10 +3,12 @@
 # 127.0.0.1:3307 (data under /tmp/payroll-db) unless it is already up, then (re)creates the
 # database "payroll" from 002_SytaNo/db/*.sql and stubs/db/*.sql, each sorted by file name.
 # Connection string: Server=127.0.0.1;Port=3307;Database=payroll;User ID=root;Password=;
+# PAYROLL_DB names another database to (re)create, so separate test runs keep apart.
 set -e
 ROOT="$(cd "$(dirname "$0")/../.." && pwd)"
 BASE=/tmp/payroll-db
 PORT=3307
+DB="${PAYROLL_DB:-payroll}"
 SOCK="$BASE/mysqld.sock"
 CLIENT="$(command -v mariadb || command -v mysql)"
 run() { "$CLIENT" --protocol=TCP -h 127.0.0.1 -P "$PORT" -u root "$@"; }
@@ -27,8 +29,8 @@ if ! run -e "SELECT 1" >/dev/null 2>&1; then
     run -e "SELECT 1" >/dev/null || { echo "mariadbd did not start; see $BASE/error.log" >&2; exit 1; }
 fi
 
-run -e "DROP DATABASE IF EXISTS payroll; CREATE DATABASE payroll CHARACTER SET utf8mb4;"
+run -e "DROP DATABASE IF EXISTS $DB; CREATE DATABASE $DB CHARACTER SET utf8mb4;"
 for f in $(ls "$ROOT"/002_SytaNo/db/*.sql | sort) $(ls "$ROOT"/stubs/db/*.sql | sort); do
-    run payroll < "$f"
+    run "$DB" < "$f"
 done
-echo "payroll database ready on 127.0.0.1:$PORT"
+echo "$DB database ready on 127.0.0.1:$PORT"

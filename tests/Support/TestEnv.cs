@@ -14,7 +14,7 @@ public class DbCollection
 // The local MariaDB (stubs/db/start.sh) and a temporary INI pointing at it.
 public static class TestEnv
 {
-    public const string ConnectionString = "Server=127.0.0.1;Port=3307;Database=payroll;User ID=root;Password=;";
+    public static readonly string ConnectionString = "Server=127.0.0.1;Port=3307;Database=" + (Environment.GetEnvironmentVariable("PAYROLL_DB") ?? "payroll") + ";User ID=root;Password=;";
 
     private static readonly object mLock = new object();
     private static bool mbStarted;

@@ -118,6 +118,8 @@ public class DataHandler
         try
         {
             CreateAdapter();
+            mDataAdapter.FillSchema(mDataSet.Tables[msDataTableName], SchemaType.Source);
+            PrepareColumns();
             mDataAdapter.Fill(mDataSet, msDataTableName);
             PrepareColumns();
         }
