@@ -1041,7 +1041,6 @@ namespace BelmeRix
                 {
                     TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
-                    nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     nCom.receive(nStream);
                     //send an unsuccessful message
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
@@ -1132,7 +1131,6 @@ namespace BelmeRix
                 {
                     TcpOperationError getFileError = nCom.interr;
                     LastErrorMessage = nCom.inerrmessage;
-                    nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork254);
                     nCom.receive(nStream);
                     //send an unsuccessful message
                     nCom.send(nStream, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
@@ -1821,6 +1819,7 @@ namespace BelmeRix
             }
             else
             {
+                LastErrorMessage = "The target file " + filePath + " cannot be found.";
                 return true;
             }
             return true;
