@@ -1819,7 +1819,6 @@ namespace BelmeRix
             }
             else
             {
-                LastErrorMessage = "The target file " + filePath + " cannot be found.";
                 return true;
             }
             return true;
