@@ -768,7 +768,7 @@ namespace SytaNo
 
             int PSTypeID_Emp = (int)PaySetupTypeIDEnum.Employee;
 
-            msEmpPaySetupRecordSource = "SELECT * FROM PaySetup WHERE TypeID = " + PSTypeID_Emp + "and EmpID = " + miSelectedEmployeeID + " ORDER BY EmpLastName";
+            msEmpPaySetupRecordSource = "SELECT * FROM PaySetup WHERE TypeID = " + PSTypeID_Emp + " and EmpID = " + miSelectedEmployeeID + " ORDER BY EmpLastName";
             mEmpPaySetupDataBinder = new CsDataBinder(DatabaseTypeEnum.SqlDataBase, msUserId, miCompanyNumber, msEmpPaySetupRecordSource, true);
 
             Dictionary<string, string> dicComboFieldName = C1CombosHelper.DictionaryComboNamesFieldNames;
