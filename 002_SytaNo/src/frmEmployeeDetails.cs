@@ -768,7 +768,7 @@ namespace SytaNo
 
             int PSTypeID_Emp = (int)PaySetupTypeIDEnum.Employee;
 
-            msEmpPaySetupRecordSource = "SELECT * FROM PaySetup WHERE TypeID = " + PSTypeID_Emp + "and EmpID = " + miSelectedEmployeeID + " ORDER BY EmpLastName";
+            msEmpPaySetupRecordSource = "SELECT * FROM PaySetup WHERE TypeID = " + PSTypeID_Emp + " and EmpID = " + miSelectedEmployeeID + " ORDER BY EmpLastName";
             mEmpPaySetupDataBinder = new CsDataBinder(DatabaseTypeEnum.SqlDataBase, msUserId, miCompanyNumber, msEmpPaySetupRecordSource, true);
 
             Dictionary<string, string> dicComboFieldName = C1CombosHelper.DictionaryComboNamesFieldNames;
@@ -1272,7 +1272,7 @@ namespace SytaNo
 
                         if (bShowTimesheet==true && string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesRecovCostCentre")) &&
                             string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesRecovJob")) &&
-                            DataMethods.GetDouble(currRowSUser, "") == 0)
+                            DataMethods.GetDouble(currRowSUser, "WagesRecovGL") == 0)
                         {
                             currRowSUser["WagesRecovJob"] = DataMethods.GetString(currRow, "WagesRecovJob");
                             currRowSUser["WagesRecovCostCentre"] = DataMethods.GetString(currRow, "WagesRecovCostCentre");
