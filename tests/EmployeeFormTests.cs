@@ -57,12 +57,168 @@ public class EmployeeFormTests : IDisposable
             "Annual Leave J200", "Permanent Ordinary Hours 35.5 60", "True 2" }, asSeen);
     }
 
+    [Fact]
+    public void Refresh_employees_lists_the_service_employees_and_gives_new_ones_the_company_defaults()
+    {
+        TestEnv.Sql("UPDATE PaySetup SET WagesRecovJob = NULL, WagesRecovCostCentre = NULL WHERE EmpID = 5001 AND TypeID = 7");
+        string sNames = null;
+        Open(f =>
+        {
+            Click(f, "mba1", "btnRefresh");
+            sNames = Texts(Grid(f, "TEmployee"), "Last Name");
+        });
+        Assert.Equal("Anders,Brooks,Carter", sNames);
+        Assert.Equal("WAGES J100 ADM 4.1 ATO 2.2 J200 LAB 5.1", Setup(5003, "WagesSupplier, WagesJob, WagesCostCentre, WagesGL, TaxSupplier, TaxGL, WagesRecovJob, WagesRecovCostCentre, WagesRecovGL"));
+        Assert.Equal("J200 8.1", Setup(5001, "WagesJob, WagesRecovJob, WagesRecovGL"));
+    }
+
+    [Fact]
+    public void Choosing_an_employee_shows_its_setup_leave_and_timesheet_rows()
+    {
+        string sSeen = null;
+        Open(f =>
+        {
+            Grid(f, "TEmployee").Row = 1;
+            sSeen = Combo(f, "cmbCC_001").Text + " " + Grid(f, "TLeave").RowCount + " " + Texts(Grid(f, "c1TrueDBGridTimesheet"), "Pay Rate");
+        });
+        Assert.Equal("ADM 0 28.75", sSeen);
+    }
+
+    [Fact]
+    public void A_valid_setup_choice_is_saved_at_once_and_a_job_refilters_its_cost_centres()
+    {
+        string sCostCentres = null, sGL = null;
+        Open(f =>
+        {
+            Choose(Combo(f, "cmbJobs_000"), "J300");
+            C1Combo oCC = Combo(f, "cmbCC_000");
+            sCostCentres = string.Join(",", Enumerable.Range(0, oCC.Items.Count).Select(i => oCC.GetItemText(i, 0)));
+            Choose(oCC, "FIT");
+            Choose(Combo(f, "cmbGL_000"), "9.9");
+            sGL = Combo(f, "cmbGL_000").Text;
+        });
+        Assert.Equal("FIT", sCostCentres);
+        Assert.Equal("J300 FIT 4.1", Setup(5001, "WagesJob, WagesCostCentre, WagesGL"));
+        Assert.Equal(new[] { "GL Account 9.9 is invalid." }, Ui.Messages);
+        Assert.Equal("4.1", sGL);
+    }
+
+    [Fact]
+    public void Use_system_defaults_locks_the_combos_with_the_company_defaults_and_unticking_unlocks_them()
+    {
+        string sTicked = null, sSaved = null, sUnticked = null;
+        Open(f =>
+        {
+            C1TrueDBGrid oGrid = Grid(f, "TEmployee");
+            ClickCell(oGrid, 0, 3);
+            sTicked = Combo(f, "cmbJobs_000").Enabled + " " + Combo(f, "cmbJobs_000").Text + " " + Combo(f, "cmbGL_002").Text;
+            sSaved = Setup(5001, "UseDefaultSettings, WagesJob, WagesCostCentre, TaxJob, WagesRecovGL");
+            ClickCell(oGrid, 0, 3);
+            sUnticked = Combo(f, "cmbJobs_000").Enabled + " " + Setup(5001, "UseDefaultSettings");
+        });
+        Assert.Equal(new[] { "False J100 5.1", "1 J100 ADM J100 5.1", "True 0" }, new[] { sTicked, sSaved, sUnticked });
+    }
+
+    [Fact]
+    public void Leave_provisions_are_added_saved_on_row_change_deleted_and_refreshed()
+    {
+        string sSaved = null;
+        Open(f =>
+        {
+            Click(f, "toolStripLP", "toolStripButtonAddNewLP");
+            C1TrueDBGrid oGrid = Grid(f, "TLeave");
+            Edit(oGrid, 1, 1, "J100");
+            Edit(oGrid, 1, 2, "ADM");
+            Edit(oGrid, 1, 3, "4.2");
+            Edit(oGrid, 1, 4, "2.1");
+            Edit(oGrid, 1, 0, "Annual Leave");
+            Edit(oGrid, 1, 5, "Permanent Ordinary Hours");
+            oGrid.Row = 0;
+            sSaved = Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', ItemID, LPRateID, JobNo, CostCentre, LeaveExpGL, LeaveProvGL) ORDER BY Counter) FROM PaySetup WHERE TypeID = 10");
+            Click(f, "toolStripLP", "toolStripButtonDelete");
+            Click(f, "toolStripLP", "toolStripButtonRefreshLP");
+        });
+        Assert.Equal("301 201 J200 LAB 4.2 2.1,301 201 J100 ADM 4.2 2.1", sSaved);
+        Assert.Equal("301 201 J100 ADM 4.2 2.1", Scalar("SELECT CONCAT_WS(' ', ItemID, LPRateID, JobNo, CostCentre, LeaveExpGL, LeaveProvGL) FROM PaySetup WHERE TypeID = 10"));
+        Assert.Equal("201,202,301,302", Scalar("SELECT GROUP_CONCAT(ItemID ORDER BY ItemID) FROM PayLists WHERE EmpID = 5001"));
+    }
+
+    [Fact]
+    public void Timesheets_refresh_brings_the_pay_rates_and_a_charge_out_number_is_saved_encoded()
+    {
+        string sRates = null, sChargeOut = null;
+        Open(f =>
+        {
+            Ui.Find<TabControl>(f, "tabControl1").SelectedIndex = 1;
+            Click(f, "toolStripLP", "toolStripButtonRefreshLP");
+            C1TrueDBGrid oGrid = Grid(f, "c1TrueDBGridTimesheet");
+            sRates = Texts(oGrid, "Rate Name") + " " + Texts(oGrid, "Pay Rate");
+            Edit(oGrid, 1, 4, "75.5");
+            Edit(oGrid, 0, 4, "abc");
+            sChargeOut = Texts(oGrid, "Charge Out");
+        });
+        Assert.Equal("Permanent Ordinary Hours,Overtime 1.5x 35.5,53.25", sRates);
+        Assert.Equal(new PayRateEncryption().Base64Encode("75.5"), Scalar("SELECT ChargeOut FROM PaySetup WHERE EmpID = 5001 AND TypeID = 8 AND ItemID = 202"));
+        Assert.Equal("Charge Out abc is invalid.", Ui.Messages.Last());
+        Assert.Equal("60,75.5", sChargeOut);
+    }
+
+    [Fact]
+    public void Closing_saves_a_pending_leave_edit_and_the_window_layout()
+    {
+        Open(f => Edit(Grid(f, "TLeave"), 0, 1, "J300", false));
+        Assert.Equal("J300", Scalar("SELECT JobNo FROM PaySetup WHERE TypeID = 10"));
+        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM FormSettings WHERE UserID = 'ADMIN' AND FormName = 'frmEmployeeDetails'"));
+    }
+
     // Opens Settings, clicks Edit employee there and runs the script in the employee window.
     private static void Open(Action<Form> script)
     {
         Ui.Run(() => new UserInterface().Settings("ADMIN", 1, TestEnv.IniPath),
             ("frmDBKeyPaySettings", f => Ui.Find<ToolStrip>(f, "mba1").Items["toolStripButtonEditEmployee"].PerformClick()),
             ("frmEmployeeDetails", f => { Ui.Pump(); script(f); }));
+    }
+
+    // Clicks a toolbar button: the strip's ItemClicked, then the button's Click.
+    private static void Click(Form f, string strip, string item)
+    {
+        ToolStrip oStrip = Ui.Find<ToolStrip>(f, strip);
+        Raise(oStrip, "OnItemClicked", new ToolStripItemClickedEventArgs(oStrip.Items[item]));
+        oStrip.Items[item].PerformClick();
+    }
+
+    // Types a text into a setup combo and leaves it.
+    private static void Choose(C1Combo combo, string text)
+    {
+        combo.Text = text;
+        Raise(combo, "OnLeave", EventArgs.Empty);
+    }
+
+    // Clicks a check box cell, then releases the mouse over the grid.
+    private static void ClickCell(C1TrueDBGrid grid, int row, int col)
+    {
+        Raise(grid.Controls[1], "OnCellContentClick", new DataGridViewCellEventArgs(col, row));
+        Raise(grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+    }
+
+    // Edits a cell as a user types into it; commits it unless told not to.
+    private static void Edit(C1TrueDBGrid grid, int row, int col, string text, bool commit = true)
+    {
+        var oView = (DataGridView)grid.Controls[1];
+        grid.Row = row;
+        grid.Col = col;
+        Ui.Pump();
+        oView.BeginEdit(true);
+        grid.Editor.Text = text;
+        oView.NotifyCurrentCellDirty(true);
+        if (commit) grid.UpdateData();
+    }
+
+    private static string Scalar(string sql) { return Convert.ToString(TestEnv.Scalar(sql)); }
+
+    private static string Setup(int empId, string fields)
+    {
+        return Scalar("SELECT CONCAT_WS(' ', " + fields + ") FROM PaySetup WHERE TypeID = 7 AND EmpID = " + empId);
     }
 
     private static C1TrueDBGrid Grid(Form f, string name) { return Ui.Find<C1TrueDBGrid>(f, name); }
