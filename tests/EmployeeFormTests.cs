@@ -171,6 +171,96 @@ public class EmployeeFormTests : IDisposable
         Assert.Equal("1", Scalar("SELECT COUNT(*) FROM FormSettings WHERE UserID = 'ADMIN' AND FormName = 'frmEmployeeDetails'"));
     }
 
+    [Fact]
+    public void Leave_cells_refuse_codes_not_in_their_lists_and_keep_the_old_value()
+    {
+        string sTexts = null;
+        Open(f =>
+        {
+            C1TrueDBGrid oGrid = Grid(f, "TLeave");
+            Edit(oGrid, 0, 2, "FIT");
+            Edit(oGrid, 0, 1, "J999");
+            Edit(oGrid, 0, 3, "2.1");
+            Edit(oGrid, 0, 4, "4.2");
+            sTexts = string.Join(" ", Enumerable.Range(1, 4).Select(c => oGrid.Columns[c].CellText(0)));
+        });
+        Assert.Equal(new[] { "Cost Centre FIT is invalid.", "Job No J999 is invalid.", "Leave Expense GL Account 2.1 is invalid.",
+            "Leave Provision GL Account 4.2 is invalid." }, Ui.Messages);
+        Assert.Equal("J200 LAB 4.2 2.1", sTexts);
+        Assert.Equal("J200 LAB 4.2 2.1", Scalar("SELECT CONCAT_WS(' ', JobNo, CostCentre, LeaveExpGL, LeaveProvGL) FROM PaySetup WHERE TypeID = 10"));
+    }
+
+    [Fact]
+    public void Setup_combos_refuse_closed_or_unknown_codes_and_put_the_saved_value_back()
+    {
+        string sTexts = null;
+        Open(f =>
+        {
+            Choose(Combo(f, "cmbSup_001"), "OLD");
+            Choose(Combo(f, "cmbJobs_001"), "J900");
+            Choose(Combo(f, "cmbCC_002"), "XYZ");
+            sTexts = Combo(f, "cmbSup_001").Text + " " + Combo(f, "cmbJobs_001").Text + " " + Combo(f, "cmbCC_002").Text;
+        });
+        Assert.Equal(new[] { "Supplier OLD is invalid.", "Job No J900 is invalid.", "Cost Centre XYZ is invalid." }, Ui.Messages);
+        Assert.Equal("ATO J300 LAB", sTexts);
+        Assert.Equal("ATO J300 LAB", Setup(5001, "TaxSupplier, TaxJob, WagesRecovCostCentre"));
+    }
+
+    [Fact]
+    public void A_wrong_api_key_gives_its_message_on_each_refresh_and_changes_nothing()
+    {
+        TestEnv.SetKeyPay(mKeyPay.BaseUrl, "wrong-key");
+        Open(f =>
+        {
+            Click(f, "mba1", "btnRefresh");
+            Click(f, "toolStripLP", "toolStripButtonRefreshLP");
+            Ui.Find<TabControl>(f, "tabControl1").SelectedIndex = 1;
+            Click(f, "toolStripLP", "toolStripButtonRefreshLP");
+        });
+        Assert.Equal(3, Ui.Messages.Count(m => m == Warnings.InvalidApiKey));
+        Assert.Equal("2 3", Scalar("SELECT CONCAT((SELECT COUNT(*) FROM PaySetup WHERE TypeID = 7), ' ', (SELECT COUNT(*) FROM PayLists))"));
+    }
+
+    [Fact]
+    public void Without_timesheets_the_tab_and_recovery_row_are_hidden_and_no_recovery_defaults_are_copied()
+    {
+        TestEnv.Sql("UPDATE PayOptions SET PostTimesheets = 0");
+        string sSeen = null;
+        Open(f =>
+        {
+            Click(f, "mba1", "btnRefresh");
+            sSeen = Ui.Find<TabControl>(f, "tabControl1").TabCount + " " + Combo(f, "cmbJobs_002").Visible;
+        });
+        Assert.Equal("1 False", sSeen);
+        Assert.Equal("J100", Setup(5003, "WagesJob, WagesRecovJob, WagesRecovGL"));
+    }
+
+    [Fact]
+    public void Answering_no_keeps_the_leave_row_and_the_employee_list()
+    {
+        Ui.Answer = s => DialogResult.No;
+        Open(f =>
+        {
+            Click(f, "toolStripLP", "toolStripButtonDelete");
+            Click(f, "mba1", "btnRefresh");
+        });
+        Assert.Equal("1 2", Scalar("SELECT CONCAT((SELECT COUNT(*) FROM PaySetup WHERE TypeID = 10), ' ', (SELECT COUNT(*) FROM PaySetup WHERE TypeID = 7))"));
+    }
+
+    [Fact]
+    public void With_no_employees_yet_the_window_opens_empty_and_add_does_nothing()
+    {
+        TestEnv.Sql("DELETE FROM PaySetup WHERE EmpID > 0");
+        string sSeen = null;
+        Open(f =>
+        {
+            Click(f, "toolStripLP", "toolStripButtonAddNewLP");
+            sSeen = Grid(f, "TEmployee").RowCount + " " + Grid(f, "TLeave").RowCount + " " + Combo(f, "cmbJobs_000").Text;
+        });
+        Assert.Equal("0 0 ", sSeen);
+        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM PaySetup"));
+    }
+
     // Opens Settings, clicks Edit employee there and runs the script in the employee window.
     private static void Open(Action<Form> script)
     {
