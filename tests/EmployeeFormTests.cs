@@ -199,11 +199,13 @@ public class EmployeeFormTests : IDisposable
             Choose(Combo(f, "cmbSup_001"), "OLD");
             Choose(Combo(f, "cmbJobs_001"), "J900");
             Choose(Combo(f, "cmbCC_002"), "XYZ");
+            Choose(Combo(f, "cmbJobs_002"), "J300");
+            Choose(Combo(f, "cmbCC_002"), "SUP");
             sTexts = Combo(f, "cmbSup_001").Text + " " + Combo(f, "cmbJobs_001").Text + " " + Combo(f, "cmbCC_002").Text;
         });
-        Assert.Equal(new[] { "Supplier OLD is invalid.", "Job No J900 is invalid.", "Cost Centre XYZ is invalid." }, Ui.Messages);
+        Assert.Equal(new[] { "Supplier OLD is invalid.", "Job No J900 is invalid.", "Cost Centre XYZ is invalid.", "Cost Centre SUP is invalid." }, Ui.Messages);
         Assert.Equal("ATO J300 LAB", sTexts);
-        Assert.Equal("ATO J300 LAB", Setup(5001, "TaxSupplier, TaxJob, WagesRecovCostCentre"));
+        Assert.Equal("ATO J300 J300 LAB", Setup(5001, "TaxSupplier, TaxJob, WagesRecovJob, WagesRecovCostCentre"));
     }
 
     [Fact]

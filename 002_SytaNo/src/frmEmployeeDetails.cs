@@ -505,8 +505,8 @@ namespace SytaNo
                 }
 
                 // After a job value is accepted or reverted, the matching cost centre list is
-                // reloaded for that job. Only cmbJobs_000 and cmbJobs_001 pass this test.
-                if (vC1_Combo.Name == "cmbJobs_000" || vC1_Combo.Name == "cmbJobs_001")
+                // reloaded for that job.
+                if (vC1_Combo.Name == "cmbJobs_000" || vC1_Combo.Name == "cmbJobs_001" || vC1_Combo.Name == "cmbJobs_002")
                 {
                     AlignComboJobs(vC1_Combo);
                 }
