@@ -73,15 +73,20 @@ public class EmployeeFormTests : IDisposable
     }
 
     [Fact]
-    public void Choosing_an_employee_shows_its_setup_leave_and_timesheet_rows()
+    public void Choosing_an_employee_by_mouse_or_keys_shows_its_setup_leave_and_timesheet_rows()
     {
-        string sSeen = null;
+        string sMouse = null, sKeys = null;
         Open(f =>
         {
-            Grid(f, "TEmployee").Row = 1;
-            sSeen = Combo(f, "cmbCC_001").Text + " " + Grid(f, "TLeave").RowCount + " " + Texts(Grid(f, "c1TrueDBGridTimesheet"), "Pay Rate");
+            var oView = (DataGridView)Grid(f, "TEmployee").Controls[1];
+            Func<string> fnSeen = () => Combo(f, "cmbCC_001").Text + " " + Grid(f, "TLeave").RowCount + " " + Texts(Grid(f, "c1TrueDBGridTimesheet"), "Pay Rate");
+            oView.CurrentCell = oView[1, 1];
+            sMouse = fnSeen();
+            oView.GetType().GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oView, new object[] { new KeyEventArgs(Keys.Up) });
+            sKeys = fnSeen();
         });
-        Assert.Equal("ADM 0 28.75", sSeen);
+        Assert.Equal("ADM 0 28.75", sMouse);
+        Assert.Equal("FIT 1 35.5", sKeys);
     }
 
     [Fact]
