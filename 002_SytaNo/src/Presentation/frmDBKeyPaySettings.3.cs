@@ -68,7 +68,7 @@ namespace SytaNo.Presentation
 
                     // Looks for an existing employer entitlement row in PaySetup with the same
                     // fund and super type, for example ItemID 7 with SuperType 2.
-                    string sqlString = "Select Counter, ItemID, SuperType From PaySetup Where ItemID = " + itemId.ToString() + "and TypeID = " + typeId.ToString() + " And SuperType = " + type.ToString();
+                    string sqlString = "Select Counter, ItemID, SuperType From PaySetup Where ItemID = " + itemId.ToString() + " and TypeID = " + typeId.ToString() + " And SuperType = " + type.ToString();
                     // A valid data set means a matching row already exists, so the new combination
                     // is a duplicate.
                     if (new DataHandler(DatabaseTypeEnum.SQL, msUserId, miCompanyNumber, sqlString).IsValidDataSet())
