@@ -26,7 +26,15 @@ namespace C1.Win.C1TrueDBGrid
             MultiSelect = false;
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             TabStop = false;
-            CellClick += (s, e) => { if (e.RowIndex >= 0) Pick(e.RowIndex); };
+            // A click picks at once, without taking the focus from the cell being edited.
+            SetStyle(ControlStyles.Selectable, false);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            int iRow = HitTest(e.X, e.Y).RowIndex;
+            if (iRow >= 0) Pick(iRow);
+            else base.OnMouseDown(e);
         }
 
         /// <summary>Lists the column's items under the edited cell.</summary>
