@@ -321,11 +321,26 @@ public class SettingsFormTests : IDisposable
         Assert.Equal(1L, Convert.ToInt64(TestEnv.Scalar("SELECT COUNT(*) FROM PaySetup WHERE TypeID = 3")));
     }
 
+    [Fact]
+    public void Opening_by_a_user_without_flag_56_writes_no_security_log()
+    {
+        Open(f => { }, "CLERK");
+        Assert.Equal(0L, Convert.ToInt64(TestEnv.Scalar("SELECT COUNT(*) FROM SecurityLog")));
+    }
+
+    [Fact]
+    public void Edit_employee_also_needs_the_recovery_codes_when_timesheets_are_posted()
+    {
+        TestEnv.Sql("UPDATE PayOptions SET PostTimesheets = 1; UPDATE PaySetup SET WagesRecovGL = NULL");
+        Open(f => Click(f, "toolStripButtonEditEmployee"));
+        Assert.Contains("Please complete all payroll system settings", Ui.Messages.Single());
+    }
+
     // ---- driving the window ----
 
-    private void Open(Action<Form> script)
+    private void Open(Action<Form> script, string user = "ADMIN")
     {
-        Ui.Run(() => mPlugIn.Settings("ADMIN", 1, TestEnv.IniPath), ("frmDBKeyPaySettings", f => { Ui.Pump(); script(f); }));
+        Ui.Run(() => mPlugIn.Settings(user, 1, TestEnv.IniPath), ("frmDBKeyPaySettings", f => { Ui.Pump(); script(f); }));
     }
 
     private static string Text(Form f, string name) { return Ui.Find<Control>(f, name).Text; }
