@@ -179,9 +179,113 @@ public class PayRunFormTests : IDisposable
         Assert.Equal(0L, Count("ClosingTran IS NOT NULL AND ClosingTran NOT IN (0, " + iFirst + ")"));
         Assert.True(Count("ClosingTran = " + iFirst + " AND TType <> 1") > 0);
         Assert.Equal(lPosted + 2, Convert.ToInt64(TestEnv.Scalar("SELECT COUNT(*) FROM SecurityLog WHERE ActionID IN (4410, 4411) OR ActionID LIKE '120%'")));
-        Assert.Equal("7001:01,7005:10", Flags());
+        Assert.Equal("7001:01,7002:00,7005:10", Flags());
         Assert.Contains("could not be imported:\n18/01/2026", string.Join("|", Ui.Messages));
         Assert.StartsWith("Pay Run Error Log: ", sLog);
         Assert.Contains("7005", sLog);
+    }
+
+    // Validation first: level 1 problems (Ben's timesheet without a location) may be skipped, and
+    // going on posts the other timesheets as job-costing lines (TType 0).
+    [Theory]
+    [InlineData(DialogResult.Yes, 3L)]
+    [InlineData(DialogResult.No, 0L)]
+    public void Timesheets_with_level1_errors_are_logged_and_the_user_may_go_on(DialogResult peGoOn, long plTimesheetLines)
+    {
+        TestEnv.Sql(Runs + "; UPDATE PayOptions SET PostTimesheets = 1; UPDATE PayRuns SET Tag = 1 WHERE PayRunID = 7001");
+        Ui.Answer = s => s.Contains("Are you sure you want to continue") ? peGoOn : DialogResult.Yes;
+        string sLog = null;
+        Open(f => Import(f), ("frmPayRunErrorLog", f => sLog = f.Text + ": " + f.Controls[0].Text));
+        Assert.StartsWith("Timesheet Validation Errors: The following errors were encountered validating timesheets and can be skipped", sLog);
+        Assert.Contains("Ben Brooks", sLog);
+        Assert.Contains("The following pay runs could not be imported:\n11/01/2026", Ui.Messages[1]);
+        Assert.Equal(plTimesheetLines, Count("TType = 0"));
+        Assert.Equal(peGoOn == DialogResult.Yes ? "7001:01,7002:00" : "7001:10,7002:00", Flags());
+    }
+
+    [Fact]
+    public void Timesheets_with_level2_errors_stop_the_import()
+    {
+        TestEnv.Sql(Runs + "; UPDATE PayOptions SET PostTimesheets = 1; UPDATE PayRuns SET Tag = 1 WHERE PayRunID = 7001; DELETE FROM PaySetup WHERE EmpID = 5003");
+        string sLog = null;
+        Open(f => Import(f), ("frmPayRunErrorLog", f => sLog = f.Controls[0].Text));
+        Assert.StartsWith("The following errors were encountered validating timesheets and must be rectified", sLog);
+        Assert.Contains("Chloe Carter", sLog);
+        Assert.Contains("Ben Brooks", sLog);
+        Assert.Equal((0L, "7001:10,7002:00"), (Count("TranNo > 0"), Flags()));
+    }
+
+    // The posting period includes its first and last days.
+    [Theory]
+    [InlineData("2026-01-11", "2026-01-13", "")]
+    [InlineData("2026-01-12", "2026-01-12", "You cannot import a pay run with a period end date of 11/01/2026 or payment date of 13/01/2026 as it falls outside the allowable posting range of 12/01/2026 - 12/01/2026")]
+    [InlineData("2026-01-01", "2026-01-12", "You cannot import a pay run with a payment date of 13/01/2026 as it falls outside the allowable posting range of 01/01/2026 - 12/01/2026")]
+    public void Import_refuses_a_pay_run_outside_the_posting_period(string psFrom, string psTo, string psMessage)
+    {
+        TestEnv.Sql(Runs + "; UPDATE PayRuns SET Tag = 1 WHERE PayRunID = 7001; UPDATE GLPostingPeriod SET FromDate = '" + psFrom + "', ToDate = '" + psTo + "'");
+        Open(f => Import(f));
+        Assert.Equal(psMessage.Length > 0, Ui.Messages.Contains(psMessage));
+        Assert.Equal(psMessage.Length > 0 ? "7001:10,7002:00" : "7001:01,7002:00", Flags());
+    }
+
+    // Un-ticking Completed of a run with ledger rows needs flag 221 and the rows' date inside the
+    // posting period (bounds included); the rows are then marked deleted (TType negated) and logged.
+    [Theory]
+    [InlineData("2026-01-01", true, "Are you sure you want to un-mark this pay run as imported?\nWarning: All transactions associated with this pay run will be deleted")]
+    [InlineData("2026-01-11", false, "You cannot un-mark this pay run as imported as you do not have permission to remove the pay run transactions associated with it")]
+    [InlineData("2025-12-31", true, "You cannot un-mark this pay run as imported as the transactions associated with it fall outside the allowable posting range - 01/01/2026-31/12/2026")]
+    public void Unticking_Completed_marks_the_ledger_rows_deleted_with_permission_inside_the_period(string psDate, bool pbPermission, string psMessage)
+    {
+        TestEnv.Sql(Runs + "; UPDATE PayRuns SET Completed = 1 WHERE PayRunID = 7001; " +
+            "INSERT INTO Transactions (TType, Date, Amount, KeyPayPayRunID) VALUES (1, '" + psDate + "', 10, 7001), (4, '" + psDate + "', 5, 7001)" +
+            (pbPermission ? "" : "; DELETE FROM UserPermissions WHERE FlagNo = 221"));
+        Open(f =>
+        {
+            Tick(f, "chkWeekly", "chkShowCompleted");
+            Click(f, 0, "Completed");
+        });
+        bool bDone = psMessage.StartsWith("Are you sure");
+        Assert.Equal(psMessage, Ui.Messages.Single());
+        Assert.Equal(bDone ? "7001:00,7002:00" : "7001:01,7002:00", Flags());
+        Assert.Equal(bDone ? 2L : 0L, Count("TType < 0"));
+        Assert.Equal(bDone ? "-1 1,-4 4" : "", Convert.ToString(TestEnv.Scalar("SELECT GROUP_CONCAT(CONCAT(NewValue, ' ', OldValue) ORDER BY TranNo) FROM TransactionEditLog WHERE Comment = 'Transaction Deleted'")));
+        Assert.Equal(bDone ? 2L : 0L, Convert.ToInt64(TestEnv.Scalar("SELECT COUNT(*) FROM SecurityLog WHERE ActionID = 4202 AND Details LIKE 'Tran No %'")));
+    }
+
+    // A cancel confirmed after the earnings were posted rolls back the pay run being imported:
+    // its ledger rows go and it stays tagged, not completed.
+    [Fact]
+    public void Cancel_during_an_import_rolls_back_the_uncompleted_pay_run()
+    {
+        TestEnv.Sql(Runs + "; UPDATE PayRuns SET Tag = 1 WHERE PayRunID = 7001");
+        Ui.Answer = s =>
+        {
+            // Cancel is clicked as the employer contributions warning, shown just before posting,
+            // closes (the dialog is disabled while the warning is up).
+            if (s.StartsWith("No extra employer"))
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(
+                    Ui.Find<Button>(Application.OpenForms.Cast<Form>().First(f => f.Name == "frmProgressDlg"), "btnCancel"), new object[] { EventArgs.Empty });
+            return DialogResult.Yes;
+        };
+        Open(f => Import(f));
+        Assert.Contains(Ui.Messages, s => s.StartsWith("Are you sure you want to cancel the pay run import?"));
+        Assert.Equal((0L, "7001:10,7002:00"), (Count("TranNo > 0"), Flags()));
+        Assert.DoesNotContain(Ui.Messages, s => s.Contains("Transactions updated"));
+    }
+
+    [Fact]
+    public void Closing_saves_the_pending_edit_the_filters_and_the_grid_layout()
+    {
+        TestEnv.Sql(Runs);
+        Open(f =>
+        {
+            Tick(f, "chkMonthly", "chkWeekly");
+            Click(f, 0, "Tag");
+            ((DataGridView)Grid(f).Controls[1]).Columns[1].Width = 123;
+            Toolbar(f, "btnExit");
+        });
+        Assert.Equal("7001:10,7002:00", Flags());
+        Assert.Equal("4;1;0;1;0", TestEnv.Scalar("SELECT Settings FROM FormSettings WHERE FormName = 'frmKeyPayPayRunSync'"));
+        Assert.StartsWith("40,123,", (string)TestEnv.Scalar("SELECT ColumnWidths FROM GridLayouts WHERE GridName = 'TPayRun'"));
     }
 }
