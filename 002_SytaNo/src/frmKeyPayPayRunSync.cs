@@ -652,9 +652,9 @@ namespace SytaNo
                 return;
             }
 
-            // Both bounds are exclusive, so a transaction dated exactly on the start or end date
-            // counts as outside the period and the un-mark is refused.
-            if (fromToDates[0] < transDate && transDate < fromToDates[1])
+            // Both bounds are inclusive, as in the import, so a transaction dated on the first or
+            // last day of the period counts as inside.
+            if (fromToDates[0] <= transDate && transDate <= fromToDates[1])
             {
                 bDeleteTransactions = true;
             }
