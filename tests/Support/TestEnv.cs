@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
 using Lanvitro.Common;
 using MySqlConnector;
 using Xunit;
@@ -44,6 +45,9 @@ public static class TestEnv
         {
             if (!mbStarted)
             {
+                // Under Mono the first thread to make a control gets the await continuations of
+                // every later window, so the shared UI thread makes one before any test does.
+                Ui.Invoke(() => new Control().Dispose());
                 ResetDb();
                 WriteIni();
                 mbStarted = true;
