@@ -121,7 +121,6 @@ public class DataHandler
             mDataAdapter.FillSchema(mDataSet.Tables[msDataTableName], SchemaType.Source);
             PrepareColumns();
             mDataAdapter.Fill(mDataSet, msDataTableName);
-            PrepareColumns();
         }
         catch (Exception ex)
         {
