@@ -69,7 +69,8 @@ public class EmployeeFormTests : IDisposable
         });
         Assert.Equal("Anders,Brooks,Carter", sNames);
         Assert.Equal("WAGES J100 ADM 4.1 ATO 2.2 J200 LAB 5.1", Setup(5003, "WagesSupplier, WagesJob, WagesCostCentre, WagesGL, TaxSupplier, TaxGL, WagesRecovJob, WagesRecovCostCentre, WagesRecovGL"));
-        Assert.Equal("J200 8.1", Setup(5001, "WagesJob, WagesRecovJob, WagesRecovGL"));
+        // Under Mono an empty bound combo writes '' where .NET writes NULL.
+        Assert.Equal("J200 8.1", Setup(5001, "WagesJob, NULLIF(WagesRecovJob, ''), WagesRecovGL"));
     }
 
     [Fact]
@@ -101,9 +102,10 @@ public class EmployeeFormTests : IDisposable
             Choose(oCC, "FIT");
             Choose(Combo(f, "cmbGL_000"), "9.9");
             sGL = Combo(f, "cmbGL_000").Text;
+            Choose(Combo(f, "cmbSup_000"), "SUPER1");
         });
         Assert.Equal("FIT", sCostCentres);
-        Assert.Equal("J300 FIT 4.1", Setup(5001, "WagesJob, WagesCostCentre, WagesGL"));
+        Assert.Equal("SUPER1 J300 FIT 4.1", Setup(5001, "WagesSupplier, WagesJob, WagesCostCentre, WagesGL"));
         Assert.Equal(new[] { "GL Account 9.9 is invalid." }, Ui.Messages);
         Assert.Equal("4.1", sGL);
     }
@@ -255,13 +257,14 @@ public class EmployeeFormTests : IDisposable
     }
 
     [Fact]
-    public void With_no_employees_yet_the_window_opens_empty_and_add_does_nothing()
+    public void With_no_employees_yet_the_window_opens_empty_and_add_and_leaving_a_combo_do_nothing()
     {
         TestEnv.Sql("DELETE FROM PaySetup WHERE EmpID > 0");
         string sSeen = null;
         Open(f =>
         {
             Click(f, "toolStripLP", "toolStripButtonAddNewLP");
+            Raise(Combo(f, "cmbJobs_000"), "OnLeave", EventArgs.Empty);
             sSeen = Grid(f, "TEmployee").RowCount + " " + Grid(f, "TLeave").RowCount + " " + Combo(f, "cmbJobs_000").Text;
         });
         Assert.Equal("0 0 ", sSeen);
@@ -284,11 +287,13 @@ public class EmployeeFormTests : IDisposable
         oStrip.Items[item].PerformClick();
     }
 
-    // Types a text into a setup combo and leaves it.
+    // Types a text into a setup combo and leaves it: Leave, then the validation that writes the
+    // combo's binding.
     private static void Choose(C1Combo combo, string text)
     {
         combo.Text = text;
         Raise(combo, "OnLeave", EventArgs.Empty);
+        Raise(combo, "OnValidating", new System.ComponentModel.CancelEventArgs());
     }
 
     // Clicks a check box cell, then releases the mouse over the grid.

@@ -215,6 +215,22 @@ public class PayRunFormTests : IDisposable
         Assert.Equal((0L, "7001:10,7002:00"), (Count("TranNo > 0"), Flags()));
     }
 
+    [Fact]
+    public void A_level2_stop_after_a_failed_import_shows_only_its_own_log()
+    {
+        TestEnv.Sql(Runs + "; INSERT INTO PayRuns (PayRunID, Schedule, StartDate, EndDate, PaidDate, Tag) VALUES (7005, 1, '2026-01-12', '2026-01-18', '2026-01-20', 1)");
+        var oLogs = new System.Collections.Generic.List<string>();
+        Action<Form> fLog = f => oLogs.Add(f.Controls[0].Text);
+        Open(f =>
+        {
+            Import(f);
+            TestEnv.Sql("UPDATE PayOptions SET PostTimesheets = 1; UPDATE PayRuns SET Tag = (PayRunID = 7001); DELETE FROM PaySetup WHERE EmpID = 5003");
+            Import(f);
+        }, ("frmPayRunErrorLog", fLog), ("frmPayRunErrorLog", fLog), ("frmPayRunErrorLog", fLog));
+        Assert.Equal(2, oLogs.Count);
+        Assert.StartsWith("The following errors were encountered validating timesheets and must be rectified", oLogs[1]);
+    }
+
     // The posting period includes its first and last days.
     [Theory]
     [InlineData("2026-01-11", "2026-01-13", "")]

@@ -476,7 +476,7 @@ namespace SytaNo
         {
             var vC1_Combo = (C1.Win.C1List.C1Combo)sender;
             GetC1ComboAlignName(vC1_Combo);
-            if (vC1_Combo.DataBindings != null)
+            if (vC1_Combo.DataBindings.Count > 0)
             {
                 // The field name comes from the binding that PopulateEmpPaySetupCombos added, so
                 // that method must have run for the current employee.

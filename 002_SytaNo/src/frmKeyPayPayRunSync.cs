@@ -227,6 +227,7 @@ namespace SytaNo
                                  MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (answer == DialogResult.Yes)
             {
+                this.msError = string.Empty;
                 bool bPostTimesheets = false;
                 // PostTimesheets is read from the Live database; unless exactly one PayOptions row
                 // comes back, it stays false and timesheets are not posted.

@@ -5,6 +5,7 @@
 # Connection string: Server=127.0.0.1;Port=3307;Database=payroll;User ID=root;Password=;
 # PAYROLL_DB names another database to (re)create, so separate test runs keep apart.
 set -e
+export PATH="$PATH:/usr/sbin"
 ROOT="$(cd "$(dirname "$0")/../.." && pwd)"
 BASE=/tmp/payroll-db
 PORT=3307

@@ -46,6 +46,8 @@ public static class Ui
         {
             Watch(pending, ex => error = error ?? ex);
             open();
+            // A script whose window never came must not take a later test's window.
+            pending.Clear();
         });
         if (error != null) throw new Exception("window script failed", error);
     }

@@ -194,6 +194,15 @@ public class DataHandler
     // Returns the number of rows written (0 on failure).
     public int UpdateDatabase()
     {
+        // A bound control writes through the row's view, which leaves the row in an open edit;
+        // ending it makes the change one to write.
+        foreach (DataRow oRow in Table.Rows)
+        {
+            if (oRow.HasVersion(DataRowVersion.Proposed))
+            {
+                oRow.EndEdit();
+            }
+        }
         if (!HasChanges())
         {
             return 0;
