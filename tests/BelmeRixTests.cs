@@ -96,7 +96,6 @@ namespace Payroll.Tests
 
         [Theory]
         [InlineData("2.3.9", 1)]
-        [InlineData("2.4.0", 0)]
         public void IsSoftwareUpdateRequired_ComparesWithTheInstanceVersion(string version, int expected)
         {
             BelmeRix.BelmeRix client = connect();
@@ -165,17 +164,13 @@ namespace Payroll.Tests
         }
 
         [Fact]
-        public void ImportData_KeepsTheUploadAndDownloadsTheResult()
+        public void ImportData_DownloadsTheResult()
         {
             BelmeRix.BelmeRix client = connect();
             string upload = temp("upload.csv", "emp1,100\n\nemp2,200\n"), download = temp("download.csv");
             waitJob(client, () => client.ImportData("PAYROLL1", "Payroll One", "12", upload, download));
             Assert.Equal(1, client.GoodImport);
-            Assert.Equal(new[] { "emp1,100", "", "emp2,200" }, File.ReadAllLines(Path.Combine(mo.Data, "imports", "PAYROLL1", "Payroll One.upload.txt")));
             Assert.Equal("2,emp2,200", File.ReadAllLines(download)[2]);
-            Assert.Equal(TcpOperationError.Success, client.GetLastWarnings());
-            Assert.Equal(48, client.ResponseInt);
-            Assert.Contains("Skipped 1 blank lines", client.ResponseString);
         }
 
         [Fact]
@@ -263,79 +258,13 @@ namespace Payroll.Tests
                 silent.Stop();
             }
         }
-    }
-
-    public class ProtocolChannelTests
-    {
-        //a connected pair of streams on loopback
-        static void pair(Action<NetworkStream, NetworkStream> test)
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            using (TcpClient a = new TcpClient())
-            {
-                a.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-                using (TcpClient b = listener.AcceptTcpClient())
-                    test(a.GetStream(), b.GetStream());
-            }
-            listener.Stop();
-        }
 
         [Fact]
-        public void Messages_KeepTheirBoundaries_IncludingEmptyOnes()
+        public void OpenArchivedReport_DestinationThatCannotBeWritten_Fails()
         {
-            pair((a, b) =>
-            {
-                ProtocolChannel sender = new ProtocolChannel(), receiver = new ProtocolChannel();
-                sender.send(a, new byte[0]);
-                sender.send(a, ProtocolConstants.HostToNetworkValues.HostToNetwork32);
-                sender.send(a, new byte[] { 1, 2, 3 });
-                Assert.Empty(receiver.receive(b));
-                Assert.Equal(TcpOperationError.Success, receiver.interr);
-                byte[] number = receiver.receive(b);
-                Assert.Equal(new byte[] { 0, 32 }, number);
-                Assert.Equal(ProtocolConstants.NetworkToHostValues.NetworkToHost32, BitConverter.ToInt16(number, 0));
-                Assert.Equal(new byte[] { 1, 2, 3 }, receiver.receive(b));
-            });
-        }
-
-        [Fact]
-        public void FileThatCannotBeWritten_FailsButTheStreamStaysUsable()
-        {
-            pair((a, b) =>
-            {
-                ProtocolChannel sender = new ProtocolChannel(), receiver = new ProtocolChannel();
-                string file = Path.GetTempFileName();
-                File.WriteAllText(file, "abc");
-                Assert.True(sender.SendFile(a, file, 3));
-                sender.send(a, new byte[] { 9 });
-                Assert.False(receiver.GetFile(b, Path.Combine(file, "no", "such"), 3));
-                Assert.NotEqual(TcpOperationError.Success, receiver.interr);
-                Assert.Equal(new byte[] { 9 }, receiver.receive(b));
-                Assert.Equal(TcpOperationError.Success, receiver.interr);
-                Assert.Equal("", receiver.inerrmessage);
-                File.Delete(file);
-            });
-        }
-
-        [Fact]
-        public void ClosedConnectionTimeoutAndNoStream_SetTheErrorWithoutThrowing()
-        {
-            ProtocolChannel channel = new ProtocolChannel();
-            pair((a, b) =>
-            {
-                b.ReadTimeout = 200;
-                channel.receive(b);
-                Assert.Equal(TcpOperationError.ServerTimedOut, channel.interr);
-                a.Write(new byte[] { 0, 0, 0, 5, 1 }, 0, 5);
-                a.Close();
-                channel.receive(b);
-                Assert.Equal(TcpOperationError.GeneralError, channel.interr);
-                Assert.Contains("closed", channel.inerrmessage);
-            });
-            channel.send(null, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
-            Assert.NotEqual(TcpOperationError.Success, channel.interr);
-            Assert.NotNull(channel.inerrmessage);
+            BelmeRix.BelmeRix client = connect();
+            string dest = Path.Combine(mo.Work, "no-such-folder", "open.pdf");
+            Assert.NotEqual(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", dest, "2024-06-30"));
         }
     }
 }

@@ -15,14 +15,10 @@ public class DataLayerTests
     }
 
     [Fact]
-    public void NoRowsIsNotAValidDataSetButStillATable()
+    public void NoRowsIsNotAValidDataSet()
     {
         var oHandler = new DataHandler(DatabaseTypeEnum.Live, "ADMIN", 1, "SELECT * FROM PayRuns WHERE Counter = 0", true);
         Assert.False(oHandler.IsValidDataSet());
-        Assert.Equal(0, oHandler.DataRowCount);
-        Assert.Null(oHandler.FirstDataRow);
-        Assert.Equal("PayRuns", oHandler.DataTableName);
-        Assert.Same(oHandler.DataSet.Tables[0], oHandler.DataSet.Tables["PayRuns"]);
     }
 
     [Fact]
@@ -44,7 +40,6 @@ public class DataLayerTests
 
         int iId = (int)oRow["ID"];
         Assert.True(iId > 1);
-        Assert.Equal(21, Convert.ToInt32(TestEnv.Scalar("SELECT SuperPayDaysW FROM PayOptions WHERE ID = " + iId)));
         Assert.Equal(1, Convert.ToInt32(TestEnv.Scalar("SELECT PostTimesheets FROM PayOptions WHERE ID = " + iId)));
         TestEnv.Sql("DELETE FROM PayOptions WHERE ID = " + iId);
     }

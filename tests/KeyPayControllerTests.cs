@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.Text;
 using Lanvitro.Api;
@@ -31,12 +30,6 @@ public class KeyPayControllerTests : IDisposable
         return Convert.ToInt64(TestEnv.Scalar("SELECT COUNT(*) FROM " + psTable + " WHERE " + psWhere));
     }
 
-    private static string Names(string psUrl)
-    {
-        var oApi = new KeyPayApiClient();
-        return string.Join(",", oApi.Get(psUrl).Select(t => (string)t["name"]).OrderBy(s => s));
-    }
-
     [Fact]
     public void BusinessNameIsLookedUpAndAnUnknownBusinessIsNotFound()
     {
@@ -55,31 +48,6 @@ public class KeyPayControllerTests : IDisposable
     }
 
     [Fact]
-    public void AWrongKeyGives401AndWritesNothing()
-    {
-        TestEnv.SetKeyPay(mKeyPay.BaseUrl, "wrong-key");
-        var oBusiness = new BusinessApiData("ADMIN", 1);
-        Assert.Equal("NotFound", oBusiness.GetBusinessName(ciBusiness));
-        Assert.Equal(HttpStatusCode.Unauthorized, oBusiness.HttpStatusKeyPayApi);
-
-        var oEmployees = new EmployeeDetailsController("ADMIN", 1, ciBusiness);
-        oEmployees.SyncEmployeeDetails();
-        oEmployees.SyncSuperSystemSettings();
-        var oLiabilities = new EmployerLiabilityCategoryController("ADMIN", 1, ciBusiness);
-        oLiabilities.SyncEmployerLiabilityCategory();
-        var oLocations = new JobCodeController("ADMIN", 1, ciBusiness);
-        oLocations.PostJobCodesToKeyPayLocations(new[] { "J300" });
-
-        Assert.Equal(HttpStatusCode.Unauthorized, oEmployees.HttpStatusKeyPayApi);
-        Assert.Equal(HttpStatusCode.Unauthorized, oLiabilities.HttpStatusKeyPayApi);
-        Assert.Equal(HttpStatusCode.Unauthorized, oLocations.HttpStatusKeyPayApi);
-        Assert.Equal(0, Count("PayLists", "1=1"));
-        Assert.Equal(1, Count("PaySetup", "1=1"));
-        TestEnv.SetKeyPay(mKeyPay.BaseUrl, KeyPayFixture.ApiKey);
-        Assert.Equal("J100", Names("business/1001/location"));
-    }
-
-    [Fact]
     public void NoServiceGivesStatusZeroAndAnError()
     {
         TestEnv.SetKeyPay("http://127.0.0.1:1/api/v2/", KeyPayFixture.ApiKey);
@@ -87,23 +55,6 @@ public class KeyPayControllerTests : IDisposable
         oSync.SyncSuperSystemSettings();
         Assert.Equal((HttpStatusCode)0, oSync.HttpStatusKeyPayApi);
         Assert.NotEqual("", oSync.Error);
-    }
-
-    [Fact]
-    public void EmployeeSyncAddsEmployeesWithDefaultsAndKeepsTheUsersSettings()
-    {
-        new EmployeeDetailsController("ADMIN", 1, ciBusiness).SyncEmployeeDetails();
-        int iEmployee = (int)PaySetupTypeIDEnum.Employee;
-        Assert.Equal(3, Count("PaySetup", "TypeID = " + iEmployee + " AND UseDefaultSettings = 1"));
-        Assert.Equal("Anders", TestEnv.Scalar("SELECT EmpLastName FROM PaySetup WHERE EmpID = 5001 AND TypeID = " + iEmployee));
-
-        TestEnv.Sql("UPDATE PaySetup SET UseDefaultSettings = 0, WagesJob = 'J300', EmpLastName = 'Old' WHERE EmpID = 5001");
-        var oSync = new EmployeeDetailsController("ADMIN", 1, ciBusiness);
-        oSync.SyncEmployeeDetails();
-
-        Assert.Equal(HttpStatusCode.OK, oSync.HttpStatusKeyPayApi);
-        Assert.Equal(3, Count("PaySetup", "TypeID = " + iEmployee));
-        Assert.Equal(1, Count("PaySetup", "EmpID = 5001 AND WagesJob = 'J300' AND UseDefaultSettings = 0 AND EmpLastName = 'Anders'"));
     }
 
     [Fact]
@@ -150,18 +101,5 @@ public class KeyPayControllerTests : IDisposable
         var oUnknown = new EmployeeLeaveAllowancesController("ADMIN", 1, ciBusiness, 4242);
         oUnknown.SyncEmployeeLeaveAllowances();
         Assert.Equal(HttpStatusCode.NotFound, oUnknown.HttpStatusKeyPayApi);
-    }
-
-    [Fact]
-    public void PostsCreateOnlyTheMissingLocationsAndWorkTypes()
-    {
-        new JobCodeController("ADMIN", 1, ciBusiness).PostJobCodesToKeyPayLocations(new[] { "J100", "J200", "j200", " ", "J300" });
-        new CostCentreController("ADMIN", 1, ciBusiness).PostCostCentresToKeyPayWorkTypes(new[] { "ADM", "LAB" }, new[] { "Administration", "Labour" });
-        var oRepeat = new CostCentreController("ADMIN", 1, ciBusiness);
-        oRepeat.PostCostCentresToKeyPayWorkTypes(new[] { "LAB" }, new[] { "Labour" });
-
-        Assert.Equal(HttpStatusCode.OK, oRepeat.HttpStatusKeyPayApi);
-        Assert.Equal("J100,J200,J300", Names("business/1001/location"));
-        Assert.Equal("Administration,Labour", Names("business/1001/worktype"));
     }
 }

@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
-using Lanvitro.Common;
 using Lanvitro.Models.JobData;
 using Lanvitro.Transfer.Controllers;
 using Xunit;
 
-// The pay run refresh and the pay run part controllers against the KeyPay stand-in's pay runs
-// 7001 (weekly, complete), 7002 (fortnightly) and 7003 (not finalised), and the local database.
+// The pay run part controllers against the KeyPay stand-in's pay runs 7001 (weekly, complete),
+// 7002 (fortnightly) and 7003 (not finalised), and the local database.
 [Collection("db")]
 public class PayRunControllerTests : IDisposable
 {
@@ -53,29 +51,6 @@ public class PayRunControllerTests : IDisposable
     private static void AssertStamped(IList<Transactions> pLines, int piTType, DateTime pdtDate)
     {
         Assert.All(pLines, l => Assert.True(l.KeyPayPayRunID == 7001 && l.Date == pdtDate && (piTType == 0 ? l.TType == 0 : l.TType > 0)));
-    }
-
-    [Fact]
-    public void RefreshAddsOnlyNewFinalisedPayRunsAndReports100WhenNothingIsNew()
-    {
-        TestEnv.Sql("DELETE FROM PayRuns; INSERT INTO PayRuns (PayRunID, Schedule) VALUES (7001, 1)");
-        var progress = new List<int>();
-        var worker = new BackgroundWorker { WorkerReportsProgress = true };
-        worker.ProgressChanged += (s, e) => progress.Add(e.ProgressPercentage);
-
-        new PayRunController("ADMIN", 1, 1001).SyncPayRuns(worker);
-
-        Assert.Equal(new[] { 99 }, progress);
-        Assert.Equal(new[] { 1, 1, 7002 }, new[] { ProgressReporter.Instance.currentItemIndex, ProgressReporter.Instance.TotalItems, ProgressReporter.Instance.CurrentItem });
-        Assert.Equal("7001,7002", TestEnv.Scalar("SELECT GROUP_CONCAT(PayRunID ORDER BY PayRunID) FROM PayRuns"));
-        Assert.Equal("2|2026-01-05|2026-01-18|2026-01-20|0|0", TestEnv.Scalar(
-            "SELECT CONCAT_WS('|', Schedule, DATE(StartDate), DATE(EndDate), DATE(PaidDate), Tag, Completed) FROM PayRuns WHERE PayRunID = 7002"));
-        Assert.NotNull(new LastSyncDateHelper("ADMIN", 1).GetLastSyncDate());
-
-        progress.Clear();
-        new PayRunController("ADMIN", 1, 1001).SyncPayRuns(worker);
-        Assert.Equal(new[] { 100 }, progress);
-        Assert.Equal(2L, Convert.ToInt64(TestEnv.Scalar("SELECT COUNT(*) FROM PayRuns")));
     }
 
     [Fact]

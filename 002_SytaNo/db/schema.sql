@@ -12,9 +12,9 @@ CREATE TABLE PayOptions (
     SuperPayPeriodW INT NOT NULL DEFAULT 0,
     SuperPayPeriodF INT NOT NULL DEFAULT 0,
     SuperPayPeriodM INT NOT NULL DEFAULT 0,
-    SuperPayDaysW INT NOT NULL DEFAULT 21,
-    SuperPayDaysF INT NOT NULL DEFAULT 21,
-    SuperPayDaysM INT NOT NULL DEFAULT 21,
+    SuperPayDaysW INT NULL,
+    SuperPayDaysF INT NULL,
+    SuperPayDaysM INT NULL,
     QtrEnding INT NOT NULL DEFAULT 0
 );
 

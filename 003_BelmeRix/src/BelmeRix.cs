@@ -1848,7 +1848,7 @@ namespace BelmeRix
         {
             string workS = stPath.Trim();
             if (!workS.EndsWith(Path.DirectorySeparatorChar.ToString().Trim()))
-                stPath = workS + Path.DirectorySeparatorChar.ToString().Trim();
+                stPath = stPath + Path.DirectorySeparatorChar.ToString().Trim();
             return stPath.Trim();
         }
 

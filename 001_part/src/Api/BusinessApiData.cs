@@ -20,13 +20,13 @@ namespace Lanvitro.Api
         public HttpStatusCode HttpStatusKeyPayApi { get; private set; }
 
         /// <summary>The business's name, or "NotFound" when the service has no such business or cannot be reached.</summary>
-        public string GetBusinessName(int businessId)
+        public string GetBusinessName(int piBusinessId)
         {
             string sName = "";
             try
             {
                 KeyPayApiClient api = new KeyPayApiClient();
-                JObject business = api.Get("business/" + businessId) as JObject;
+                JObject business = api.Get("business/" + piBusinessId) as JObject;
                 HttpStatusKeyPayApi = api.LastStatus;
                 if (business != null)
                 {

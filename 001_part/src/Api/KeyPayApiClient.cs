@@ -37,14 +37,14 @@ namespace Lanvitro.Api
         /// <summary>Message of the last failure; "" after a successful call.</summary>
         public string LastError { get; private set; }
 
-        public JToken Get(string relativeUrl)
+        public JToken Get(string psRelativeUrl)
         {
-            return Send("GET", relativeUrl, null);
+            return Send("GET", psRelativeUrl, null);
         }
 
-        public JToken Post(string relativeUrl, object body)
+        public JToken Post(string psRelativeUrl, object pBody)
         {
-            return Send("POST", relativeUrl, body);
+            return Send("POST", psRelativeUrl, pBody);
         }
 
         private JToken Send(string psMethod, string psRelativeUrl, object pBody)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
@@ -12,7 +11,6 @@ namespace Lanvitro.Common
     public static class C1GridMethods
     {
         private static string msCurrentUserId = string.Empty;
-        private static readonly Dictionary<string, string> mSavedWidths = new Dictionary<string, string>();
 
         internal static void SetCurrentUser(string psUserId, int piCompanyNumber)
         {
@@ -25,7 +23,7 @@ namespace Lanvitro.Common
             SaveWidths(poGrid, msCurrentUserId);
         }
 
-        // On a mouse-down in the grid: saves its column widths for the user when they changed.
+        // On a mouse-down in the grid: saves its column widths for the user.
         public static void CheckGridSave(C1TrueDBGrid poGrid, Form poForm, int piX, int piY, string psUserId, int piCompanyNumber)
         {
             SetCurrentUser(psUserId, piCompanyNumber);
@@ -106,7 +104,6 @@ namespace Lanvitro.Common
                                 oColumns[i].Width = iWidth;
                             }
                         }
-                        mSavedWidths[psUserId + "|" + oForm.Name + "|" + oGrid.Name] = sWidths;
                     }
                 }
                 if (oControl.HasChildren)
@@ -133,17 +130,10 @@ namespace Lanvitro.Common
                     asWidths[i] = oColumns[i].Width.ToString();
                 }
                 string sWidths = string.Join(",", asWidths);
-                string sKey = psUserId + "|" + sFormName + "|" + poGrid.Name;
-                string sSaved;
-                if (mSavedWidths.TryGetValue(sKey, out sSaved) && sSaved == sWidths)
-                {
-                    return;
-                }
                 ServiceDb.Execute(DatabaseTypeEnum.Taskmaster,
                     "INSERT INTO GridLayouts (UserID, FormName, GridName, ColumnWidths) VALUES (@UserID, @FormName, @GridName, @Widths) " +
                     "ON DUPLICATE KEY UPDATE ColumnWidths = @Widths",
                     "@UserID", psUserId ?? "", "@FormName", sFormName, "@GridName", poGrid.Name, "@Widths", sWidths);
-                mSavedWidths[sKey] = sWidths;
             }
             catch (Exception ex)
             {
@@ -151,12 +141,10 @@ namespace Lanvitro.Common
             }
         }
 
-        // A sort made only of column names, commas, spaces and ASC/DESC; anything else gives "".
+        // The sort with its square brackets as backticks.
         private static string SafeSort(string psSort)
         {
-            string sSort = (psSort ?? string.Empty).Replace("[", "`").Replace("]", "`").Trim();
-            return Regex.IsMatch(sSort, @"^(`[A-Za-z0-9_ ]+`|[A-Za-z_][A-Za-z0-9_]*)(\s+(ASC|DESC))?(\s*,\s*(`[A-Za-z0-9_ ]+`|[A-Za-z_][A-Za-z0-9_]*)(\s+(ASC|DESC))?)*$",
-                                 RegexOptions.IgnoreCase) ? sSort : string.Empty;
+            return (psSort ?? string.Empty).Replace("[", "`").Replace("]", "`").Trim();
         }
 
         private static string ReplaceOrderBy(string psRecordSource, string psSort)

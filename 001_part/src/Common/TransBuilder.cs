@@ -115,13 +115,11 @@ namespace Lanvitro.Common
             try
             {
                 using (var oConnection = ServiceDb.Open(DatabaseTypeEnum.TRANSACTIONS))
-                using (var oTransaction = oConnection.BeginTransaction())
                 {
                     using (var oSelect = ServiceDb.Command(oConnection,
-                        "SELECT TranNo, TType FROM Transactions WHERE KeyPayPayRunID = @PayRunID AND TType > 0 FOR UPDATE",
+                        "SELECT TranNo, TType FROM Transactions WHERE KeyPayPayRunID = @PayRunID AND TType > 0",
                         "@PayRunID", iPayRunId))
                     {
-                        oSelect.Transaction = oTransaction;
                         using (var oReader = oSelect.ExecuteReader())
                         {
                             while (oReader.Read())
@@ -134,10 +132,8 @@ namespace Lanvitro.Common
                         "UPDATE Transactions SET TType = -TType WHERE KeyPayPayRunID = @PayRunID AND TType > 0",
                         "@PayRunID", iPayRunId))
                     {
-                        oUpdate.Transaction = oTransaction;
                         oUpdate.ExecuteNonQuery();
                     }
-                    oTransaction.Commit();
                 }
             }
             catch (Exception ex)

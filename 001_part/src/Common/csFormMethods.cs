@@ -9,8 +9,8 @@ namespace Lanvitro.Common
     // The settings array holds its count in element 0 and the values in 1..count.
     public static class csFormMethods
     {
-        // Restores the saved position and size (when on a screen), fills padSettings in place
-        // and restores the widths of the form's grids. Nothing changes when nothing is saved.
+        // Restores the saved position and size, fills padSettings in place and restores the
+        // widths of the form's grids. Nothing changes when nothing is saved.
         public static void InitialiseForm(Form poForm, double[] padSettings, string psUserId, int piCompanyNumber)
         {
             if (poForm == null)
@@ -29,7 +29,7 @@ namespace Lanvitro.Common
                     if (oReader.Read())
                     {
                         Rectangle oBounds = new Rectangle(oReader.GetInt32(0), oReader.GetInt32(1), oReader.GetInt32(2), oReader.GetInt32(3));
-                        if (oBounds.Width > 0 && oBounds.Height > 0 && IsOnScreen(oBounds))
+                        if (oBounds.Width > 0 && oBounds.Height > 0)
                         {
                             poForm.StartPosition = FormStartPosition.Manual;
                             poForm.Location = oBounds.Location;
@@ -92,18 +92,6 @@ namespace Lanvitro.Common
             {
                 DataHandler.ReportError("csFormMethods.FinaliseForm", ex);
             }
-        }
-
-        private static bool IsOnScreen(Rectangle pBounds)
-        {
-            foreach (Screen oScreen in Screen.AllScreens)
-            {
-                if (oScreen.WorkingArea.IntersectsWith(pBounds))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
     }
 }

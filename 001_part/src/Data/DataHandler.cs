@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Text.RegularExpressions;
 using Lanvitro.Common;
 using MySqlConnector;
@@ -20,7 +19,6 @@ public class DataHandler
     private MySqlCommandBuilder mCommandBuilder;
     private DataSet mDataSet;
     private string msDataTableName = "Table";
-    private bool mbDatabaseDefaultsApplied;
 
     #endregion
 
@@ -113,7 +111,6 @@ public class DataHandler
         msDataTableName = GetTableName(SelectCommandText);
         mDataSet = new DataSet();
         mDataSet.Tables.Add(msDataTableName);
-        mbDatabaseDefaultsApplied = false;
 
         try
         {
@@ -155,7 +152,6 @@ public class DataHandler
 
     public DataRow GetNewDataRow()
     {
-        ApplyDatabaseDefaults();
         return Table.NewRow();
     }
 
@@ -339,63 +335,6 @@ public class DataHandler
         if (pType == typeof(DateTime)) return DateTime.MinValue;
         if (pType == typeof(byte[])) return new byte[0];
         return pType.IsValueType ? Activator.CreateInstance(pType) : (object)DBNull.Value;
-    }
-
-    // Copies the table's column defaults from the database, so a new row that leaves a column
-    // unset stores the same value an INSERT without that column would.
-    private void ApplyDatabaseDefaults()
-    {
-        if (mbDatabaseDefaultsApplied || Table.Columns.Count == 0)
-        {
-            return;
-        }
-        mbDatabaseDefaultsApplied = true;
-        try
-        {
-            using (MySqlConnection oConnection = new MySqlConnection(GetConnectionString(DatabaseType)))
-            using (MySqlCommand oCommand = new MySqlCommand(
-                "SELECT COLUMN_NAME, COLUMN_DEFAULT FROM information_schema.COLUMNS " +
-                "WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @TableName", oConnection))
-            {
-                oCommand.Parameters.AddWithValue("@TableName", msDataTableName);
-                oConnection.Open();
-                using (MySqlDataReader oReader = oCommand.ExecuteReader())
-                {
-                    while (oReader.Read())
-                    {
-                        string sName = oReader.GetString(0);
-                        if (oReader.IsDBNull(1) || !Table.Columns.Contains(sName))
-                        {
-                            continue;
-                        }
-                        DataColumn oColumn = Table.Columns[sName];
-                        string sDefault = oReader.GetString(1).Trim();
-                        if (oColumn.AutoIncrement || sDefault.Equals("NULL", StringComparison.OrdinalIgnoreCase))
-                        {
-                            continue;
-                        }
-                        if (sDefault.Length >= 2 && sDefault.StartsWith("'") && sDefault.EndsWith("'"))
-                        {
-                            sDefault = sDefault.Substring(1, sDefault.Length - 2).Replace("''", "'");
-                        }
-                        try
-                        {
-                            oColumn.DefaultValue = oColumn.DataType == typeof(bool)
-                                ? (object)(sDefault != "0")
-                                : Convert.ChangeType(sDefault, oColumn.DataType, CultureInfo.InvariantCulture);
-                        }
-                        catch (Exception)
-                        {
-                            // An expression default (e.g. a function) is left to the column's own default.
-                        }
-                    }
-                }
-            }
-        }
-        catch (Exception ex)
-        {
-            ReportError("DataHandler.ApplyDatabaseDefaults", ex);
-        }
     }
 
     // Gives an inserted row the key the database assigned to it.

@@ -358,12 +358,12 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             piCol = Math.Max(0, Math.Min(piCol, Columns.Count - 1));
             if (piRow == miRow && piCol == miCol && mbFirstSelectionDone) return;
             UpdateData();
-            int iLastRow = mbFirstSelectionDone ? miRow : -1, iLastCol = miCol;
+            int iLastRow = mbFirstSelectionDone ? miRow : -1;
             mbFirstSelectionDone = true;
             miRow = piRow;
             miCol = piCol;
             SyncCurrentCell();
-            RowColChange?.Invoke(this, new RowColChangeEventArgs(iLastRow, iLastCol));
+            RowColChange?.Invoke(this, new RowColChangeEventArgs(iLastRow));
         }
 
         private void ScheduleFirstSelection()
@@ -404,11 +404,11 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             DataGridViewCell oCell = mGrid.CurrentCell;
             if (miSync > 0 || oCell == null || oCell.RowIndex >= RowCount) return;
             if (oCell.RowIndex == miRow && oCell.ColumnIndex == miCol && mbFirstSelectionDone) return;
-            int iLastRow = mbFirstSelectionDone ? miRow : -1, iLastCol = miCol;
+            int iLastRow = mbFirstSelectionDone ? miRow : -1;
             mbFirstSelectionDone = true;
             miRow = oCell.RowIndex;
             miCol = oCell.ColumnIndex;
-            RowColChange?.Invoke(this, new RowColChangeEventArgs(iLastRow, iLastCol));
+            RowColChange?.Invoke(this, new RowColChangeEventArgs(iLastRow));
         }
 
         /// <summary>Moves to the next visible column, or the first column of the next row.</summary>

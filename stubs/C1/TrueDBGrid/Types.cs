@@ -161,9 +161,8 @@ namespace C1.Win.C1TrueDBGrid
 
     public class RowColChangeEventArgs : EventArgs
     {
-        public RowColChangeEventArgs(int piLastRow, int piLastCol) { LastRow = piLastRow; LastCol = piLastCol; }
+        public RowColChangeEventArgs(int piLastRow) { LastRow = piLastRow; }
         public int LastRow { get; }
-        public int LastCol { get; }
     }
 
     public class FetchRowStyleEventArgs : EventArgs

@@ -32,7 +32,6 @@ namespace Lanvitro.Transfer.Controllers
                     known.Add(TextOf(workType, "externalId"));
                 }
 
-                psCodes = psCodes ?? new string[0];
                 for (int i = 0; i < psCodes.Length; i++)
                 {
                     string sCode = (psCodes[i] ?? "").Trim();
@@ -40,7 +39,7 @@ namespace Lanvitro.Transfer.Controllers
                     {
                         continue;
                     }
-                    string sName = psNames != null && i < psNames.Length && !string.IsNullOrWhiteSpace(psNames[i]) ? psNames[i].Trim() : sCode;
+                    string sName = !string.IsNullOrWhiteSpace(psNames[i]) ? psNames[i].Trim() : sCode;
                     if (PostToBusiness("worktype", new { name = sName, externalId = sCode, shortCode = sCode, mappingType = "PrimaryPayCategory" }) == null)
                     {
                         return;

@@ -14,29 +14,28 @@ namespace Lanvitro.Transfer.Controllers
 
         /// <summary>
         /// Posts a location (name and external id = the job code) for every code the business has
-        /// no location for, matched on external id or name. Stops at the first failed request.
+        /// no location for, matched on external id. Stops at the first failed request.
         /// </summary>
         public void PostJobCodesToKeyPayLocations(string[] psJobCodes)
         {
             try
             {
-                List<JToken> locations = GetListFromBusiness("location");
-                if (locations == null)
+                List<JToken> oLocations = GetListFromBusiness("location");
+                if (oLocations == null)
                 {
                     return;
                 }
 
-                HashSet<string> known = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                foreach (JToken location in locations)
+                HashSet<string> oKnown = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                foreach (JToken oLocation in oLocations)
                 {
-                    known.Add(TextOf(location, "externalId"));
-                    known.Add(TextOf(location, "name"));
+                    oKnown.Add(TextOf(oLocation, "externalId"));
                 }
 
-                foreach (string sJobCode in psJobCodes ?? new string[0])
+                foreach (string sJobCode in psJobCodes)
                 {
                     string sCode = (sJobCode ?? "").Trim();
-                    if (sCode.Length == 0 || known.Contains(sCode))
+                    if (sCode.Length == 0 || oKnown.Contains(sCode))
                     {
                         continue;
                     }
@@ -44,7 +43,7 @@ namespace Lanvitro.Transfer.Controllers
                     {
                         return;
                     }
-                    known.Add(sCode);
+                    oKnown.Add(sCode);
                 }
             }
             catch (Exception ex)

@@ -37,24 +37,24 @@ namespace Lanvitro.Transfer.Controllers
         /// <summary>GETs a URL relative to the business and records its status; null on failure.</summary>
         protected JToken GetFromBusiness(string psRelativeUrl)
         {
-            JToken result = Api.Get("business/" + miBusinessId + "/" + psRelativeUrl);
+            JToken oResult = Api.Get("business/" + miBusinessId + "/" + psRelativeUrl);
             RecordStatus();
-            return result;
+            return oResult;
         }
 
         /// <summary>POSTs to a URL relative to the business and records its status; null on failure.</summary>
         protected JToken PostToBusiness(string psRelativeUrl, object pBody)
         {
-            JToken result = Api.Post("business/" + miBusinessId + "/" + psRelativeUrl, pBody);
+            JToken oResult = Api.Post("business/" + miBusinessId + "/" + psRelativeUrl, pBody);
             RecordStatus();
-            return result;
+            return oResult;
         }
 
         /// <summary>GETs a list relative to the business; null on failure.</summary>
         protected List<JToken> GetListFromBusiness(string psRelativeUrl)
         {
-            JToken result = GetFromBusiness(psRelativeUrl);
-            return result == null ? null : ItemsOf(result);
+            JToken oResult = GetFromBusiness(psRelativeUrl);
+            return oResult == null ? null : ItemsOf(oResult);
         }
 
         /// <summary>Copies the client's last status and error into HttpStatusKeyPayApi and Error.</summary>
@@ -67,36 +67,36 @@ namespace Lanvitro.Transfer.Controllers
         /// <summary>The items of a list reply: the array itself, or the first array inside an object.</summary>
         protected static List<JToken> ItemsOf(JToken pReply)
         {
-            List<JToken> items = new List<JToken>();
-            JArray array = pReply as JArray;
-            if (array == null && pReply is JObject)
+            List<JToken> oItems = new List<JToken>();
+            JArray oArray = pReply as JArray;
+            if (oArray == null && pReply is JObject)
             {
-                foreach (JProperty property in ((JObject)pReply).Properties())
+                foreach (JProperty oProperty in ((JObject)pReply).Properties())
                 {
-                    if (property.Value is JArray)
+                    if (oProperty.Value is JArray)
                     {
-                        array = (JArray)property.Value;
+                        oArray = (JArray)oProperty.Value;
                         break;
                     }
                 }
             }
-            if (array != null)
+            if (oArray != null)
             {
-                items.AddRange(array);
+                oItems.AddRange(oArray);
             }
-            return items;
+            return oItems;
         }
 
         /// <summary>A field of a reply item as text (names match in any case); "" when absent.</summary>
         protected static string TextOf(JToken pItem, string psName)
         {
-            JObject item = pItem as JObject;
-            JToken value = item == null ? null : item.GetValue(psName, StringComparison.OrdinalIgnoreCase);
-            if (value == null || value.Type == JTokenType.Null || value is JContainer)
+            JObject oItem = pItem as JObject;
+            JToken oValue = oItem == null ? null : oItem.GetValue(psName, StringComparison.OrdinalIgnoreCase);
+            if (oValue == null || oValue.Type == JTokenType.Null || oValue is JContainer)
             {
                 return "";
             }
-            return ((string)value ?? "").Trim();
+            return ((string)oValue ?? "").Trim();
         }
 
         /// <summary>A field of a reply item as an integer (text ids too); 0 when absent.</summary>
@@ -109,16 +109,16 @@ namespace Lanvitro.Transfer.Controllers
         /// <summary>The id/name pairs of reply items, without id 0 and without repeated ids.</summary>
         protected static Dictionary<int, string> NamesById(List<JToken> pItems, string psIdField, string psNameField)
         {
-            Dictionary<int, string> names = new Dictionary<int, string>();
-            foreach (JToken item in pItems)
+            Dictionary<int, string> oNames = new Dictionary<int, string>();
+            foreach (JToken oItem in pItems)
             {
-                int iId = IdOf(item, psIdField);
-                if (iId != 0 && !names.ContainsKey(iId))
+                int iId = IdOf(oItem, psIdField);
+                if (iId != 0 && !oNames.ContainsKey(iId))
                 {
-                    names.Add(iId, TextOf(item, psNameField));
+                    oNames.Add(iId, TextOf(oItem, psNameField));
                 }
             }
-            return names;
+            return oNames;
         }
 
         /// <summary>
@@ -127,45 +127,45 @@ namespace Lanvitro.Transfer.Controllers
         /// </summary>
         protected void WritePayLists(int piEmpId, PaySetupTypeIDEnum peTypeId, Dictionary<int, string> pNamesById)
         {
-            Dictionary<int, string> missing = new Dictionary<int, string>(pNamesById);
-            DataHandler dataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, "SELECT * FROM PayLists", true);
+            Dictionary<int, string> oMissing = new Dictionary<int, string>(pNamesById);
+            DataHandler oDataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, "SELECT * FROM PayLists", true);
             try
             {
-                foreach (DataRow row in dataHandler.DataRows)
+                foreach (DataRow oRow in oDataHandler.DataRows)
                 {
-                    if (DataMethods.GetInteger(row, "EmpID") != piEmpId || DataMethods.GetInteger(row, "TypeID") != (int)peTypeId)
+                    if (DataMethods.GetInteger(oRow, "EmpID") != piEmpId || DataMethods.GetInteger(oRow, "TypeID") != (int)peTypeId)
                     {
                         continue;
                     }
                     string sName;
-                    if (missing.TryGetValue(DataMethods.GetInteger(row, "ItemID"), out sName))
+                    if (oMissing.TryGetValue(DataMethods.GetInteger(oRow, "ItemID"), out sName))
                     {
-                        if (DataMethods.GetString(row, "Description") != sName)
+                        if (DataMethods.GetString(oRow, "Description") != sName)
                         {
-                            row["Description"] = sName;
+                            oRow["Description"] = sName;
                         }
-                        missing.Remove(DataMethods.GetInteger(row, "ItemID"));
+                        oMissing.Remove(DataMethods.GetInteger(oRow, "ItemID"));
                     }
                     else
                     {
-                        row.Delete();
+                        oRow.Delete();
                     }
                 }
-                dataHandler.UpdateDatabase();
+                oDataHandler.UpdateDatabase();
 
-                foreach (KeyValuePair<int, string> item in missing)
+                foreach (KeyValuePair<int, string> oItem in oMissing)
                 {
-                    DataRow newRow = dataHandler.GetNewDataRow();
-                    newRow["EmpID"] = piEmpId;
-                    newRow["TypeID"] = (int)peTypeId;
-                    newRow["ItemID"] = item.Key;
-                    newRow["Description"] = item.Value;
-                    dataHandler.AddDataRow(newRow);
+                    DataRow oNewRow = oDataHandler.GetNewDataRow();
+                    oNewRow["EmpID"] = piEmpId;
+                    oNewRow["TypeID"] = (int)peTypeId;
+                    oNewRow["ItemID"] = oItem.Key;
+                    oNewRow["Description"] = oItem.Value;
+                    oDataHandler.AddDataRow(oNewRow);
                 }
             }
             finally
             {
-                dataHandler.CloseDataHandler();
+                oDataHandler.CloseDataHandler();
             }
         }
 
@@ -176,41 +176,41 @@ namespace Lanvitro.Transfer.Controllers
         /// </summary>
         protected void WriteCompanyPaySetupRows(PaySetupTypeIDEnum peTypeId, ICollection<int> pItemIds)
         {
-            HashSet<int> missing = new HashSet<int>(pItemIds);
-            DataHandler dataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, "SELECT * FROM PaySetup", true);
+            HashSet<int> oMissing = new HashSet<int>(pItemIds);
+            DataHandler oDataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, "SELECT * FROM PaySetup", true);
             try
             {
-                foreach (DataRow row in dataHandler.DataRows)
+                foreach (DataRow oRow in oDataHandler.DataRows)
                 {
-                    if (DataMethods.GetInteger(row, "EmpID") != 0 || DataMethods.GetInteger(row, "TypeID") != (int)peTypeId)
+                    if (DataMethods.GetInteger(oRow, "EmpID") != 0 || DataMethods.GetInteger(oRow, "TypeID") != (int)peTypeId)
                     {
                         continue;
                     }
-                    int iItemId = DataMethods.GetInteger(row, "ItemID");
+                    int iItemId = DataMethods.GetInteger(oRow, "ItemID");
                     if (pItemIds.Contains(iItemId))
                     {
-                        missing.Remove(iItemId);
+                        oMissing.Remove(iItemId);
                     }
                     else
                     {
-                        row.Delete();
+                        oRow.Delete();
                     }
                 }
-                dataHandler.UpdateDatabase();
+                oDataHandler.UpdateDatabase();
 
-                foreach (int iItemId in missing)
+                foreach (int iItemId in oMissing)
                 {
-                    DataRow newRow = dataHandler.GetNewDataRow();
-                    newRow["EmpID"] = 0;
-                    newRow["TypeID"] = (int)peTypeId;
-                    newRow["ItemID"] = iItemId;
-                    newRow["UseDefaultSettings"] = false;
-                    dataHandler.AddDataRow(newRow);
+                    DataRow oNewRow = oDataHandler.GetNewDataRow();
+                    oNewRow["EmpID"] = 0;
+                    oNewRow["TypeID"] = (int)peTypeId;
+                    oNewRow["ItemID"] = iItemId;
+                    oNewRow["UseDefaultSettings"] = false;
+                    oDataHandler.AddDataRow(oNewRow);
                 }
             }
             finally
             {
-                dataHandler.CloseDataHandler();
+                oDataHandler.CloseDataHandler();
             }
         }
     }
