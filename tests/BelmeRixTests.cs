@@ -65,12 +65,12 @@ namespace Payroll.Tests
             return path;
         }
 
-        //a job reports its end by its flags only: wait for its last progress report
+        //a job reports its end by its flags only: operationComplete is set once it has returned
         static void waitJob(BelmeRix.BelmeRix client, Func<TcpOperationError> start)
         {
             SynchronizationContext.SetSynchronizationContext(null);
             Assert.Equal(TcpOperationError.Success, start());
-            for (int i = 0; i < 400 && !(client.operationComplete && client.PercentProgress == 100); i++)
+            for (int i = 0; i < 400 && !client.operationComplete; i++)
                 Thread.Sleep(50);
             Thread.Sleep(100);
             Assert.True(client.operationComplete);

@@ -64,8 +64,8 @@ namespace BelmeRixExample
             Console.WriteLine(args[2] + ": " + result);
             if (job)
             {
-                //the job runs in the background: wait for its last progress report
-                while (!client.operationComplete || client.PercentProgress < 100)
+                //the job runs in the background: operationComplete is set once it has returned
+                while (!client.operationComplete)
                     Thread.Sleep(50);
                 Thread.Sleep(100);
                 Console.WriteLine("GoodImport: " + client.GoodImport + "  GoodArchive: " + client.GoodArchive);
