@@ -133,6 +133,7 @@ namespace Payroll.Tests
             Assert.Equal(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", dest, "2024-06-30"));
             Assert.Equal(File.ReadAllText(Path.Combine(mo.Data, "archive", "PAYROLL1", "payslips-2024-06.pdf")), File.ReadAllText(dest));
             Assert.Equal(TcpOperationError.FileNotFound, client.OpenArchivedReport("PAYROLL1", "", "x", "x.pdf", dest, ""));
+            Assert.NotEqual(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", Path.Combine(mo.Work, "missing", "open.pdf"), "2024-06-30"));
             Assert.Equal(TcpOperationError.Success, client.IsLicensed());
         }
 
@@ -145,6 +146,8 @@ namespace Payroll.Tests
             Assert.DoesNotContain("PAYROLL1", File.ReadAllText(temp("w1.pdf")));
             Assert.Contains("PAYROLL1", File.ReadAllText(temp("w2.pdf")));
             Assert.Equal(TcpOperationError.FileNotFound, client.GetWebPortalPDF("9", temp("w3.pdf"), "Payslip", "PAYROLL1"));
+            Assert.NotEqual(TcpOperationError.Success, client.GetWebPortalPDF("1001", Path.Combine(mo.Work, "missing", "w1.pdf"), "Payslip"));
+            Assert.NotEqual(TcpOperationError.Success, client.GetWebPortalPDF("1001", Path.Combine(mo.Work, "missing", "w2.pdf"), "Payslip", "PAYROLL1"));
         }
 
         [Fact]
@@ -161,6 +164,9 @@ namespace Payroll.Tests
                 Assert.Equal(File.ReadAllText(Path.Combine(mo.Data, "updates", "PAYROLL1", name)), File.ReadAllText(Path.Combine(dir, name)));
             Assert.Equal(File.ReadAllText(Path.Combine(dir, "returncustom.dll")), File.ReadAllText(Path.Combine(dir, "other.dll")));
             Assert.Equal(TcpOperationError.FileNotFound, connect().GetSoftwareUpdate("PAYROLL2", dir));
+            string missing = Path.Combine(mo.Work, "missing");
+            Assert.NotEqual(TcpOperationError.Success, connect().GetSoftwareUpdate("PAYROLL1", missing));
+            Assert.NotEqual(TcpOperationError.Success, connect().GetTemplateUpdates("PAYROLL1", "<Manifest/>", missing));
         }
 
         [Fact]

@@ -97,8 +97,8 @@ public class DataLayerTests
             oBinder.PrimaryKeyDataFieldList.Add("Counter");
             Assert.True(oBinder.BindControl(oGrid, oBinder.DataTableName));
             oGrid.Row = 0;
-            oGrid.SelectedRows.Add(0);
             oGrid.SelectedRows.Add(2);
+            oGrid.SelectedRows.Add(0);
 
             Assert.Equal(2, oBinder.DeleteSelectedGridRows());
         }

@@ -113,6 +113,8 @@ public class EmployeeFormTests : IDisposable
     [Fact]
     public void Use_system_defaults_locks_the_combos_with_the_company_defaults_and_unticking_unlocks_them()
     {
+        // Anders's leave and rate rows come before his employee row.
+        TestEnv.Sql("UPDATE PaySetup SET Counter = Counter + 1000 WHERE EmpID = 5001 AND TypeID = 7");
         string sTicked = null, sSaved = null, sUnticked = null;
         Open(f =>
         {

@@ -105,7 +105,7 @@ public class PayRunFormTests : IDisposable
     [Fact]
     public void Opening_lists_by_the_saved_filters_with_styles_dates_and_last_sync_date()
     {
-        TestEnv.Sql(Runs + "; UPDATE PayRuns SET Completed = 1 WHERE PayRunID = 7001; " +
+        TestEnv.Sql(Runs + "; UPDATE PayRuns SET Completed = 1 WHERE PayRunID = 7001; UPDATE PayRuns SET Completed = NULL WHERE PayRunID = 7002; " +
             "INSERT INTO PayRuns (PayRunID, Schedule, StartDate) VALUES (7004, 3, '2026-01-01'); " +
             "INSERT INTO LastSyncDate VALUES ('PayRuns', '2026-01-20 03:00:00')");
         string sFirst = null, sFiltered = null;
@@ -186,21 +186,23 @@ public class PayRunFormTests : IDisposable
     }
 
     // Validation first: level 1 problems (Ben's timesheet without a location) may be skipped, and
-    // going on posts the other timesheets as job-costing lines (TType 0).
+    // going on posts the other timesheets as job-costing lines (TType 0). Stopping posts nothing, also
+    // when the last tagged pay run lies outside the posting period.
     [Theory]
-    [InlineData(DialogResult.Yes, 3L)]
-    [InlineData(DialogResult.No, 0L)]
-    public void Timesheets_with_level1_errors_are_logged_and_the_user_may_go_on(DialogResult peGoOn, long plTimesheetLines)
+    [InlineData(DialogResult.Yes, 3L, "", "7001:01,7002:00")]
+    [InlineData(DialogResult.No, 0L, "", "7001:10,7002:00")]
+    [InlineData(DialogResult.No, 0L, "; UPDATE PayRuns SET Tag = 1; UPDATE GLPostingPeriod SET ToDate = '2026-01-15'", "7001:10,7002:10")]
+    public void Timesheets_with_level1_errors_are_logged_and_the_user_may_go_on(DialogResult peGoOn, long plTimesheetLines, string psAlso, string psFlags)
     {
-        TestEnv.Sql(Runs + "; UPDATE PayOptions SET PostTimesheets = 1; UPDATE PayRuns SET Tag = 1 WHERE PayRunID = 7001");
+        TestEnv.Sql(Runs + "; UPDATE PayOptions SET PostTimesheets = 1; UPDATE PayRuns SET Tag = 1 WHERE PayRunID = 7001" + psAlso);
         Ui.Answer = s => s.Contains("Are you sure you want to continue") ? peGoOn : DialogResult.Yes;
         string sLog = null;
         Open(f => Import(f), ("frmPayRunErrorLog", f => sLog = f.Text + ": " + f.Controls[0].Text));
         Assert.StartsWith("Timesheet Validation Errors: The following errors were encountered validating timesheets and can be skipped", sLog);
         Assert.Contains("Ben Brooks", sLog);
-        Assert.Contains("The following pay runs could not be imported:\n11/01/2026", Ui.Messages[1]);
+        Assert.Contains(Ui.Messages, s => s.Contains("The following pay runs could not be imported:\n11/01/2026\n\n"));
         Assert.Equal(plTimesheetLines, Count("TType = 0"));
-        Assert.Equal(peGoOn == DialogResult.Yes ? "7001:01,7002:00" : "7001:10,7002:00", Flags());
+        Assert.Equal(psFlags, Flags());
     }
 
     [Fact]

@@ -104,7 +104,7 @@ public class SettingsFormTests : IDisposable
         {
             Choose(f, "cmbJobs_000", "J200");
             var oCC = Ui.Find<C1Combo>(f, "cmbCC_000");
-            sCostCentres = string.Join(",", Enumerable.Range(0, oCC.Items.Count).Select(i => oCC.GetItemText(i, 0)));
+            sCostCentres = oCC.Columns.Count + ":" + string.Join(",", Enumerable.Range(0, oCC.Items.Count).Select(i => oCC.GetItemText(i, 0)));
             Choose(f, "cmbCC_000", "LAB");
             Choose(f, "cmbGL_000", "4.2");
             Ui.Find<TabControl>(f, "tabSettings").SelectedIndex = 1;
@@ -113,7 +113,7 @@ public class SettingsFormTests : IDisposable
             Ui.Find<TabControl>(f, "tabSettings").SelectedIndex = 0;
             Choose(f, "cmbSup_001", "SUPER1");
         });
-        Assert.Equal("LAB,SUP", sCostCentres);
+        Assert.Equal("2:LAB,SUP", sCostCentres);
         Assert.Empty(Ui.Messages);
         Assert.Equal("SUPER1", TestEnv.Scalar("SELECT TaxSupplier FROM PaySetup WHERE TypeID = 1"));
     }

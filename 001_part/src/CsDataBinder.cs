@@ -426,9 +426,15 @@ public class CsDataBinder : DataHandler
         if (mTrueGrid.SelectedRows != null && mTrueGrid.SelectedRows.Count > 0)
         {
             DataRow oSelectedDataRow = null;
-            for (int i = mTrueGrid.SelectedRows.Count - 1; i >= 0; i--)
+            // Every selected row is looked up before any is deleted, as a delete moves the grid rows below it.
+            List<DataRow> oSelectedDataRows = new List<DataRow>();
+            foreach (int iSelectedRow in mTrueGrid.SelectedRows)
             {
-                oSelectedDataRow = GetDataRowFromSpecificGridRow(mTrueGrid.SelectedRows[i]);
+                oSelectedDataRows.Add(GetDataRowFromSpecificGridRow(iSelectedRow));
+            }
+            for (int i = oSelectedDataRows.Count - 1; i >= 0; i--)
+            {
+                oSelectedDataRow = oSelectedDataRows[i];
                 if (oSelectedDataRow != null)
                 {
                     oSelectedDataRow.Delete();

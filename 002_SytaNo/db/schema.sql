@@ -67,6 +67,6 @@ CREATE TABLE PayRuns (
     EndDate DATETIME NULL,
     PaidDate DATETIME NULL,
     Tag TINYINT(1) NOT NULL DEFAULT 0,
-    Completed TINYINT(1) NOT NULL DEFAULT 0,
+    Completed TINYINT(1) NULL DEFAULT 0,
     UNIQUE KEY UX_PayRuns_PayRunID (PayRunID)
 );

@@ -371,10 +371,10 @@ namespace SytaNo
                 InitTdLeaveProvGLDataBinder();
                 UpdateCCLeaveRecordSource();
 
-                // The first grid row's Use System Defaults value sets the starting state: true or
-                // empty text disables the combos, and false enables them.
+                // The first grid row's Use System Defaults value sets the starting state: true,
+                // empty text or an empty grid disables the combos, and false enables them.
                 // DefaultSettingsFlagUpdate below then applies the flag of the current row.
-                if (string.IsNullOrEmpty(TEmployee[0, "Use System Defaults"].ToString()) == false)
+                if (TEmployee.RowCount > 0 && string.IsNullOrEmpty(TEmployee[0, "Use System Defaults"].ToString()) == false)
                 {
                     if ((Boolean)TEmployee[0, "Use System Defaults"])
                     {
@@ -1596,9 +1596,8 @@ namespace SytaNo
         /// </summary>
         private void DefaultSettingsFlagUpdate()
         {
-            // The cell is cast straight to Boolean, so it must hold a bool whenever the grid has
-            // rows.
-            if (TEmployee.RowCount > 0 && (Boolean)(TEmployee[TEmployee.Row, "Use System Defaults"]))
+            // An empty cell counts as set, as in Load.
+            if (TEmployee.RowCount > 0 && !false.Equals(TEmployee[TEmployee.Row, "Use System Defaults"]))
             {
                 DisableAllCombos(true);
 
@@ -1639,7 +1638,7 @@ namespace SytaNo
 
                 // The EmpID comes from the current row's grid cell, not from miSelectedEmployeeID.
                 int iEmployeeID = (int)(TEmployee[TEmployee.Row, "EmpID"]);
-                strSelect = "Select * FROM PaySetup Where EmpID = " + iEmployeeID;
+                strSelect = "Select * FROM PaySetup Where EmpID = " + iEmployeeID + " AND TypeID = " + (int)PaySetupTypeIDEnum.Employee;
                 dataHandlerSystem = new DataHandler(DatabaseTypeEnum.SqlDataBase, UserId, CompanyNumber, strSelect, true);
 
                 if (dataHandlerSystem.IsValidDataSet())

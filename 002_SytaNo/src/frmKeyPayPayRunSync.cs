@@ -16,6 +16,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.ComponentModel;
 using Lanvitro.Common;
 using LanvitroPayrollIntegration.Enums;
@@ -307,7 +308,7 @@ namespace SytaNo
             // Runs on a worker thread; the controller is given the worker so it can report
             // progress back to the UI thread.
             var payRunController = new PayRunController(this.msUserId, this.miCompanyNumber, this.miBusinessId);
-            this.labelProgress.ForeColor = Color.Red; //reset color to red each time the refresh is ran
+            SetControlPropertyThreadSafe(this.labelProgress, "ForeColor", Color.Red); //reset color to red each time the refresh is ran
             payRunController.SyncPayRuns(this.backgroundWorkerForRefresh);
         }
 
@@ -347,8 +348,7 @@ namespace SytaNo
             //clear the label in 2s if the all items have finished processing
             if (this.pReporter.currentItemIndex == this.pReporter.TotalItems)
             {
-                Thread.Sleep(2000);
-                SetControlPropertyThreadSafe(this.labelProgress, "Text", "");
+                Task.Delay(2000).ContinueWith(t => SetControlPropertyThreadSafe(this.labelProgress, "Text", ""));
             }
         }
 
@@ -506,13 +506,13 @@ namespace SytaNo
         }
 
         /// <summary>
-        /// Raised for each row because FetchRowStyles is set; the Completed value is cast directly
-        /// to bool, so the cell must hold a boolean.
+        /// Raised for each row because FetchRowStyles is set; an empty Completed counts as not
+        /// completed.
         /// </summary>
         private void TPayRun_FetchRowStyle(object sender, C1.Win.C1TrueDBGrid.FetchRowStyleEventArgs e)
         {
             // draw completed pay runs in gray
-            if ((bool)this.TPayRun.Columns["Completed"].CellValue(e.Row))
+            if (true.Equals(this.TPayRun.Columns["Completed"].CellValue(e.Row)))
             {
                 e.CellStyle.BackColor = Color.LightGray;
             }
@@ -559,7 +559,7 @@ namespace SytaNo
                 string strSQL = string.Empty;
                 
                 bool oldValue = false;
-                oldValue = (bool)e.OldValue;
+                oldValue = true.Equals(e.OldValue);
 
                 // Marking a run as imported needs only a confirmation whose default button is No;
                 // nothing in the ledger is touched.
@@ -798,7 +798,8 @@ namespace SytaNo
 
         /// <summary>
         /// BackgroundWorker raises this on the UI thread after DoWork ends, whether or not it
-        /// threw, so the form is always re-enabled and the grid and title are refreshed.
+        /// threw, so the form is always re-enabled and the grid and title are refreshed; an error
+        /// thrown in DoWork is then shown.
         /// </summary>
         private void backgroundWorkerForRefresh_RunWorkerCompleted(
             object sender, RunWorkerCompletedEventArgs e)
@@ -815,6 +816,11 @@ namespace SytaNo
             // Resets the cursor straight away and lets the UI repaint before returning.
             Cursor.Current = Cursors.Default;
             Application.DoEvents();
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, "Pay Run Sync", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>

@@ -1279,6 +1279,7 @@ namespace SytaNo
                         "Pay run error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            dh.CloseDataHandler();
         }
 
 
@@ -1393,6 +1394,7 @@ namespace SytaNo
                         DeletePayRunTransactions(i);
                         RestorePayRunStatusFlags(i);
                     }
+                    dh.CloseDataHandler();
                 }
             }
         }
@@ -1479,8 +1481,8 @@ namespace SytaNo
         /// Validation pass over the selected pay runs. For each pay run inside the posting range,
         /// it asks the timesheet controller to check timesheets without posting, and collects level
         /// 1 and level 2 errors and end dates into the public properties. It returns false on an
-        /// Unauthorized answer or a confirmed cancel; otherwise it returns the result decided at
-        /// the last pay run.
+        /// Unauthorized answer or a confirmed cancel; otherwise it returns true only when no checked
+        /// pay run gathered a level 1 or level 2 error.
         /// </summary>
         private bool ValidatingTimeSheet(DataHandler dhPayRun, DateTime dtFTDates1, DateTime dtFTDates2, Label plblStatus, ref CancellationToken pImportCancellationToken)
         {
@@ -1623,8 +1625,9 @@ namespace SytaNo
 
                 }
             }
-            // The flag starts true, so a pass that checks no pay run returns true.
-            return bCanUpdateTimesheets;
+            // The flag starts true, so a pass that checks no pay run returns true. Errors gathered
+            // before a last pay run that lies outside the posting range also fail the pass.
+            return bCanUpdateTimesheets && msLevel1Error == string.Empty && msLevel2Error == string.Empty;
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace SytaNo.Helpers
 
         public void C1ComboLoadPaySetupData(ref C1.Win.C1List.C1Combo C1_Combo, string psJobNo = "")
         {
-            char cSep = ';';
+            char cSep = mCharItemSep;
 
             string sText = string.Empty;
             string sSQLQuery = string.Empty;

@@ -81,11 +81,11 @@ namespace C1.Win.C1List
 
         public void ClearItems() { Items.Clear(); }
 
-        /// <summary>Sets the list's columns; titles are split on the item separator and on ';'.</summary>
+        /// <summary>Sets the list's columns; titles are split on AddItemSeparator.</summary>
         public void AddItemTitles(string psTitles)
         {
             Columns.Clear();
-            foreach (string s in (psTitles ?? "").Split(AddItemSeparator, ';')) Columns.Add(new ListColumn(s));
+            foreach (string s in (psTitles ?? "").Split(AddItemSeparator)) Columns.Add(new ListColumn(s));
         }
 
         /// <summary>Adds a row; its text is split into columns on AddItemSeparator.</summary>
