@@ -1,7 +1,7 @@
 #!/bin/bash
 # Stands in for the host program's database server: starts a private MariaDB on
 # 127.0.0.1:3307 (data under /tmp/payroll-db) unless it is already up, then (re)creates the
-# database "payroll" from 002_SytaNo/db/*.sql and stubs/db/*.sql, each sorted by file name.
+# database "payroll" from SytaNo/db/*.sql and stubs/db/*.sql, each sorted by file name.
 # Connection string: Server=127.0.0.1;Port=3307;Database=payroll;User ID=root;Password=;
 # PAYROLL_DB names another database to (re)create, so separate test runs keep apart.
 set -e
@@ -31,7 +31,7 @@ if ! run -e "SELECT 1" >/dev/null 2>&1; then
 fi
 
 run -e "DROP DATABASE IF EXISTS $DB; CREATE DATABASE $DB CHARACTER SET utf8mb4;"
-for f in $(ls "$ROOT"/002_SytaNo/db/*.sql | sort) $(ls "$ROOT"/stubs/db/*.sql | sort); do
+for f in $(ls "$ROOT"/SytaNo/db/*.sql | sort) $(ls "$ROOT"/stubs/db/*.sql | sort); do
     run "$DB" < "$f"
 done
 echo "$DB database ready on 127.0.0.1:$PORT"
