@@ -343,7 +343,7 @@ public class DataHandler
         if (pType == typeof(string)) return string.Empty;
         if (pType == typeof(DateTime)) return DateTime.MinValue;
         if (pType == typeof(byte[])) return new byte[0];
-        return pType.IsValueType ? Activator.CreateInstance(pType) : (object)DBNull.Value;
+        return pType.IsValueType ? Activator.CreateInstance(pType) : DBNull.Value;
     }
 
     // Gives an inserted row the key the database assigned to it.
