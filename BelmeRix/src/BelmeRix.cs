@@ -1643,7 +1643,7 @@ namespace BelmeRix
                     int fileSize = GetFileSize(CrystalFileNameAndPath);
                     if (fileSize == 0)
                     {
-                        nCom.send(arcNWStream, ProtocolConstants.HostToNetworkValues.HostToNetwork224Alt);
+                        nCom.send(arcNWStream, ProtocolConstants.HostToNetworkValues.HostToNetwork224);
                         byMess = nCom.receive(arcNWStream);
                         nCom.send(arcNWStream, ProtocolConstants.HostToNetworkValues.HostToNetwork2);
                         statusMessage = LastErrorMessage;

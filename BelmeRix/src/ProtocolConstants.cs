@@ -45,7 +45,7 @@ namespace App.Embedded
             public static readonly short HostToNetwork254 = IPAddress.HostToNetworkOrder((short)254);
             public static readonly short HostToNetwork255 = IPAddress.HostToNetworkOrder((short)255);
             //sent when the report to archive is missing
-            public static readonly short HostToNetwork224Alt = IPAddress.HostToNetworkOrder((short)224);
+            public static readonly short HostToNetwork224 = IPAddress.HostToNetworkOrder((short)224);
         }
 
         /// <summary>
