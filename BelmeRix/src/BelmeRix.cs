@@ -1852,10 +1852,10 @@ namespace BelmeRix
             return stPath.Trim();
         }
 
-        private static bool isIPAddress(string pattern)
+        private static bool isIPAddress(string address)
         {
             Regex ipRegex = new Regex(@"((25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9])\.(25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]|0)\.(25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]|0)\.(25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[0-9]))");
-            Match mip = ipRegex.Match(pattern);
+            Match mip = ipRegex.Match(address);
 
             return mip.Success;
         }
