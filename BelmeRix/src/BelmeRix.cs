@@ -1215,8 +1215,7 @@ namespace BelmeRix
             string DownloadFile,
             BackgroundWorker worker, DoWorkEventArgs e)
         {
-            object statusMessage = new object();
-            statusMessage = @"Checking the availability of the processed report file";
+            object statusMessage = @"Checking the availability of the processed report file";
             worker.ReportProgress(0, statusMessage);
             //can we write to the target files
             if (!fileOkToOverWrite(DownloadFile))
@@ -1527,8 +1526,7 @@ namespace BelmeRix
             string FileName, short cmd,
             BackgroundWorker worker, DoWorkEventArgs e)
         {
-            object statusMessage = new object();
-            statusMessage = @"Checking the availability of the processed report file";
+            object statusMessage = @"Checking the availability of the processed report file";
             worker.ReportProgress(0, statusMessage);
             byte[] byMess;
             try
@@ -1559,7 +1557,6 @@ namespace BelmeRix
                     return nCom.interr;
                 }
 
-                statusMessage = new object();
                 statusMessage = @"Licensing checks successfully completed.";
                 worker.ReportProgress(5, statusMessage);
 
@@ -1612,7 +1609,6 @@ namespace BelmeRix
                 }
                 else
                 {
-                    statusMessage = new object();
                     statusMessage = "Connecting to SELDENEX Server...";
                     worker.ReportProgress(10, statusMessage);
 
@@ -1665,11 +1661,10 @@ namespace BelmeRix
                         return nCom.interr;
                     }
 
-                    statusMessage = new object();
                     statusMessage = "Connection successful.  Beginning file upload...";
                     worker.ReportProgress(25, statusMessage);
 
-                    bool ok = nCom.SendFile(arcNWStream, CrystalFileNameAndPath, fileSize);
+                    nCom.SendFile(arcNWStream, CrystalFileNameAndPath, fileSize);
                     if (nCom.interr != TcpOperationError.Success)
                     {
                         statusMessage = "File upload was not successful";
@@ -1683,7 +1678,6 @@ namespace BelmeRix
                         worker.ReportProgress(100, statusMessage);
                         return TcpOperationError.ArchiveFailure;
                     }
-                    statusMessage = new object();
                     statusMessage = @"Crystal file successfully sent to SELDENEX Server.";
                     worker.ReportProgress(30, statusMessage);
                 }
@@ -1736,7 +1730,6 @@ namespace BelmeRix
                     worker.ReportProgress(100, statusMessage);
                     return TcpOperationError.ArchiveFailure;
                 }
-                statusMessage = new object();
                 statusMessage = @"File inspection to SELDENEX Dataloader is complete.";
                 worker.ReportProgress(100, statusMessage);
             }
@@ -1855,9 +1848,7 @@ namespace BelmeRix
         private static bool isIPAddress(string address)
         {
             Regex ipRegex = new Regex(@"((25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9])\.(25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]|0)\.(25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]|0)\.(25[0-5]|2[0-4][0-9]|[0-1]{1}[0-9]{2}|[1-9]{1}[0-9]{1}|[0-9]))");
-            Match mip = ipRegex.Match(address);
-
-            return mip.Success;
+            return ipRegex.Match(address).Success;
         }
         #endregion
 
