@@ -1316,8 +1316,8 @@ namespace BelmeRix
                     worker.ReportProgress(100, statusMessage);
                     return nCom.interr;
                 }
-                int ResponseInt = IPAddress.HostToNetworkOrder(BitConverter.ToInt16(byMess, 0));
-                if (ResponseInt != 33)
+                int responseCode = IPAddress.HostToNetworkOrder(BitConverter.ToInt16(byMess, 0));
+                if (responseCode != 33)
                 {
                     statusMessage = @"The server could not accept the upload file";
                     worker.ReportProgress(100, statusMessage);
@@ -1378,8 +1378,8 @@ namespace BelmeRix
                 }
                 pclient.ReceiveTimeout = recTimeout;
                 pclient.SendTimeout = sendTimeout;
-                ResponseInt = BitConverter.ToInt16(byMess, 0);
-                if (ResponseInt != ProtocolConstants.NetworkToHostValues.NetworkToHost32)
+                responseCode = BitConverter.ToInt16(byMess, 0);
+                if (responseCode != ProtocolConstants.NetworkToHostValues.NetworkToHost32)
                 {
                     statusMessage = @"Dataloader did not respond as expected to the request to commence downloading processed results";
                     worker.ReportProgress(100, statusMessage);
