@@ -43,23 +43,23 @@ namespace Payroll.Tests
 
     public class BelmeRixTests : IClassFixture<MiddlewareFixture>
     {
-        readonly MiddlewareFixture mo;
+        readonly MiddlewareFixture mFixture;
 
         public BelmeRixTests(MiddlewareFixture poFixture)
         {
-            mo = poFixture;
+            mFixture = poFixture;
         }
 
         BelmeRix.BelmeRix connect()
         {
             BelmeRix.BelmeRix client = new BelmeRix.BelmeRix();
-            Assert.Equal(TcpOperationError.Success, client.Connect("127.0.0.1", mo.Server.Port, mo.Work));
+            Assert.Equal(TcpOperationError.Success, client.Connect("127.0.0.1", mFixture.Server.Port, mFixture.Work));
             return client;
         }
 
         string temp(string name, string text = null)
         {
-            string path = Path.Combine(mo.Work, name);
+            string path = Path.Combine(mFixture.Work, name);
             if (text != null)
                 File.WriteAllText(path, text);
             return path;
@@ -131,9 +131,9 @@ namespace Payroll.Tests
             Assert.Equal(TcpOperationError.ArchiveSearchFailure, client.QueryArchivedReports("PAYROLL1", "", "not xml"));
             string dest = temp("open.pdf");
             Assert.Equal(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", dest, "2024-06-30"));
-            Assert.Equal(File.ReadAllText(Path.Combine(mo.Data, "archive", "PAYROLL1", "payslips-2024-06.pdf")), File.ReadAllText(dest));
+            Assert.Equal(File.ReadAllText(Path.Combine(mFixture.Data, "archive", "PAYROLL1", "payslips-2024-06.pdf")), File.ReadAllText(dest));
             Assert.Equal(TcpOperationError.FileNotFound, client.OpenArchivedReport("PAYROLL1", "", "x", "x.pdf", dest, ""));
-            Assert.NotEqual(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", Path.Combine(mo.Work, "missing", "open.pdf"), "2024-06-30"));
+            Assert.NotEqual(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", Path.Combine(mFixture.Work, "missing", "open.pdf"), "2024-06-30"));
             Assert.Equal(TcpOperationError.Success, client.IsLicensed());
         }
 
@@ -146,14 +146,14 @@ namespace Payroll.Tests
             Assert.DoesNotContain("PAYROLL1", File.ReadAllText(temp("w1.pdf")));
             Assert.Contains("PAYROLL1", File.ReadAllText(temp("w2.pdf")));
             Assert.Equal(TcpOperationError.FileNotFound, client.GetWebPortalPDF("9", temp("w3.pdf"), "Payslip", "PAYROLL1"));
-            Assert.NotEqual(TcpOperationError.Success, client.GetWebPortalPDF("1001", Path.Combine(mo.Work, "missing", "w1.pdf"), "Payslip"));
-            Assert.NotEqual(TcpOperationError.Success, client.GetWebPortalPDF("1001", Path.Combine(mo.Work, "missing", "w2.pdf"), "Payslip", "PAYROLL1"));
+            Assert.NotEqual(TcpOperationError.Success, client.GetWebPortalPDF("1001", Path.Combine(mFixture.Work, "missing", "w1.pdf"), "Payslip"));
+            Assert.NotEqual(TcpOperationError.Success, client.GetWebPortalPDF("1001", Path.Combine(mFixture.Work, "missing", "w2.pdf"), "Payslip", "PAYROLL1"));
         }
 
         [Fact]
         public void UpdateDownloads_WriteTheInstanceFiles()
         {
-            string dir = Path.Combine(mo.Work, "updates");
+            string dir = Path.Combine(mFixture.Work, "updates");
             Directory.CreateDirectory(dir);
             Assert.Equal(TcpOperationError.Success, connect().GetTemplateUpdates("PAYROLL1", "<Manifest/>", dir));
             Assert.Equal(TcpOperationError.Success, connect().GetCustomUpdates("PAYROLL1", "<Manifest/>", dir));
@@ -161,10 +161,10 @@ namespace Payroll.Tests
             Assert.Equal(TcpOperationError.Success, connect().GetSoftwareUpdate("PAYROLL1", dir));
             Assert.Equal(TcpOperationError.Success, connect().GetFileFromMiddleware(ProtocolConstants.HostToNetworkValues.HostToNetwork28, "PAYROLL1", "", Path.Combine(dir, "other.dll")));
             foreach (string name in new[] { "returnupdates.zip", "returncustom.dll", "events.zip", "setup.exe" })
-                Assert.Equal(File.ReadAllText(Path.Combine(mo.Data, "updates", "PAYROLL1", name)), File.ReadAllText(Path.Combine(dir, name)));
+                Assert.Equal(File.ReadAllText(Path.Combine(mFixture.Data, "updates", "PAYROLL1", name)), File.ReadAllText(Path.Combine(dir, name)));
             Assert.Equal(File.ReadAllText(Path.Combine(dir, "returncustom.dll")), File.ReadAllText(Path.Combine(dir, "other.dll")));
             Assert.Equal(TcpOperationError.FileNotFound, connect().GetSoftwareUpdate("PAYROLL2", dir));
-            string missing = Path.Combine(mo.Work, "missing");
+            string missing = Path.Combine(mFixture.Work, "missing");
             Assert.NotEqual(TcpOperationError.Success, connect().GetSoftwareUpdate("PAYROLL1", missing));
             Assert.NotEqual(TcpOperationError.Success, connect().GetTemplateUpdates("PAYROLL1", "<Manifest/>", missing));
         }
@@ -197,12 +197,12 @@ namespace Payroll.Tests
         {
             BelmeRix.BelmeRix client = connect();
             temp("june.rpt", "report");
-            waitJob(client, () => client.ArchiveInspection("PAYROLL1", "Payroll One", "<Licence/>", mo.Work, "june.rpt"));
+            waitJob(client, () => client.ArchiveInspection("PAYROLL1", "Payroll One", "<Licence/>", mFixture.Work, "june.rpt"));
             Assert.Equal(1, client.GoodArchive);
-            Assert.Equal("report", File.ReadAllText(Path.Combine(mo.Data, "archive", "PAYROLL1", "june.rpt")));
+            Assert.Equal("report", File.ReadAllText(Path.Combine(mFixture.Data, "archive", "PAYROLL1", "june.rpt")));
             Assert.Equal(TcpOperationError.Success, client.QueryArchivedReports("PAYROLL1", "", "<Query FileName=\"*.rpt\"/>"));
             Assert.Contains("june.rpt", client.ResponseString);
-            waitJob(client, () => client.ArchiveInspection("PAYROLL1", "", "", mo.Work, "absent.rpt"));
+            waitJob(client, () => client.ArchiveInspection("PAYROLL1", "", "", mFixture.Work, "absent.rpt"));
             Assert.Equal(2, client.GoodArchive);
             Assert.Equal("File not found", client.ProgressStatus);
         }
@@ -213,12 +213,12 @@ namespace Payroll.Tests
             BelmeRix.BelmeRix client = connect();
             temp("ok.pdf", "%PDF-1.4 x");
             temp("no.pdf", "plain text");
-            waitJob(client, () => client.ArchiveInspectionPDF("PAYROLL1", "", "", mo.Work, "ok.pdf"));
+            waitJob(client, () => client.ArchiveInspectionPDF("PAYROLL1", "", "", mFixture.Work, "ok.pdf"));
             Assert.Equal(1, client.GoodArchive);
-            Assert.True(File.Exists(Path.Combine(mo.Data, "archive", "PAYROLL1", "ok.pdf")));
-            waitJob(client, () => client.ArchiveInspectionPDF("PAYROLL1", "", "", mo.Work, "no.pdf"));
+            Assert.True(File.Exists(Path.Combine(mFixture.Data, "archive", "PAYROLL1", "ok.pdf")));
+            waitJob(client, () => client.ArchiveInspectionPDF("PAYROLL1", "", "", mFixture.Work, "no.pdf"));
             Assert.Equal(2, client.GoodArchive);
-            Assert.False(File.Exists(Path.Combine(mo.Data, "archive", "PAYROLL1", "no.pdf")));
+            Assert.False(File.Exists(Path.Combine(mFixture.Data, "archive", "PAYROLL1", "no.pdf")));
             Assert.Equal(TcpOperationError.Success, client.GetLastError());
             Assert.Equal(52, client.ResponseInt);
         }
@@ -240,14 +240,14 @@ namespace Payroll.Tests
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             BelmeRix.BelmeRix client = new BelmeRix.BelmeRix();
-            Assert.Equal(TcpOperationError.ServerTimedOut, client.Connect("127.0.0.1", port, mo.Work));
+            Assert.Equal(TcpOperationError.ServerTimedOut, client.Connect("127.0.0.1", port, mFixture.Work));
             Assert.Contains("127.0.0.1", client.LastErrorMessage);
         }
 
         [Fact]
         public void Connect_SilentServer_TimesOutAfterTheIniTimeout()
         {
-            string dir = Path.Combine(mo.Work, "ini");
+            string dir = Path.Combine(mFixture.Work, "ini");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "NordaBex.ini"), "[Sockets]\nSocketTimeout=300\nSocketBufferSize=8192\n");
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
@@ -269,7 +269,7 @@ namespace Payroll.Tests
         public void OpenArchivedReport_DestinationThatCannotBeWritten_Fails()
         {
             BelmeRix.BelmeRix client = connect();
-            string dest = Path.Combine(mo.Work, "no-such-folder", "open.pdf");
+            string dest = Path.Combine(mFixture.Work, "no-such-folder", "open.pdf");
             Assert.NotEqual(TcpOperationError.Success, client.OpenArchivedReport("PAYROLL1", "Payroll One", "payslips-2024-06", "payslips-2024-06.pdf", dest, "2024-06-30"));
         }
     }
