@@ -28,35 +28,35 @@ namespace BelmeRixExample
                 Console.WriteLine("LastErrorMessage: " + client.LastErrorMessage);
                 return 1;
             }
-            string[] a = args.Skip(3).Concat(Enumerable.Repeat(string.Empty, 6)).ToArray();
+            string[] callArgs = args.Skip(3).Concat(Enumerable.Repeat(string.Empty, 6)).ToArray();
             bool job = false;
             switch (args[2])
             {
                 case "Disconnect": client.Disconnect(); break;
                 case "IsLicensed": result = client.IsLicensed(); break;
-                case "IsSoftwareUpdateRequired": result = client.IsSoftwareUpdateRequired(a[0], a[1]); break;
+                case "IsSoftwareUpdateRequired": result = client.IsSoftwareUpdateRequired(callArgs[0], callArgs[1]); break;
                 case "GetMiddlewareInstances": result = client.GetMiddlewareInstances(); break;
-                case "GetInstanceUsers": result = client.GetInstanceUsers(a[0], a[1]); break;
-                case "GetInstanceFeatures": result = client.GetInstanceFeatures(a[0], a[1]); break;
-                case "GetInstanceFilters": result = client.GetInstanceFilters(a[0], a[1]); break;
-                case "QueryArchivedReports": result = client.QueryArchivedReports(a[0], a[1], a[2]); break;
-                case "OpenArchivedReport": result = client.OpenArchivedReport(a[0], a[1], a[2], a[3], a[4], a[5]); break;
+                case "GetInstanceUsers": result = client.GetInstanceUsers(callArgs[0], callArgs[1]); break;
+                case "GetInstanceFeatures": result = client.GetInstanceFeatures(callArgs[0], callArgs[1]); break;
+                case "GetInstanceFilters": result = client.GetInstanceFilters(callArgs[0], callArgs[1]); break;
+                case "QueryArchivedReports": result = client.QueryArchivedReports(callArgs[0], callArgs[1], callArgs[2]); break;
+                case "OpenArchivedReport": result = client.OpenArchivedReport(callArgs[0], callArgs[1], callArgs[2], callArgs[3], callArgs[4], callArgs[5]); break;
                 case "GetWebPortalPDF":
-                    result = args.Length > 6 ? client.GetWebPortalPDF(a[0], a[1], a[2], a[3]) : client.GetWebPortalPDF(a[0], a[1], a[2]);
+                    result = args.Length > 6 ? client.GetWebPortalPDF(callArgs[0], callArgs[1], callArgs[2], callArgs[3]) : client.GetWebPortalPDF(callArgs[0], callArgs[1], callArgs[2]);
                     break;
-                case "GetTemplateUpdates": result = client.GetTemplateUpdates(a[0], a[1], a[2]); break;
-                case "GetCustomUpdates": result = client.GetCustomUpdates(a[0], a[1], a[2]); break;
-                case "GetClientEventUpdates": result = client.GetClientEventUpdates(a[0], a[1], a[2]); break;
+                case "GetTemplateUpdates": result = client.GetTemplateUpdates(callArgs[0], callArgs[1], callArgs[2]); break;
+                case "GetCustomUpdates": result = client.GetCustomUpdates(callArgs[0], callArgs[1], callArgs[2]); break;
+                case "GetClientEventUpdates": result = client.GetClientEventUpdates(callArgs[0], callArgs[1], callArgs[2]); break;
                 case "GetFileFromMiddleware":
-                    result = client.GetFileFromMiddleware(IPAddress.HostToNetworkOrder(short.Parse(a[0])), a[1], a[2], a[3]);
+                    result = client.GetFileFromMiddleware(IPAddress.HostToNetworkOrder(short.Parse(callArgs[0])), callArgs[1], callArgs[2], callArgs[3]);
                     break;
-                case "GetSoftwareUpdate": result = client.GetSoftwareUpdate(a[0], a[1]); break;
+                case "GetSoftwareUpdate": result = client.GetSoftwareUpdate(callArgs[0], callArgs[1]); break;
                 case "GetLastError": result = client.GetLastError(); break;
                 case "GetLastWarnings": result = client.GetLastWarnings(); break;
-                case "GetFileSize": Console.WriteLine("GetFileSize: " + client.GetFileSize(a[0])); break;
-                case "ImportData": result = client.ImportData(a[0], a[1], a[2], a[3], a[4]); job = true; break;
-                case "ArchiveInspection": result = client.ArchiveInspection(a[0], a[1], a[2], a[3], a[4]); job = true; break;
-                case "ArchiveInspectionPDF": result = client.ArchiveInspectionPDF(a[0], a[1], a[2], a[3], a[4]); job = true; break;
+                case "GetFileSize": Console.WriteLine("GetFileSize: " + client.GetFileSize(callArgs[0])); break;
+                case "ImportData": result = client.ImportData(callArgs[0], callArgs[1], callArgs[2], callArgs[3], callArgs[4]); job = true; break;
+                case "ArchiveInspection": result = client.ArchiveInspection(callArgs[0], callArgs[1], callArgs[2], callArgs[3], callArgs[4]); job = true; break;
+                case "ArchiveInspectionPDF": result = client.ArchiveInspectionPDF(callArgs[0], callArgs[1], callArgs[2], callArgs[3], callArgs[4]); job = true; break;
                 default:
                     Console.Error.WriteLine("Unknown call " + args[2]);
                     return 2;
