@@ -565,7 +565,7 @@ namespace SytaNo
                         miSelectedEmployeeID = DataMethods.GetInteger(vDataRow, "EmpID");
                         //Sorting changes the grid's row to loose  employeeid's value. so this piece of code is added to get the value of selected employeeid.
                         int iSelectedEmployeeID = 0;
-                        if (int.TryParse(((object)(TEmployee.Columns["No"].CellValue(TEmployee.Row))).ToString(), out iSelectedEmployeeID))
+                        if (int.TryParse(TEmployee.Columns["No"].CellValue(TEmployee.Row).ToString(), out iSelectedEmployeeID))
                         {
                             miSelectedEmployeeID = iSelectedEmployeeID;
                         }

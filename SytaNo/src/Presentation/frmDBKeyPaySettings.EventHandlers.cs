@@ -397,7 +397,7 @@ namespace SytaNo.Presentation
             {
                 // The new cell value is compared as a string, for example "100" against the Code
                 // column of the cost centre binder.
-                string defaultStringValue = ((object)e.Column.DataColumn.Value).ToString();
+                string defaultStringValue = e.Column.DataColumn.Value.ToString();
                 string warningMessage = string.Empty;
                 string columnName = TSuper.Columns[e.ColIndex].DataField   ;
 
@@ -409,7 +409,7 @@ namespace SytaNo.Presentation
                             warningMessage = string.Format("Cost Centre {0} is invalid.", defaultStringValue);
                             // On a failed lookup the editor text goes back to the old value and
                             // Cancel keeps the old cell value, so an invalid code is never stored.
-                            TSuper.Editor.Text = ((object)e.OldValue).ToString();
+                            TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -417,7 +417,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperJobDataBinder, "Job_No", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Job No {0} is invalid.", defaultStringValue);
-                            TSuper.Editor.Text = ((object)e.OldValue).ToString();
+                            TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -426,7 +426,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperGLDataBinder, "Code", defaultStringValue, true))
                         {
                             warningMessage = string.Format("GL Account {0} is invalid.", defaultStringValue);
-                            TSuper.Editor.Text = ((object)e.OldValue).ToString();
+                            TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -434,7 +434,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperSupDataBinder, "Supplier_Code", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Supplier {0} is invalid.", defaultStringValue);
-                            TSuper.Editor.Text = ((object)e.OldValue).ToString();
+                            TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -457,7 +457,7 @@ namespace SytaNo.Presentation
             // at 1 to 4.
             if (TDed.Row >= 0 && (e.ColIndex >= 1 && e.ColIndex <= 4))
             {
-                string defaultStringValue = ((object)e.Column.DataColumn.Value).ToString();
+                string defaultStringValue = e.Column.DataColumn.Value.ToString();
                 string warningMessage = string.Empty;
                 string columnName = TDed.Columns[e.ColIndex].DataField;
 
@@ -469,7 +469,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdDedCCDataBinder, "Code", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Cost Centre {0} is invalid.", defaultStringValue);
-                            TDed.Editor.Text = ((object)e.OldValue).ToString();
+                            TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -477,7 +477,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdDedJobDataBinder, "Job_No", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Job No {0} is invalid.", defaultStringValue);
-                            TDed.Editor.Text = ((object)e.OldValue).ToString();
+                            TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -486,7 +486,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdDedGLDataBinder, "Code", defaultStringValue, true))
                         {
                             warningMessage = string.Format("GL Account {0} is invalid.", defaultStringValue);
-                            TDed.Editor.Text = ((object)e.OldValue).ToString();
+                            TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -494,7 +494,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdDedSupDataBinder, "Supplier_Code", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Supplier {0} is invalid.", defaultStringValue);
-                            TDed.Editor.Text = ((object)e.OldValue).ToString();
+                            TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -515,7 +515,7 @@ namespace SytaNo.Presentation
             // its own binders.
             if (TEmpLiab.Row >= 0 && (e.ColIndex >= 1 && e.ColIndex <= 4))
             {
-                string defaultStringValue = ((object)e.Column.DataColumn.Value).ToString();
+                string defaultStringValue = e.Column.DataColumn.Value.ToString();
                 string warningMessage = string.Empty;
                 string columnName = TEmpLiab.Columns[e.ColIndex].DataField;
 
@@ -527,7 +527,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabCCDataBinder, "Code", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Cost Centre {0} is invalid.", defaultStringValue);
-                            TEmpLiab.Editor.Text = ((object)e.OldValue).ToString();
+                            TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -535,7 +535,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabJobDataBinder, "Job_No", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Job No {0} is invalid.", defaultStringValue);
-                            TEmpLiab.Editor.Text = ((object)e.OldValue).ToString();
+                            TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -544,7 +544,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabGLDataBinder, "Code", defaultStringValue, false))
                         {
                             warningMessage = string.Format("GL Account {0} is invalid.", defaultStringValue);
-                            TEmpLiab.Editor.Text = ((object)e.OldValue).ToString();
+                            TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
@@ -552,7 +552,7 @@ namespace SytaNo.Presentation
                         if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabSupDataBinder, "Supplier_Code", defaultStringValue, false))
                         {
                             warningMessage = string.Format("Supplier {0} is invalid.", defaultStringValue);
-                            TEmpLiab.Editor.Text = ((object)e.OldValue).ToString();
+                            TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
