@@ -397,16 +397,16 @@ namespace SytaNo.Presentation
             {
                 // The new cell value is compared as a string, for example "100" against the Code
                 // column of the cost centre binder.
-                string defaultStringValue = e.Column.DataColumn.Value.ToString();
+                string newValue = e.Column.DataColumn.Value.ToString();
                 string warningMessage = string.Empty;
                 string columnName = TSuper.Columns[e.ColIndex].DataField   ;
 
                 switch (columnName)
                 {
                     case "CostCentre":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperCCDataBinder, "Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperCCDataBinder, "Code", newValue, false))
                         {
-                            warningMessage = string.Format("Cost Centre {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Cost Centre {0} is invalid.", newValue);
                             // On a failed lookup the editor text goes back to the old value and
                             // Cancel keeps the old cell value, so an invalid code is never stored.
                             TSuper.Editor.Text = e.OldValue.ToString();
@@ -414,26 +414,26 @@ namespace SytaNo.Presentation
                         }
                         break;
                     case "JobNo":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperJobDataBinder, "Job_No", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperJobDataBinder, "Job_No", newValue, false))
                         {
-                            warningMessage = string.Format("Job No {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Job No {0} is invalid.", newValue);
                             TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "GL":
 
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperGLDataBinder, "Code", defaultStringValue, true))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperGLDataBinder, "Code", newValue, true))
                         {
-                            warningMessage = string.Format("GL Account {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("GL Account {0} is invalid.", newValue);
                             TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "Supplier":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperSupDataBinder, "Supplier_Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdSuperSupDataBinder, "Supplier_Code", newValue, false))
                         {
-                            warningMessage = string.Format("Supplier {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Supplier {0} is invalid.", newValue);
                             TSuper.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
@@ -457,7 +457,7 @@ namespace SytaNo.Presentation
             // at 1 to 4.
             if (TDed.Row >= 0 && (e.ColIndex >= 1 && e.ColIndex <= 4))
             {
-                string defaultStringValue = e.Column.DataColumn.Value.ToString();
+                string newValue = e.Column.DataColumn.Value.ToString();
                 string warningMessage = string.Empty;
                 string columnName = TDed.Columns[e.ColIndex].DataField;
 
@@ -466,34 +466,34 @@ namespace SytaNo.Presentation
                     case "CostCentre":
                         // Invalid codes are handled as in the superannuation grid: restore the old
                         // text, cancel, and warn under the Deductions title.
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedCCDataBinder, "Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedCCDataBinder, "Code", newValue, false))
                         {
-                            warningMessage = string.Format("Cost Centre {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Cost Centre {0} is invalid.", newValue);
                             TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "JobNo":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedJobDataBinder, "Job_No", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedJobDataBinder, "Job_No", newValue, false))
                         {
-                            warningMessage = string.Format("Job No {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Job No {0} is invalid.", newValue);
                             TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "GL":
 
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedGLDataBinder, "Code", defaultStringValue, true))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedGLDataBinder, "Code", newValue, true))
                         {
-                            warningMessage = string.Format("GL Account {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("GL Account {0} is invalid.", newValue);
                             TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "Supplier":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedSupDataBinder, "Supplier_Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdDedSupDataBinder, "Supplier_Code", newValue, false))
                         {
-                            warningMessage = string.Format("Supplier {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Supplier {0} is invalid.", newValue);
                             TDed.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
@@ -515,7 +515,7 @@ namespace SytaNo.Presentation
             // its own binders.
             if (TEmpLiab.Row >= 0 && (e.ColIndex >= 1 && e.ColIndex <= 4))
             {
-                string defaultStringValue = e.Column.DataColumn.Value.ToString();
+                string newValue = e.Column.DataColumn.Value.ToString();
                 string warningMessage = string.Empty;
                 string columnName = TEmpLiab.Columns[e.ColIndex].DataField;
 
@@ -524,34 +524,34 @@ namespace SytaNo.Presentation
                     case "CostCentre":
                         // A failed check restores the old text and cancels the update, then warns
                         // under the Employer Liabilities title.
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabCCDataBinder, "Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabCCDataBinder, "Code", newValue, false))
                         {
-                            warningMessage = string.Format("Cost Centre {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Cost Centre {0} is invalid.", newValue);
                             TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "JobNo":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabJobDataBinder, "Job_No", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabJobDataBinder, "Job_No", newValue, false))
                         {
-                            warningMessage = string.Format("Job No {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Job No {0} is invalid.", newValue);
                             TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "GL":
 
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabGLDataBinder, "Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabGLDataBinder, "Code", newValue, false))
                         {
-                            warningMessage = string.Format("GL Account {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("GL Account {0} is invalid.", newValue);
                             TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
                         break;
                     case "Supplier":
-                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabSupDataBinder, "Supplier_Code", defaultStringValue, false))
+                        if (!C1CombosHelper.FindStringExactInDataSet(mTdEmpLiabSupDataBinder, "Supplier_Code", newValue, false))
                         {
-                            warningMessage = string.Format("Supplier {0} is invalid.", defaultStringValue);
+                            warningMessage = string.Format("Supplier {0} is invalid.", newValue);
                             TEmpLiab.Editor.Text = e.OldValue.ToString();
                             e.Cancel = true;
                         }
