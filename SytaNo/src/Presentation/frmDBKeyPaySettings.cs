@@ -290,10 +290,10 @@ namespace SytaNo.Presentation
         void InitPaySetupDataHandlerForDefaults()
         {
             int iTypeId_Setup = (int)PayOptions.Setup; // 1
-            int iTypeId_AtoZ = (int)PayOptions.Super; // 2
+            int iTypeId_Super = (int)PayOptions.Super; // 2
             string sSql = "Select * FROM PaySetup " +
                             " WHERE TypeID = " + iTypeId_Setup.ToString() +
-                            " OR TypeID = " + iTypeId_AtoZ.ToString();
+                            " OR TypeID = " + iTypeId_Super.ToString();
             mPaySetupDataHandler = new DataHandler(DatabaseTypeEnum.DATA_ACCESS, UserId, CompanyNumber, sSql, true);
         }
 
