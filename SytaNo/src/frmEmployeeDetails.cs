@@ -256,8 +256,8 @@ namespace SytaNo
         {
             // Buttons are told apart by their Name. Renaming btnExit or btnRefresh in the designer
             // would stop these cases from matching.
-            var ba = e.ClickedItem.Name;
-            switch (ba)
+            var sItemName = e.ClickedItem.Name;
+            switch (sItemName)
             {
                 case "btnExit":
                     {
@@ -335,8 +335,8 @@ namespace SytaNo
         {
             // Fifty-element buffer handed to InitialiseForm; FormClosing hands a new one to
             // FinaliseForm. This class never reads its contents.
-            var adDone = new double[50];
-            csFormMethods.InitialiseForm(this, adDone, msUserId, miCompanyNumber);
+            var adSettings = new double[50];
+            csFormMethods.InitialiseForm(this, adSettings, msUserId, miCompanyNumber);
             var keyPayBusinessData = new KeyPayBusinessData(msUserId, miCompanyNumber);
             // The business id used by the API controllers comes from stored company data, not from
             // the BusinessId property.
@@ -521,13 +521,13 @@ namespace SytaNo
         /// </summary>
         private void AlignComboJobs(C1.Win.C1List.C1Combo pObjComboJob)
         {
-            string Text = pObjComboJob.Text;
+            string sJobNo = pObjComboJob.Text;
             string vCC_value = String.Empty;
             if(pObjComboJob.Name == "cmbJobs_000")
             {
                 vCC_value = cmbCC_000.Text;
                 mObjComboHelper.C1ComboClear(ref cmbCC_000);
-                mObjComboHelper.C1ComboLoadPaySetupData(ref cmbCC_000, Text);
+                mObjComboHelper.C1ComboLoadPaySetupData(ref cmbCC_000, sJobNo);
                 cmbCC_000.Text = vCC_value;
             }
 
@@ -535,14 +535,14 @@ namespace SytaNo
             {
                 vCC_value = cmbCC_001.Text;
                 mObjComboHelper.C1ComboClear(ref cmbCC_001);
-                mObjComboHelper.C1ComboLoadPaySetupData(ref cmbCC_001, Text);
+                mObjComboHelper.C1ComboLoadPaySetupData(ref cmbCC_001, sJobNo);
                 cmbCC_001.Text = vCC_value;
             }
 
             if (pObjComboJob.Name == "cmbJobs_002")
             {
                 mObjComboHelper.C1ComboClear(ref cmbCC_002);
-                mObjComboHelper.C1ComboLoadPaySetupData(ref cmbCC_002, Text);
+                mObjComboHelper.C1ComboLoadPaySetupData(ref cmbCC_002, sJobNo);
             }
         }
 
@@ -1221,8 +1221,8 @@ namespace SytaNo
             }
 
             // FinaliseForm gets a new fifty-element buffer, as InitialiseForm did on Load.
-            var adDone = new double[50];
-            csFormMethods.FinaliseForm(this, adDone, msUserId, miCompanyNumber);
+            var adSettings = new double[50];
+            csFormMethods.FinaliseForm(this, adSettings, msUserId, miCompanyNumber);
         }
 
         /// <summary>
@@ -1688,10 +1688,10 @@ namespace SytaNo
         private void c1TrueDBGridTimesheet_AfterColUpdate(object sender, ColEventArgs e)
         {
             //Column index of edited cell
-            int iRowIndex = e.ColIndex;
+            int iColIndex = e.ColIndex;
 
             //If edited cell is "Charge Out"
-            if (c1TrueDBGridTimesheet.Columns[iRowIndex] == c1TrueDBGridTimesheet.Columns["Charge Out"])
+            if (c1TrueDBGridTimesheet.Columns[iColIndex] == c1TrueDBGridTimesheet.Columns["Charge Out"])
             {
                 string strNewValue = c1TrueDBGridTimesheet[c1TrueDBGridTimesheet.Row, "Charge Out"].ToString();
                 if (IsValidData(strNewValue))
@@ -1773,14 +1773,14 @@ namespace SytaNo
         private void c1TrueDBGridTimesheet_BeforeColUpdate(object sender, BeforeColUpdateEventArgs e)
         {
             //Column index of edited cell
-            int iRowIndex = e.ColIndex;
+            int iColIndex = e.ColIndex;
 
             //If edited cell is "Charge Out"
-            if (c1TrueDBGridTimesheet.Columns[iRowIndex] == c1TrueDBGridTimesheet.Columns["Charge Out"])
+            if (c1TrueDBGridTimesheet.Columns[iColIndex] == c1TrueDBGridTimesheet.Columns["Charge Out"])
             {
                 // BeforeColUpdate fires before the change is committed, so the cell still holds
                 // the old value here.
-                strPrvCellvalue = c1TrueDBGridTimesheet[c1TrueDBGridTimesheet.Row, iRowIndex].ToString();
+                strPrvCellvalue = c1TrueDBGridTimesheet[c1TrueDBGridTimesheet.Row, iColIndex].ToString();
             }
         }
 
