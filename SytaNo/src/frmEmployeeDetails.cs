@@ -981,9 +981,8 @@ namespace SytaNo
         /// early. TLeave is not rebound here; for timesheets, the caller re-reads its grid
         /// afterwards.
         /// </summary>
-        private void SyncSelectedEmployeeLeaveAllowancesAndPayRates(EmployeeRefreshType enmEmpRefreshType)
+        private void SyncSelectedEmployeeLeaveAllowancesAndPayRates(EmployeeRefreshType enmEmployeeRefreshType)
         {
-            var enmEmployeeRefreshType = enmEmpRefreshType;
             string strMsgBoxIntialMsg = "Are you sure you want to refresh the selected employee's leave allowances and pay rates from KeyPay?";
             string strMsgBoxTitle = "Leave Allowances";
             string strRefreshMsg = "Syncing Employee Pay categories..";
