@@ -1351,7 +1351,7 @@ namespace SytaNo
         {
             var vC1_Combo = (C1.Win.C1List.C1Combo)sender;
 
-            if (e.KeyChar == (char)13) //if pressed 'ENTER'
+            if (e.KeyChar == (char)Keys.Enter) //if pressed 'ENTER'
             {
                 switch (vC1_Combo.Name)
                 {
@@ -1533,7 +1533,7 @@ namespace SytaNo
         /// </summary>
         private void TLeave_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar == (char)13) && (TLeave.Col >= 1) && (TLeave.Col <= 4) && (TLeave.Row >= 0)) //if pressed 'ENTER'
+            if ((e.KeyChar == (char)Keys.Enter) && (TLeave.Col >= 1) && (TLeave.Col <= 4) && (TLeave.Row >= 0)) //if pressed 'ENTER'
             {
                 e.KeyChar = (char)Keys.Tab;
                 TLeave_KeyPress(sender, e);                
