@@ -240,17 +240,17 @@ namespace SytaNo
                 }
                 dataHandler.CloseDataHandler();
 
-                bool bTimesheetValidationErrors = false;
+                bool bTimesheetsValidated = false;
                 // Validation runs only when timesheets are posted; its result is true when the
                 // import may proceed.
                 if (bPostTimesheets)
                 {
-                    bTimesheetValidationErrors = ValidatePayRunsTimesheet(bPostTimesheets);
+                    bTimesheetsValidated = ValidatePayRunsTimesheet(bPostTimesheets);
                 }
                 // The import runs when timesheets are not posted, or when validation allowed it.
                 // For example, with posting on and the user answering No to continuing, the import
                 // dialog is skipped entirely.
-                if (!bPostTimesheets || (bPostTimesheets && bTimesheetValidationErrors))
+                if (!bPostTimesheets || (bPostTimesheets && bTimesheetsValidated))
                 {
                     using (frmProgressDlg progressDlg = new frmProgressDlg())
                     {
