@@ -201,14 +201,14 @@ namespace SytaNo
             return true;
         }
         //Write to transaction edit log
-        private bool WriteTransactionEditLog(DateTime dT, string strComment, string strNewValue, string strOldValue, int strTranNo)
+        private bool WriteTransactionEditLog(DateTime dT, string strComment, string strNewValue, string strOldValue, int iTranNo)
         {
             bool bSuccess = true;
 
             // Unlike WriteSecurityLog, this writes regardless of permission flags and returns the
             // handler's success result.
             UpdateTransactionEditLog transEditLog = new UpdateTransactionEditLog(msUserId, miCompanyNumber);
-            bSuccess = transEditLog.AddNewTransactionEditLog(dT, strComment, strNewValue, strOldValue, strTranNo);
+            bSuccess = transEditLog.AddNewTransactionEditLog(dT, strComment, strNewValue, strOldValue, iTranNo);
             if (!bSuccess)
             {
                 return false;
