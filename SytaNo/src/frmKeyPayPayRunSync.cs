@@ -159,10 +159,10 @@ namespace SytaNo
             // Any non-zero value maps to Checked, e.g. a stored 2 (Indeterminate) comes back as 1
             // (Checked). A change from the designer default raises CheckedChanged, which rebinds
             // the grid early.
-            chkWeekly.CheckState = (CheckState)((dSettings[1] == 0) ? 0 : 1);
-            chkFortnightly.CheckState = (CheckState)((dSettings[2] == 0) ? 0 : 1);
-            chkMonthly.CheckState = (CheckState)((dSettings[3] == 0) ? 0 : 1);
-            chkShowCompleted.CheckState = (CheckState)((dSettings[4] == 0) ? 0 : 1);
+            chkWeekly.CheckState = (dSettings[1] == 0) ? CheckState.Unchecked : CheckState.Checked;
+            chkFortnightly.CheckState = (dSettings[2] == 0) ? CheckState.Unchecked : CheckState.Checked;
+            chkMonthly.CheckState = (dSettings[3] == 0) ? CheckState.Unchecked : CheckState.Checked;
+            chkShowCompleted.CheckState = (dSettings[4] == 0) ? CheckState.Unchecked : CheckState.Checked;
 
             // The business ID must be known before a sync or import starts, since the controller
             // and progress dialogs take it.
