@@ -1292,8 +1292,8 @@ namespace SytaNo
         /// </summary>
         private IList<int> UpdateTransactions(IList<Transactions> pTransList, int piClosingTranNo = 0)
         {
-            IList<int> u = new List<int>();
-            u.Clear();
+            IList<int> tranNoList = new List<int>();
+            tranNoList.Clear();
             int iLastTransNo = 0;
             if (pTransList != null && pTransList.Count > 0)
             {
@@ -1317,11 +1317,11 @@ namespace SytaNo
                     long transtype = long.Parse("120" + pTransList[i].TType.ToString());
                     WriteSecurityLog(transtype, transNo);
 
-                    u.Add(iLastTransNo);
+                    tranNoList.Add(iLastTransNo);
                 }
             }
             // Returns an empty list, not null, when the input is null or empty.
-            return u;
+            return tranNoList;
         }
 
         /// <summary>
@@ -1332,8 +1332,8 @@ namespace SytaNo
         {
             if (uPermission.UserPermissionsFlag[56])
             {
-                UpdateSecurityLog trans = new UpdateSecurityLog(msUserId, miCompanyNumber);
-                trans.AddNewSecurityLog(actionId, comment, DateTime.Now);
+                UpdateSecurityLog securityLog = new UpdateSecurityLog(msUserId, miCompanyNumber);
+                securityLog.AddNewSecurityLog(actionId, comment, DateTime.Now);
             }
         }
 
