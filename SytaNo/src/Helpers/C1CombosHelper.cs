@@ -84,8 +84,6 @@ namespace SytaNo.Helpers
 
         public void C1ComboLoadPaySetupData(ref C1.Win.C1List.C1Combo C1_Combo, string psJobNo = "")
         {
-            char cSep = mCharItemSep;
-
             string sText = string.Empty;
             string sSQLQuery = string.Empty;
             string sListTitles = string.Empty;
@@ -181,7 +179,6 @@ namespace SytaNo.Helpers
                 {
                     C1_Combo.SuspendBinding();
 
-                    int iUpper = sArrItems.GetUpperBound(0);
                     for (int i = 0; i <= sArrItems.GetUpperBound(0); i++)
                     {
                         if (sListTitles == string.Empty)
@@ -190,7 +187,7 @@ namespace SytaNo.Helpers
                         }
                         else
                         {
-                            sListTitles = sListTitles + cSep.ToString() + sArrItems[i];
+                            sListTitles = sListTitles + mCharItemSep.ToString() + sArrItems[i];
                         }
                     }
 
@@ -231,7 +228,6 @@ namespace SytaNo.Helpers
             C1_Combo.EvenRowStyle.BackColor = Color.LightGray;
             C1_Combo.AutoCompletion = true;
             C1_Combo.AutoDropDown = true;
-            int iCols = C1_Combo.Splits[0].DisplayColumns.Count;
 
             C1_Combo.Splits[0].DisplayColumns[0].Width = 100;
             if (C1_Combo.Splits[0].DisplayColumns.Count == 2)
