@@ -220,9 +220,9 @@ namespace SytaNo.Presentation
         #region ToolStrip
         private void mba1_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
         {
-            string psStatus;
-            psStatus = e.ClickedItem.Name;
-            switch (psStatus)
+            string sItemName;
+            sItemName = e.ClickedItem.Name;
+            switch (sItemName)
             {
                 case "btnExit":
                     {
