@@ -135,8 +135,8 @@ namespace SytaNo.Presentation
         {
             DataRow dRow = null;
             int TypeId = (int)PaySetupTypeIDEnum.PaySetupData;
-            int nId = (int)PaySetupTypeIDEnum.PaySetupRecoveryGLOptions;
-            var searchString = "Select * FROM PaySetup  WHERE TypeID = " + TypeId.ToString() + " OR TypeID = " + nId.ToString();
+            int RecoveryTypeId = (int)PaySetupTypeIDEnum.PaySetupRecoveryGLOptions;
+            var searchString = "Select * FROM PaySetup  WHERE TypeID = " + TypeId.ToString() + " OR TypeID = " + RecoveryTypeId.ToString();
             if (mPaySetupDataHandler != null)
             {
                 mPaySetupDataHandler.CloseDataHandler();
