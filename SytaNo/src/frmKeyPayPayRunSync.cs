@@ -159,10 +159,10 @@ namespace SytaNo
             // Any non-zero value maps to Checked, e.g. a stored 2 (Indeterminate) comes back as 1
             // (Checked). A change from the designer default raises CheckedChanged, which rebinds
             // the grid early.
-            chkWeekly.CheckState = (CheckState)((dSettings[1] == 0) ? 0 : 1);
-            chkFortnightly.CheckState = (CheckState)((dSettings[2] == 0) ? 0 : 1);
-            chkMonthly.CheckState = (CheckState)((dSettings[3] == 0) ? 0 : 1);
-            chkShowCompleted.CheckState = (CheckState)((dSettings[4] == 0) ? 0 : 1);
+            chkWeekly.CheckState = (dSettings[1] == 0) ? CheckState.Unchecked : CheckState.Checked;
+            chkFortnightly.CheckState = (dSettings[2] == 0) ? CheckState.Unchecked : CheckState.Checked;
+            chkMonthly.CheckState = (dSettings[3] == 0) ? CheckState.Unchecked : CheckState.Checked;
+            chkShowCompleted.CheckState = (dSettings[4] == 0) ? CheckState.Unchecked : CheckState.Checked;
 
             // The business ID must be known before a sync or import starts, since the controller
             // and progress dialogs take it.
@@ -201,14 +201,14 @@ namespace SytaNo
             return true;
         }
         //Write to transaction edit log
-        private bool WriteTransactionEditLog(DateTime dT, string strComment, string strNewValue, string strOldValue, int strTranNo)
+        private bool WriteTransactionEditLog(DateTime dT, string strComment, string strNewValue, string strOldValue, int iTranNo)
         {
             bool bSuccess = true;
 
             // Unlike WriteSecurityLog, this writes regardless of permission flags and returns the
             // handler's success result.
             UpdateTransactionEditLog transEditLog = new UpdateTransactionEditLog(msUserId, miCompanyNumber);
-            bSuccess = transEditLog.AddNewTransactionEditLog(dT, strComment, strNewValue, strOldValue, strTranNo);
+            bSuccess = transEditLog.AddNewTransactionEditLog(dT, strComment, strNewValue, strOldValue, iTranNo);
             if (!bSuccess)
             {
                 return false;
@@ -240,17 +240,17 @@ namespace SytaNo
                 }
                 dataHandler.CloseDataHandler();
 
-                bool bTimesheetValidationErrors = false;
+                bool bTimesheetsValidated = false;
                 // Validation runs only when timesheets are posted; its result is true when the
                 // import may proceed.
                 if (bPostTimesheets)
                 {
-                    bTimesheetValidationErrors = ValidatePayRunsTimesheet(bPostTimesheets);
+                    bTimesheetsValidated = ValidatePayRunsTimesheet(bPostTimesheets);
                 }
                 // The import runs when timesheets are not posted, or when validation allowed it.
                 // For example, with posting on and the user answering No to continuing, the import
                 // dialog is skipped entirely.
-                if (!bPostTimesheets || (bPostTimesheets && bTimesheetValidationErrors))
+                if (!bPostTimesheets || (bPostTimesheets && bTimesheetsValidated))
                 {
                     using (frmProgressDlg progressDlg = new frmProgressDlg())
                     {
