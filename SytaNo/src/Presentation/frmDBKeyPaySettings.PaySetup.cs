@@ -518,9 +518,9 @@ namespace SytaNo.Presentation
                 miBusinessId = keyPay.GetKeyPayBusinessID();
 
                 SetControlPropertyThreadSafe(labelProgress, "Text", "Getting Superannuation settings from KeyPay..");
-                var sys = new EmployeeDetailsController(msUserId, miCompanyNumber, miBusinessId);
-                sys.SyncSuperSystemSettings();
-                if (sys.HttpStatusKeyPayApi == System.Net.HttpStatusCode.Unauthorized)
+                var controller = new EmployeeDetailsController(msUserId, miCompanyNumber, miBusinessId);
+                controller.SyncSuperSystemSettings();
+                if (controller.HttpStatusKeyPayApi == System.Net.HttpStatusCode.Unauthorized)
                 {
                     MessageBox.Show(Warnings.InvalidApiKey, "Invalid Api Key", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -547,9 +547,9 @@ namespace SytaNo.Presentation
                 miBusinessId = keyPay.GetKeyPayBusinessID();
 
                 SetControlPropertyThreadSafe(labelProgress, "Text", "Getting Employer Liabilities settings from KeyPay..");
-                var sys = new EmployerLiabilityCategoryController(msUserId, miCompanyNumber, miBusinessId);
-                sys.SyncEmployerLiabilityCategory();
-                if (sys.HttpStatusKeyPayApi == System.Net.HttpStatusCode.Unauthorized)
+                var controller = new EmployerLiabilityCategoryController(msUserId, miCompanyNumber, miBusinessId);
+                controller.SyncEmployerLiabilityCategory();
+                if (controller.HttpStatusKeyPayApi == System.Net.HttpStatusCode.Unauthorized)
                 {
                     MessageBox.Show(Warnings.InvalidApiKey, "Invalid Api Key", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -574,9 +574,9 @@ namespace SytaNo.Presentation
                 miBusinessId = keyPay.GetKeyPayBusinessID();
 
                 SetControlPropertyThreadSafe(labelProgress, "Text", "Getting Deduction Category settings from KeyPay..");
-                var sys = new DeductionCategoryController(msUserId, miCompanyNumber, miBusinessId);
-                sys.SyncDeductionCategory();
-                if (sys.HttpStatusKeyPayApi == System.Net.HttpStatusCode.Unauthorized)
+                var controller = new DeductionCategoryController(msUserId, miCompanyNumber, miBusinessId);
+                controller.SyncDeductionCategory();
+                if (controller.HttpStatusKeyPayApi == System.Net.HttpStatusCode.Unauthorized)
                 {
                     MessageBox.Show(Warnings.InvalidApiKey, "Invalid Api Key", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
