@@ -18,8 +18,8 @@ namespace SytaNo.Presentation
             DataRow dRow;
             DataHandler FDataHandler = null;
             int TypeId = (int)PaySetupTypeIDEnum.PaySetupData;
-            string mSQL = "SELECT * FROM PaySetup WHERE EmpID = 0 AND  TypeID = " + TypeId.ToString();
-            FDataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, UserId, CompanyNumber, mSQL, true);
+            string sSql = "SELECT * FROM PaySetup WHERE EmpID = 0 AND  TypeID = " + TypeId.ToString();
+            FDataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, UserId, CompanyNumber, sSql, true);
             if (FDataHandler.IsValidDataSet())
             {
                 dRow = FDataHandler.FirstDataRow;
@@ -211,20 +211,20 @@ namespace SytaNo.Presentation
                 pctrlGrid.Splits[0].DisplayColumns["Name"].Locked = true;
             }
             var nType = (int)penumTypeID;
-            var mSQL = "Select Description, TypeID, ItemID From PayLists Where TypeID = " + nType + " Order by Description";
-            var mDataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, mSQL, false);
-            if (mDataHandler.IsValidDataSet())
+            var sSql = "Select Description, TypeID, ItemID From PayLists Where TypeID = " + nType + " Order by Description";
+            var objDataHandler = new DataHandler(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, sSql, false);
+            if (objDataHandler.IsValidDataSet())
             {
-                C1.Win.C1TrueDBGrid.ValueItem mObjValueItem = null;
-                foreach (DataRow dr in mDataHandler.DataRows)
+                C1.Win.C1TrueDBGrid.ValueItem objValueItem = null;
+                foreach (DataRow dr in objDataHandler.DataRows)
                 {
-                    mObjValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
-                    mObjValueItem.Value = DataMethods.GetInteger(dr, "ItemID").ToString();
-                    mObjValueItem.DisplayValue = DataMethods.GetString(dr, "Description").Trim();
-                    pctrlGrid.Columns["Name"].ValueItems.Values.Add(mObjValueItem);
+                    objValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
+                    objValueItem.Value = DataMethods.GetInteger(dr, "ItemID").ToString();
+                    objValueItem.DisplayValue = DataMethods.GetString(dr, "Description").Trim();
+                    pctrlGrid.Columns["Name"].ValueItems.Values.Add(objValueItem);
                 }
             }
-            mDataHandler.CloseDataHandler();
+            objDataHandler.CloseDataHandler();
         }
 
         private void InitTSuperColumns()
@@ -234,23 +234,23 @@ namespace SytaNo.Presentation
             TSuper.Columns["Type"].ValueItems.Validate = false;
             TSuper.Columns["Type"].ValueItems.Values.Clear();
             TSuper.Columns["Type"].ValueItems.Presentation = C1.Win.C1TrueDBGrid.PresentationEnum.ComboBox;
-            C1.Win.C1TrueDBGrid.ValueItem mObjValueItem = null;
-            mObjValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
-            mObjValueItem.Value = "0";
-            mObjValueItem.DisplayValue = "Compulsory";
-            TSuper.Columns["Type"].ValueItems.Values.Add(mObjValueItem);
-            mObjValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
-            mObjValueItem.Value = "1";
-            mObjValueItem.DisplayValue = "Salary Sacrifice";
-            TSuper.Columns["Type"].ValueItems.Values.Add(mObjValueItem);
-            mObjValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
-            mObjValueItem.Value = "2";
-            mObjValueItem.DisplayValue = "Voluntary";
-            TSuper.Columns["Type"].ValueItems.Values.Add(mObjValueItem);
-            mObjValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
-            mObjValueItem.Value = "3";
-            mObjValueItem.DisplayValue = "Extra Employer Contribution";
-            TSuper.Columns["Type"].ValueItems.Values.Add(mObjValueItem);
+            C1.Win.C1TrueDBGrid.ValueItem objValueItem = null;
+            objValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
+            objValueItem.Value = "0";
+            objValueItem.DisplayValue = "Compulsory";
+            TSuper.Columns["Type"].ValueItems.Values.Add(objValueItem);
+            objValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
+            objValueItem.Value = "1";
+            objValueItem.DisplayValue = "Salary Sacrifice";
+            TSuper.Columns["Type"].ValueItems.Values.Add(objValueItem);
+            objValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
+            objValueItem.Value = "2";
+            objValueItem.DisplayValue = "Voluntary";
+            TSuper.Columns["Type"].ValueItems.Values.Add(objValueItem);
+            objValueItem = new C1.Win.C1TrueDBGrid.ValueItem();
+            objValueItem.Value = "3";
+            objValueItem.DisplayValue = "Extra Employer Contribution";
+            TSuper.Columns["Type"].ValueItems.Values.Add(objValueItem);
         }
         private void InitPaySettingsGridDataBinder(ref C1.Win.C1TrueDBGrid.C1TrueDBGrid pctrlGrid, ref CsDataBinder pDataBinder, PaySetupTypeIDEnum penumTypeID)
         {
@@ -272,8 +272,8 @@ namespace SytaNo.Presentation
                 pDataBinder.CloseDataHandler();
             }
 
-            var mSQL = SqlHelper.GetGLAccountsSQL("Code, Name", "", "Code");
-            pDataBinder = new CsDataBinder(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, mSQL, pctrlGrid, pctrlDropdown, "GL", "Code");
+            var sSql = SqlHelper.GetGLAccountsSQL("Code, Name", "", "Code");
+            pDataBinder = new CsDataBinder(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, sSql, pctrlGrid, pctrlDropdown, "GL", "Code");
             mObjComboHelper.InitC1TrueDBDropdown(ref pctrlDropdown);
         }
 
@@ -283,8 +283,8 @@ namespace SytaNo.Presentation
             {
                 pDataBinder.CloseDataHandler();
             }
-            var mSQL = "Select Job_No, DebtorName, CCBank from Jobs";
-            pDataBinder = new CsDataBinder(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, mSQL, pctrlGrid, pctrlDropdown, "JobNo", "Job_No");
+            var sSql = "Select Job_No, DebtorName, CCBank from Jobs";
+            pDataBinder = new CsDataBinder(DatabaseTypeEnum.KeyPayPayroll, msUserId, miCompanyNumber, sSql, pctrlGrid, pctrlDropdown, "JobNo", "Job_No");
             mObjComboHelper.InitC1TrueDBDropdown(ref pctrlDropdown);
         }
 
@@ -295,8 +295,8 @@ namespace SytaNo.Presentation
                 pDataBinder.CloseDataHandler();
             }
 
-            var mSQL = "Select Supplier_Code,  SupplierName from Supplier where PreventPosting=0 order by Supplier_Code";
-            pDataBinder = new CsDataBinder(DatabaseTypeEnum.TPMSPayroll, msUserId, miCompanyNumber, mSQL, pctrlGrid, pctrlDropdown, "Supplier", "Supplier_Code");
+            var sSql = "Select Supplier_Code,  SupplierName from Supplier where PreventPosting=0 order by Supplier_Code";
+            pDataBinder = new CsDataBinder(DatabaseTypeEnum.TPMSPayroll, msUserId, miCompanyNumber, sSql, pctrlGrid, pctrlDropdown, "Supplier", "Supplier_Code");
             mObjComboHelper.InitC1TrueDBDropdown(ref pctrlDropdown);
 
         }
@@ -312,8 +312,8 @@ namespace SytaNo.Presentation
                 pDataBinder.CloseDataHandler();
             }
 
-            var mSQL = SqlHelper.GetFilteredCostCentreSelectCommand(pctrlGrid.Columns["Job No"].Text, msUserId, miCompanyNumber);
-            pDataBinder = new CsDataBinder(DatabaseTypeEnum.TPMSPayroll, msUserId, miCompanyNumber, mSQL, pctrlGrid, pctrlDropdown, "CostCentre", "Code");
+            var sSql = SqlHelper.GetFilteredCostCentreSelectCommand(pctrlGrid.Columns["Job No"].Text, msUserId, miCompanyNumber);
+            pDataBinder = new CsDataBinder(DatabaseTypeEnum.TPMSPayroll, msUserId, miCompanyNumber, sSql, pctrlGrid, pctrlDropdown, "CostCentre", "Code");
             mObjComboHelper.InitC1TrueDBDropdown(ref pctrlDropdown);
         }
 
