@@ -37,7 +37,7 @@ namespace SytaNo
         /// Singleton whose current index, total and current item are read by the progress handler
         /// to build the label text.
         /// </summary>
-        private ProgressReporter pReporter = ProgressReporter.Instance;
+        private ProgressReporter mReporter = ProgressReporter.Instance;
         private string msUserId;
         private int miCompanyNumber;
         /// <summary>
@@ -329,24 +329,24 @@ namespace SytaNo
 
             // Example: item index 3 of 10 with current item 12345 gives "Retrieving Pay Run 3/10
             // (ID: 12345)".
-            string text = "Retrieving Pay Run " + this.pReporter.currentItemIndex.ToString() + "/" +
-                          this.pReporter.TotalItems.ToString() + " (ID: " + this.pReporter.CurrentItem.ToString() +
+            string text = "Retrieving Pay Run " + this.mReporter.currentItemIndex.ToString() + "/" +
+                          this.mReporter.TotalItems.ToString() + " (ID: " + this.mReporter.CurrentItem.ToString() +
                           ")";
             // On the last item the label turns green and reads, e.g., "Retrieving Pay Run 10/10
             // Completed".
-            if (this.pReporter.currentItemIndex == this.pReporter.TotalItems)
+            if (this.mReporter.currentItemIndex == this.mReporter.TotalItems)
             {
                 SetControlPropertyThreadSafe(this.labelProgress, "ForeColor", Color.Green);
 
-                text = "Retrieving Pay Run " + this.pReporter.currentItemIndex.ToString() + "/" +
-                       this.pReporter.TotalItems.ToString() + " Completed";
+                text = "Retrieving Pay Run " + this.mReporter.currentItemIndex.ToString() + "/" +
+                       this.mReporter.TotalItems.ToString() + " Completed";
             }
             // ProgressChanged is raised on the thread that started the worker, so this call sets
             // the label directly rather than through Invoke.
             SetControlPropertyThreadSafe(this.labelProgress, "Text", text);
 
             //clear the label in 2s if the all items have finished processing
-            if (this.pReporter.currentItemIndex == this.pReporter.TotalItems)
+            if (this.mReporter.currentItemIndex == this.mReporter.TotalItems)
             {
                 Task.Delay(2000).ContinueWith(t => SetControlPropertyThreadSafe(this.labelProgress, "Text", ""));
             }
@@ -579,11 +579,11 @@ namespace SytaNo
                     {                        
                         // PayRunID comes from the current row; if it does not parse as a number,
                         // TryParse leaves 0.
-                        String nPayRunId =
+                        String sPayRunId =
                             this.TPayRun[this.TPayRun.Row, this.TPayRun.Columns.IndexOf(this.TPayRun.Columns["PayRunID"])]
                                 .ToString();
                         long lPayRunId;
-                        long.TryParse(nPayRunId, out lPayRunId);
+                        long.TryParse(sPayRunId, out lPayRunId);
                         // Counts this run's ledger transactions with TType above zero in the GL
                         // database; when there are none, the un-mark goes through without any
                         // prompt.
@@ -638,10 +638,10 @@ namespace SytaNo
             }
 
             var transBuilder = new Lanvitro.Common.TransBuilder(this.UserId, this.CompanyNumber);
-            String nPayRunID = this.TPayRun[selectedRow, this.TPayRun.Columns.IndexOf(this.TPayRun.Columns["PayRunID"])].ToString();
+            String sPayRunID = this.TPayRun[selectedRow, this.TPayRun.Columns.IndexOf(this.TPayRun.Columns["PayRunID"])].ToString();
             // When no transaction date is found, the user only confirms the un-mark, and no
             // transactions are touched.
-            DateTime? transDate = transBuilder.GetTransactionDate(nPayRunID);
+            DateTime? transDate = transBuilder.GetTransactionDate(sPayRunID);
             
             if (!transDate.HasValue)
             {
@@ -668,7 +668,7 @@ namespace SytaNo
                 {                    
                     // Returns one entry per affected transaction, keyed by TranNo; an empty result
                     // writes no logs.
-                    Dictionary<int, int> dict = transBuilder.MarkPayRunTransactionsAsDeleted(nPayRunID);
+                    Dictionary<int, int> dict = transBuilder.MarkPayRunTransactionsAsDeleted(sPayRunID);
                     if (dict.Count > 0)
                     {
                         foreach (var pair in dict)
