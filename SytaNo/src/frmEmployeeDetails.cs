@@ -1608,9 +1608,9 @@ namespace SytaNo
                 string strTaxCostCentre = "";
                 string strWagesRecovJob = "";
                 string strWagesRecovCostCentre = "";
-                double iWagesGL = 0;
-                double iTaxGL = 0;
-                double iWagesRecovGL = 0;
+                double dWagesGL = 0;
+                double dTaxGL = 0;
+                double dWagesRecovGL = 0;
                 DataHandler dataHandlerSystem = null;
 
                 string strSelect = "Select * FROM PaySetup Where EmpID = 0 AND TypeID = " + (int)PaySetupTypeIDEnum.Setup;
@@ -1623,14 +1623,14 @@ namespace SytaNo
                     strWagesSupplier = DataMethods.GetString(currRowSystem, "WagesSupplier");
                     strWagesJob = DataMethods.GetString(currRowSystem, "WagesJob");
                     strWagesCostCentre = DataMethods.GetString(currRowSystem, "WagesCostCentre");
-                    iWagesGL = DataMethods.GetDouble(currRowSystem, "WagesGL");
+                    dWagesGL = DataMethods.GetDouble(currRowSystem, "WagesGL");
                     strTaxSupplier = DataMethods.GetString(currRowSystem, "TaxSupplier");
                     strTaxJob = DataMethods.GetString(currRowSystem, "TaxJob");
                     strTaxCostCentre = DataMethods.GetString(currRowSystem, "TaxCostCentre");
-                    iTaxGL = DataMethods.GetDouble(currRowSystem, "TaxGL");
+                    dTaxGL = DataMethods.GetDouble(currRowSystem, "TaxGL");
                     strWagesRecovJob = DataMethods.GetString(currRowSystem, "WagesRecovJob");
                     strWagesRecovCostCentre = DataMethods.GetString(currRowSystem, "WagesRecovCostCentre");
-                    iWagesRecovGL = DataMethods.GetDouble(currRowSystem, "WagesRecovGL");
+                    dWagesRecovGL = DataMethods.GetDouble(currRowSystem, "WagesRecovGL");
                 }
 
                 dataHandlerSystem.CloseDataHandler();
@@ -1647,14 +1647,14 @@ namespace SytaNo
                     currRowSystem["WagesSupplier"] = strWagesSupplier;
                     currRowSystem["WagesJob"] = strWagesJob;
                     currRowSystem["WagesCostCentre"] = strWagesCostCentre;
-                    currRowSystem["WagesGL"] = iWagesGL;
+                    currRowSystem["WagesGL"] = dWagesGL;
                     currRowSystem["TaxSupplier"] = strTaxSupplier;
                     currRowSystem["TaxJob"] = strTaxJob;
                     currRowSystem["TaxCostCentre"] = strTaxCostCentre;
-                    currRowSystem["TaxGL"] = iTaxGL;
+                    currRowSystem["TaxGL"] = dTaxGL;
                     currRowSystem["WagesRecovJob"] = strWagesRecovJob;
                     currRowSystem["WagesRecovCostCentre"] = strWagesRecovCostCentre;
-                    currRowSystem["WagesRecovGL"] = iWagesRecovGL;
+                    currRowSystem["WagesRecovGL"] = dWagesRecovGL;
                     dataHandlerSystem.UpdateDatabase();
                 }
                 dataHandlerSystem.CloseDataHandler();
