@@ -1244,38 +1244,38 @@ namespace SytaNo
 
                 if (objDataHandlerEmp.IsValidDataSet())
                 {
-                    foreach (DataRow currRowSUser in objDataHandlerEmp.DataRows)
+                    foreach (DataRow currRowEmployee in objDataHandlerEmp.DataRows)
                     {
                         SetControlPropertyThreadSafe(labelProgressBar, "Text", "Updating Database..");
-                        if (string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "TaxCostCentre")) &&
-                            string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "TaxJob")) &&
-                            string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "TaxSupplier")) &&
-                            string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesSupplier")) &&
-                            string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesCostCentre")) &&
-                            string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesJob")) &&
-                            DataMethods.GetDouble(currRowSUser, "TaxGL") == 0 &&
-                            DataMethods.GetDouble(currRowSUser, "WagesGL") == 0)
+                        if (string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "TaxCostCentre")) &&
+                            string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "TaxJob")) &&
+                            string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "TaxSupplier")) &&
+                            string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "WagesSupplier")) &&
+                            string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "WagesCostCentre")) &&
+                            string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "WagesJob")) &&
+                            DataMethods.GetDouble(currRowEmployee, "TaxGL") == 0 &&
+                            DataMethods.GetDouble(currRowEmployee, "WagesGL") == 0)
                         {
-                            currRowSUser["TaxCostCentre"] = DataMethods.GetString(currRow, "TaxCostCentre");
-                            currRowSUser["TaxJob"] = DataMethods.GetString(currRow, "TaxJob");
-                            currRowSUser["TaxSupplier"] = DataMethods.GetString(currRow, "TaxSupplier");
-                            currRowSUser["WagesSupplier"] = DataMethods.GetString(currRow, "WagesSupplier");
-                            currRowSUser["WagesCostCentre"] = DataMethods.GetString(currRow, "WagesCostCentre");
-                            currRowSUser["WagesJob"] = DataMethods.GetString(currRow, "WagesJob");
-                            currRowSUser["TaxGL"] = DataMethods.GetDouble(currRow, "TaxGL");
-                            currRowSUser["WagesGL"] = DataMethods.GetDouble(currRow, "WagesGL");
+                            currRowEmployee["TaxCostCentre"] = DataMethods.GetString(currRow, "TaxCostCentre");
+                            currRowEmployee["TaxJob"] = DataMethods.GetString(currRow, "TaxJob");
+                            currRowEmployee["TaxSupplier"] = DataMethods.GetString(currRow, "TaxSupplier");
+                            currRowEmployee["WagesSupplier"] = DataMethods.GetString(currRow, "WagesSupplier");
+                            currRowEmployee["WagesCostCentre"] = DataMethods.GetString(currRow, "WagesCostCentre");
+                            currRowEmployee["WagesJob"] = DataMethods.GetString(currRow, "WagesJob");
+                            currRowEmployee["TaxGL"] = DataMethods.GetDouble(currRow, "TaxGL");
+                            currRowEmployee["WagesGL"] = DataMethods.GetDouble(currRow, "WagesGL");
                             // Each changed row is saved at once inside the loop, not once at the
                             // end.
                             objDataHandlerEmp.UpdateDatabase();
                         }
 
-                        if (bShowTimesheet==true && string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesRecovCostCentre")) &&
-                            string.IsNullOrEmpty(DataMethods.GetString(currRowSUser, "WagesRecovJob")) &&
-                            DataMethods.GetDouble(currRowSUser, "WagesRecovGL") == 0)
+                        if (bShowTimesheet==true && string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "WagesRecovCostCentre")) &&
+                            string.IsNullOrEmpty(DataMethods.GetString(currRowEmployee, "WagesRecovJob")) &&
+                            DataMethods.GetDouble(currRowEmployee, "WagesRecovGL") == 0)
                         {
-                            currRowSUser["WagesRecovJob"] = DataMethods.GetString(currRow, "WagesRecovJob");
-                            currRowSUser["WagesRecovCostCentre"] = DataMethods.GetString(currRow, "WagesRecovCostCentre");
-                            currRowSUser["WagesRecovGL"] = DataMethods.GetDouble(currRow, "WagesRecovGL");
+                            currRowEmployee["WagesRecovJob"] = DataMethods.GetString(currRow, "WagesRecovJob");
+                            currRowEmployee["WagesRecovCostCentre"] = DataMethods.GetString(currRow, "WagesRecovCostCentre");
+                            currRowEmployee["WagesRecovGL"] = DataMethods.GetDouble(currRow, "WagesRecovGL");
                             objDataHandlerEmp.UpdateDatabase();
                         }
                     }
